@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class DeadMode : MonoBehaviour
+{
+		public string fallDead;
+		public string hitWallDead;
+}

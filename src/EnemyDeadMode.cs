@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class EnemyDeadMode : MonoBehaviour
+{
+		public GameObject groundAniDead;
+		public GameObject groundDead;
+		public GameObject jumpDead;
+}

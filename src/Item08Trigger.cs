@@ -1,0 +1,20 @@
+using UnityEngine;
+
+//隐形
+public class Item08Trigger : MonoBehaviour
+{
+    #region Method
+
+    #endregion
+
+
+    #region Event Method
+    /// <summary>
+    /// Entering this trigger changes no state, and the object stays active.
+    /// </summary>
+    void OnTriggerEnter()
+    {
+
+    }
+    #endregion
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class Item12Trigger : MonoBehaviour
+{
+    #region Method
+
+    #endregion
+
+
+    #region Event Method
+    /// <summary>
+    /// Entering this trigger changes no state, and the object stays active.
+    /// </summary>
+    void OnTriggerEnter()
+    {
+
+    }
+    #endregion
+}

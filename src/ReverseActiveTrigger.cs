@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class ReverseActiveTrigger : MonoBehaviour
+{
+	/// <summary>
+	/// Fires for any collider and reaches the reverse boss through BossManager, not through the
+	/// parent objects.
+	/// </summary>
+	private void OnTriggerEnter()
+	{
+		ReverseEnemy component = BossManager.self.reverseBoss.GetComponent<ReverseEnemy>();
+		if (!component.CheckDead())
+		{
+			component.normalAttack.SetActive(true);
+			component.PlayRound();
+			component.SetEnemyActive();
+			// The tutorial and tip box show only while the boss is alive.
+			Player.self.tutorialManager.EnterTutoral(Tutorial.TutorialType.TYPE_ENEMY_REVERSE);
+			Player.self.tutorialManager.ShowAttackTipBox();
+		}
+	}
+}

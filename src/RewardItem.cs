@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class RewardItem
+{
+	[SerializeField ()]
+	public string id;
+	[SerializeField ()]
+	public int amount;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SmallEnemyTrigger : MonoBehaviour {
+	private void OnTriggerEnter(Collider collider) {
+		if (collider.CompareTag("SuperSkill")) {
+			// Forwards a super-skill hit to the parent SmallEnemy.
+			SmallEnemy plane = transform.parent.GetComponent<SmallEnemy>();
+			plane.PlayDeadAsSuperSkill();
+		}
+	}
+}

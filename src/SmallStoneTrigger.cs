@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SmallStoneTrigger : MonoBehaviour {
+	private void OnTriggerEnter(Collider collider) {
+		// Forwards a super-skill hit to the parent ForestBossStone.
+		if (collider.CompareTag("SuperSkill")) {
+			ForestBossStone plane = transform.parent.GetComponent<ForestBossStone>();
+			plane.PlayDeadAsSuperSkill();
+		}
+	}
+}
