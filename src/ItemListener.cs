@@ -35,7 +35,7 @@ public class ItemListener : MonoBehaviour {
         // Scroll3.
         if (isCreateScroll == true)
         {
-            if (Player.self.taskManager.GetCurrentScrollType() == TaskManager.ScrollType.Green_Scroll)
+            if (Player.self.taskManager.GetCurrentScrollType() == TaskManager.ScrollType.Type_Scroll_Green)
             {
                 CreateItem(pos_id, "Scroll1");
             }

@@ -5,6 +5,8 @@ using System.Collections;
 public class LTUIInterface : MonoBehaviour {
 
     public static LTUIInterface instance;
+    public static class UIState { public const int Item = UIconfig.GS_GAME_UPDATE_HERO_ITEM, UpdateHero = UIconfig.GS_GAME_UPDATE_HERO, About = UIconfig.GS_GAME_ABOUT, Help = UIconfig.GS_GAME_HELP, StartGame = UIconfig.GS_GAME_MAINMENU, NewGame = UIconfig.GS_GAME_MAINMENU; }
+    public enum InventoryState { trainingChallenge = UIconfig.GS_GAME_RUN, firstLevel = trainingChallenge, secondLevel = trainingChallenge, Endless = trainingChallenge, DragonLevel = trainingChallenge, TroolLevel = trainingChallenge, BatLevel = trainingChallenge }
 
     //当前货币类型
     [HideInInspector]

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class AldeniaActivity
+{
+	public int status;
+	public AldeniatActivityData data;
+}

@@ -1,0 +1,6 @@
+public enum ChooseRoad
+{
+	none,
+	left,
+	right
+}

@@ -1,0 +1,13 @@
+public enum Gesture
+{
+	none,
+	left,
+	right,
+	up,
+	down,
+	click,
+	change,
+	leftattack,
+	rightattack,
+	centerattack
+}

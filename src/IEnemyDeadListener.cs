@@ -1,0 +1,4 @@
+public interface IEnemyDeadListener
+{
+	void callback();
+}

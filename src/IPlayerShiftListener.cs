@@ -1,0 +1,4 @@
+public interface IPlayerShiftListener
+{
+	void callback();
+}

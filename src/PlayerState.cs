@@ -1,0 +1,7 @@
+public enum PlayerState
+{
+	normal,
+	idle,
+	pause,
+	dead
+}

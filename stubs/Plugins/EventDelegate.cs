@@ -1,0 +1,48 @@
+// A small stand-in for NGUI's EventDelegate, written for the scene's wiring of UITweener.onFinished: a method to call, by target and name or as a delegate.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using UnityEngine;
+
+[Serializable]
+public class EventDelegate
+{
+	public delegate void Callback();
+
+	[SerializeField] MonoBehaviour mTarget;
+	[SerializeField] string mMethodName;
+	Callback mRawDelegate;
+
+	public EventDelegate() { }
+
+	public EventDelegate(Callback call) { mRawDelegate = call; }
+
+	public EventDelegate(MonoBehaviour target, string methodName) { mTarget = target; mMethodName = methodName; }
+
+	public MonoBehaviour target { get { return mTarget; } }
+
+	public string methodName { get { return mMethodName; } }
+
+	// Calls the delegate, or target's parameterless method of that name (any visibility); false when there is none.
+	public bool Execute()
+	{
+		if (mRawDelegate != null) { mRawDelegate(); return true; }
+		if (mTarget == null || string.IsNullOrEmpty(mMethodName)) return false;
+		for (Type t = mTarget.GetType(); t != null; t = t.BaseType)
+		{
+			MethodInfo m = t.GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+			if (m == null) continue;
+			try { m.Invoke(mTarget, null); }
+			catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+			return true;
+		}
+		return false;
+	}
+
+	public static void Execute(List<EventDelegate> list)
+	{
+		if (list == null) return;
+		foreach (EventDelegate d in list) if (d != null) d.Execute();
+	}
+}

@@ -1,0 +1,50 @@
+// Stand-in for Unity's UnityEngine.Component: the way from a component to its GameObject, its siblings and its messages.
+using System;
+
+namespace UnityEngine
+{
+	public class Component : Object
+	{
+		internal GameObject owner;
+		internal bool awoken, started;
+
+		public GameObject gameObject { get { return owner; } }
+		public Transform transform { get { return owner.transform; } }
+
+		public override string name { get { return owner != null ? owner.name : base.name; } set { if (owner != null) owner.name = value; else base.name = value; } }
+
+		public string tag { get { return owner.tag; } set { owner.tag = value; } }
+
+		public bool CompareTag(string t) { return owner.tag == t; }
+
+		// Called by the frame loop once a frame, after Update, for components that advance with time.
+		protected internal virtual void EngineUpdate() { }
+
+		public Component GetComponent(Type type) { return owner.GetComponent(type); }
+		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
+		public Component GetComponent(string type) { return owner.GetComponent(type); }
+		public Component[] GetComponents(Type type) { return owner.GetComponents(type); }
+		public T[] GetComponents<T>() where T : Component { return owner.GetComponents<T>(); }
+		public Component GetComponentInChildren(Type type) { return owner.GetComponentInChildren(type); }
+		public T GetComponentInChildren<T>() where T : Component { return owner.GetComponentInChildren<T>(); }
+		public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return owner.GetComponentsInChildren(type, includeInactive); }
+		public T[] GetComponentsInChildren<T>() where T : Component { return owner.GetComponentsInChildren<T>(); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return owner.GetComponentsInChildren<T>(includeInactive); }
+
+		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
+		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
+		public void SendMessage(string methodName, SendMessageOptions options) { owner.SendMessage(methodName, options); }
+		public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
+		public void BroadcastMessage(string methodName) { owner.BroadcastMessage(methodName); }
+		public void BroadcastMessage(string methodName, object value) { owner.BroadcastMessage(methodName, value); }
+		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { owner.BroadcastMessage(methodName, value, options); }
+
+		public Animation animation { get { return owner.animation; } }
+		public Renderer renderer { get { return owner.renderer; } }
+		public Collider collider { get { return owner.collider; } }
+		public AudioSource audio { get { return owner.audio; } }
+		public Camera camera { get { return owner.camera; } }
+		public Rigidbody rigidbody { get { return owner.rigidbody; } }
+		public ParticleSystem particleSystem { get { return owner.particleSystem; } }
+	}
+}

@@ -1,0 +1,107 @@
+// Part of the plain stand-in for the Unity engine: keys, mouse, touches, tilt and axes, all set by the host.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public static class Input
+	{
+		static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
+		static readonly bool[] mouseHeld = new bool[3];
+		static readonly bool[] mouseDown = new bool[3];
+		static readonly bool[] mouseUp = new bool[3];
+		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+		static readonly List<Touch> touchList = new List<Touch>();
+
+		// ---- what the scripts read ----
+
+		public static bool GetKey(KeyCode key) { return keysHeld.Contains(key); }
+		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
+		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
+
+		public static bool GetMouseButtonDown(int button) { return button >= 0 && button < 3 && mouseDown[button]; }
+		public static bool GetMouseButtonUp(int button) { return button >= 0 && button < 3 && mouseUp[button]; }
+
+		// In screen pixels, (0,0) at the bottom left; set by the host.
+		public static Vector3 mousePosition { get; set; }
+
+		// The device's tilt in g; set by the host (zero: the device lies flat).
+		public static Vector3 acceleration { get; set; }
+
+		// An axis the host set with SetAxis; otherwise "Horizontal" and "Vertical" follow the held keys
+		// (arrows and A/D, W/S) without smoothing, and any other axis is 0.
+		public static float GetAxis(string axisName)
+		{
+			float value;
+			if (axes.TryGetValue(axisName, out value)) return value;
+			if (axisName == "Horizontal")
+				return (GetKey(KeyCode.RightArrow) || GetKey(KeyCode.D) ? 1f : 0f) - (GetKey(KeyCode.LeftArrow) || GetKey(KeyCode.A) ? 1f : 0f);
+			if (axisName == "Vertical")
+				return (GetKey(KeyCode.W) ? 1f : 0f) - (GetKey(KeyCode.S) ? 1f : 0f);
+			return 0f;
+		}
+
+		public static Touch[] touches { get { return touchList.ToArray(); } }
+		public static int touchCount { get { return touchList.Count; } }
+		public static Touch GetTouch(int index) { return touchList[index]; }
+
+		// ---- what the host sets ----
+
+		public static void PressKey(KeyCode key)
+		{
+			if (keysHeld.Add(key)) keysDown.Add(key);
+		}
+
+		public static void ReleaseKey(KeyCode key)
+		{
+			if (keysHeld.Remove(key)) keysUp.Add(key);
+		}
+
+		// Button 0 is the left one. Going down or up shows in GetMouseButtonDown/Up for this frame.
+		public static void SetMouseButton(int button, bool pressed)
+		{
+			if (mouseHeld[button] == pressed) return;
+			mouseHeld[button] = pressed;
+			if (pressed) mouseDown[button] = true; else mouseUp[button] = true;
+		}
+
+		// Overrides GetAxis(axisName) until ClearAxis.
+		public static void SetAxis(string axisName, float value) { axes[axisName] = value; }
+		public static void ClearAxis(string axisName) { axes.Remove(axisName); }
+
+		// The fingers on the screen from now on. At the end of each frame a Began or Moved touch turns
+		// Stationary and an Ended or Canceled one is taken away, so the host sets only the changes.
+		public static void SetTouches(params Touch[] newTouches)
+		{
+			touchList.Clear();
+			if (newTouches != null) touchList.AddRange(newTouches);
+		}
+
+		// Lets go of everything: keys, buttons, touches, axes, tilt, pointer.
+		public static void ResetAll()
+		{
+			keysHeld.Clear(); keysDown.Clear(); keysUp.Clear();
+			for (int i = 0; i < 3; i++) mouseHeld[i] = mouseDown[i] = mouseUp[i] = false;
+			axes.Clear();
+			touchList.Clear();
+			acceleration = Vector3.zero;
+			mousePosition = Vector3.zero;
+		}
+
+		// Called by the frame loop at the end of each frame: the Down and Up of this frame are over.
+		public static void EndFrame()
+		{
+			keysDown.Clear();
+			keysUp.Clear();
+			for (int i = 0; i < 3; i++) mouseDown[i] = mouseUp[i] = false;
+			for (int i = touchList.Count - 1; i >= 0; i--)
+			{
+				Touch t = touchList[i];
+				if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled) { touchList.RemoveAt(i); continue; }
+				t.phase = TouchPhase.Stationary;
+				touchList[i] = t;
+			}
+		}
+	}
+}

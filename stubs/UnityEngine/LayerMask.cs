@@ -1,0 +1,76 @@
+// Stand-in for Unity's UnityEngine.LayerMask: only the members the game's scripts and the engine stand-in call.
+using System;
+
+namespace UnityEngine
+{
+    public struct LayerMask
+    {
+        // Unity's built-in layers. The game's own layers (Player, Jump, ...) lived in the project's
+        // TagManager, which is not part of the sources, so an unknown name is given the next free
+        // user layer (8 to 31) the first time it is asked for; -1 once all are taken.
+        private static readonly string[] layerNames = CreateLayerNames();
+        private static readonly object sync = new object();
+
+        private int m_Mask;
+
+        public int value
+        {
+            get { return m_Mask; }
+            set { m_Mask = value; }
+        }
+
+        public static implicit operator int(LayerMask mask)
+        {
+            return mask.m_Mask;
+        }
+
+        public static implicit operator LayerMask(int intVal)
+        {
+            LayerMask mask;
+            mask.m_Mask = intVal;
+            return mask;
+        }
+
+        public static int NameToLayer(string layerName)
+        {
+            if (string.IsNullOrEmpty(layerName))
+                return -1;
+            lock (sync)
+            {
+                for (int i = 0; i < layerNames.Length; i++)
+                    if (layerNames[i] == layerName)
+                        return i;
+                for (int i = 8; i < layerNames.Length; i++)
+                {
+                    if (layerNames[i] == null)
+                    {
+                        layerNames[i] = layerName;
+                        return i;
+                    }
+                }
+                return -1;
+            }
+        }
+
+        public static string LayerToName(int layer)
+        {
+            if (layer < 0 || layer >= layerNames.Length)
+                return string.Empty;
+            lock (sync)
+            {
+                return layerNames[layer] ?? string.Empty;
+            }
+        }
+
+        private static string[] CreateLayerNames()
+        {
+            string[] names = new string[32];
+            names[0] = "Default";
+            names[1] = "TransparentFX";
+            names[2] = "Ignore Raycast";
+            names[4] = "Water";
+            names[5] = "UI";
+            return names;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+// Part of the plain stand-in for the Unity engine: the stage of a finger's touch.
+namespace UnityEngine
+{
+	public enum TouchPhase
+	{
+		Began = 0,
+		Moved = 1,
+		Stationary = 2,
+		Ended = 3,
+		Canceled = 4,
+	}
+}
