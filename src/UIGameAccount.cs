@@ -60,9 +60,9 @@ public class UIGameAccount : MonoBehaviour {
 			// creat mission shows
 			int count = UIReadData.gameMissionsList.Count >= 4 ? 4 : UIReadData.gameMissionsList.Count;
 			missionIndex = 0;
+			missionlist = new GameObject[count];
 			if(count > 0)
 			{
-				missionlist = new GameObject[count];
 				for(int i = 0; i < count; i ++)
 				{
 					// Picks the last `count` entries from a dictionary keyed by 1-based index

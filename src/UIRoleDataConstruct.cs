@@ -6,6 +6,9 @@ using System;
 [Serializable]
 public class UIRoleDataConstruct
 {
+	// Lookup keys for UIReadData.getCurrentRoleData, both 1-based.
+	public int heroID;
+	public int Level;
 	public int RoleAttack;
 	public int RoleMaxHp;
 	public int RoleLucky;

@@ -46,6 +46,7 @@ namespace UnityEngine
 					Time.fixedTime += Time.fixedDeltaTime;
 					Time.deltaTime = Time.fixedDeltaTime;
 					foreach (MonoBehaviour b in Live<MonoBehaviour>()) if (b.started) Call(b, "FixedUpdate");
+					TriggerPass.Step();
 					Resume(o => o is WaitForFixedUpdate);
 				}
 				Time.deltaTime = frameDelta;

@@ -7,12 +7,16 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 
+		// Where the main texture starts (UV offset).
+		public Vector2 mainTextureOffset;
+
 		public Material() { }
 
 		// A copy of another material, as Renderer.material makes for its own use.
 		public Material(Material source)
 		{
 			name = source.name;
+			mainTextureOffset = source.mainTextureOffset;
 			foreach (KeyValuePair<string, Texture> t in source.textures) textures[t.Key] = t.Value;
 		}
 

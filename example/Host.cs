@@ -1,0 +1,115 @@
+// Plays Unity's part for the game: loads the scene main11-05 from its views, turns what is typed into key presses and
+// button clicks, runs the frame loop of the engine stand-in and prints what the player would read.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+
+public static class Host
+{
+	// The scene's objects in Unity's load order, each from its view; a second name puts the view under that root.
+	static readonly string[][] scene = {
+		new[] { "Scene/Music" }, new[] { "Scene/UI Root" }, new[] { "UI/FirstLoadingPanel", "UI Root" }, new[] { "Scene/Game" } };
+
+	public static TextWriter screen = Console.Out;
+	static string panelsShown;
+	static readonly Dictionary<string, string> labelsShown = new Dictionary<string, string>();
+	static int second;
+
+	// As Unity loads a scene: every object is made first, then the roots are switched on in order (Awake and OnEnable),
+	// and Start comes with the first frame.
+	public static void LoadScene()
+	{
+		panelsShown = null;
+		labelsShown.Clear();
+		second = -1;
+		List<GameObject> roots = new List<GameObject>();
+		foreach (string[] entry in scene)
+		{
+			GameObject view = (GameObject)Resources.Load(entry[0]);
+			view.SetActive(false);
+			GameObject go = (GameObject)UnityEngine.Object.Instantiate(view);
+			view.SetActive(true);
+			go.name = view.name;
+			if (entry.Length == 1) { roots.Add(go); continue; }
+			go.transform.parent = roots.Find(r => r.name == entry[1]).transform;
+			go.SetActive(true);
+		}
+		foreach (GameObject root in roots) root.SetActive(true);
+	}
+
+	// A line of words: a number waits that many seconds; a word naming a shown button (or its handler) clicks it; a key
+	// name (A, D, W, S, J, Escape ...) is pressed for a frame. After each word the game runs half a second; an empty
+	// line runs one second.
+	public static void Type(string line)
+	{
+		string[] words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0) Run(1f);
+		foreach (string word in words)
+		{
+			float seconds;
+			KeyCode key;
+			if (float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) { Run(seconds); continue; }
+			if (!Click(word))
+			{
+				if (!Enum.TryParse(word, true, out key)) { screen.WriteLine("no button or key: " + word); continue; }
+				Input.PressKey(key);
+				Frame();
+				Input.ReleaseKey(key);
+			}
+			Run(0.5f);
+		}
+	}
+
+	// Clicks a button as NGUI's camera does: OnClick to the button under the finger, here the shown one named so.
+	static bool Click(string word)
+	{
+		foreach (UIButtonMessage b in LTUIManager.instance.GetComponentsInChildren<UIButtonMessage>())
+		{
+			if (!string.Equals(b.name, word, StringComparison.OrdinalIgnoreCase) && !string.Equals(b.functionName, word, StringComparison.OrdinalIgnoreCase)) continue;
+			if (b.collider != null && !b.collider.enabled) continue;
+			b.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+			return true;
+		}
+		return false;
+	}
+
+	public static void Run(float seconds)
+	{
+		for (float t = 0f; t < seconds - 1e-4f; t += Engine.frameStep) Frame();
+	}
+
+	static void Frame()
+	{
+		Engine.Frame();
+		List<string> panels = new List<string>();
+		foreach (Transform panel in LTUIManager.instance.transform)
+			if (panel.gameObject.activeSelf) panels.Add(panel.name);
+		string shown = string.Join(", ", panels);
+		bool changed = shown != panelsShown;
+		if (changed) screen.WriteLine("panels: " + (shown == "" ? "(none)" : shown));
+		panelsShown = shown;
+		int now = (int)Time.realtimeSinceStartup;
+		if (changed || now != second) ShowLabels();
+		if (now == second) return;
+		second = now;
+		PlayerAttribute a = Player.self.attribute;
+		screen.WriteLine("[{0}s] state {1}, distance {2}, coins {3}, HP {4}/{5}, kills {6}, lane {7}", second,
+			LTUIInterface.instance.getState(), (int)a.CurDistance, a.CurCoin, a.CurHp, a.MaxHp, a.KillEnemysCount, Player.self.roadIndex);
+	}
+
+	// The text of the shown panels' labels that changed since they were last printed.
+	static void ShowLabels()
+	{
+		foreach (UILabel label in LTUIManager.instance.GetComponentsInChildren<UILabel>())
+		{
+			string path = label.name;
+			for (Transform t = label.transform.parent; t != LTUIManager.instance.transform; t = t.parent) path = t.name + "/" + path;
+			string before;
+			if (label.text == "" || labelsShown.TryGetValue(path, out before) && before == label.text) continue;
+			labelsShown[path] = label.text;
+			screen.WriteLine("  " + path + ": " + label.text);
+		}
+	}
+}

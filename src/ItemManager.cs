@@ -1,0 +1,30 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// The item catalogue by id; counts are kept per id like ConsumerItem's.
+/// </summary>
+public class ItemManager : MonoBehaviour
+{
+    public static ItemManager instance;
+
+    public Dictionary<string, Item> ItemDic = new Dictionary<string, Item>();
+
+    void Awake()
+    {
+        instance = this;
+    }
+
+    // Null for an id the catalogue does not hold.
+    public Item GetItemById(string itemId)
+    {
+        Item item;
+        ItemDic.TryGetValue(itemId, out item);
+        return item;
+    }
+
+    public void AddItem(string itemId, int count)
+    {
+        ConsumerItem.AddAmountById(itemId, count);
+    }
+}

@@ -1,0 +1,3 @@
+public class Trap05Util : TrapUtil
+{
+}

@@ -1,0 +1,3 @@
+public class Trap07Util : TrapUtil
+{
+}

@@ -1,0 +1,3 @@
+public class Trap08Util : TrapUtil
+{
+}

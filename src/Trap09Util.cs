@@ -1,0 +1,3 @@
+public class Trap09Util : TrapUtil
+{
+}

@@ -1,0 +1,3 @@
+public class Trap14Util : TrapUtil
+{
+}

@@ -1,0 +1,13 @@
+// A plain stand-in for the channel SDK (on a device an Android plugin with this C# face): it records what it is told.
+using System.Collections.Generic;
+
+public class ChannelSdk
+{
+	// Every code passed to sendCoinCostLog and every charge point passed to sendPayLog, oldest first.
+	public readonly List<string> coinCostLogs = new List<string>();
+	public readonly List<int> payLogs = new List<int>();
+
+	public void sendCoinCostLog(string code) { coinCostLogs.Add(code); }
+
+	public void sendPayLog(int chargeId) { payLogs.Add(chargeId); }
+}
