@@ -77,6 +77,7 @@ namespace UnityEngine
 			scene.Clear(); routines.Clear(); invokes.Clear(); doomed.Clear(); exceptions.Clear();
 			Time.time = Time.fixedTime = Time.realtimeSinceStartup = Time.deltaTime = 0f;
 			Time.frameCount = 0; Time.timeScale = 1f;
+			Input.ResetAll();
 		}
 
 		static List<T> Live<T>() where T : Component

@@ -8,7 +8,6 @@ public class StartTests
 	public void TheStartGoesFromLoadingToTheMenuAndIntoARunThatSteers()
 	{
 		Engine.Reset();
-		Input.ResetAll();
 		StringWriter screen = new StringWriter();
 		Host.screen = screen;
 
