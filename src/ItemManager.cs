@@ -8,11 +8,14 @@ public class ItemManager : MonoBehaviour
 {
     public static ItemManager instance;
 
+    // The catalogue as set in the inspector.
+    public Item[] items;
     public Dictionary<string, Item> ItemDic = new Dictionary<string, Item>();
 
     void Awake()
     {
         instance = this;
+        foreach (Item item in items) ItemDic[item.itemId] = item;
     }
 
     // Null for an id the catalogue does not hold.

@@ -1552,7 +1552,7 @@ public class LTUIInterface : MonoBehaviour {
     }
     public int GetShowMaxCombo()
     {
-        return 0;
+        return Player.self.attribute.MaxComboCount;
     }
     public int GetShowDistance()
     {

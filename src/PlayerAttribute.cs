@@ -150,28 +150,27 @@ public class PlayerAttribute {
         set { curHp = MD5Code.Encode(string.Empty + value); }
     }
     /// <summary>
-    /// These rune properties bypass the encoded fields: the setter adds the value to the currency
-    /// rather than assigning it.
+    /// These rune properties bypass the encoded fields and keep the count in the saved currency.
     /// </summary>
     public int RedStoneCount {
         get { return LTUIInterface.instance.GetPlayerCurrency(UICurrencyType.Red_Rune); }
-        set { LTUIInterface.instance.AddPlayerCurrency(UICurrencyType.Red_Rune, value); }
+        set { LTUIInterface.instance.AddPlayerCurrency(UICurrencyType.Red_Rune, value - RedStoneCount); }
     }
     public int GreenStoneCount {
         get { return LTUIInterface.instance.GetPlayerCurrency(UICurrencyType.Green_Rune); }
-        set { LTUIInterface.instance.AddPlayerCurrency(UICurrencyType.Green_Rune, value); }
+        set { LTUIInterface.instance.AddPlayerCurrency(UICurrencyType.Green_Rune, value - GreenStoneCount); }
     }
     public int BlueStoneCount {
         get { return LTUIInterface.instance.GetPlayerCurrency(UICurrencyType.Blue_Rune); }
-        set { LTUIInterface.instance.AddPlayerCurrency(UICurrencyType.Blue_Rune, value); }
+        set { LTUIInterface.instance.AddPlayerCurrency(UICurrencyType.Blue_Rune, value - BlueStoneCount); }
     }
     public int CyanStoneCount {
         get { return LTUIInterface.instance.GetPlayerCurrency(UICurrencyType.Cyan_Blue_Rune); }
-        set { LTUIInterface.instance.AddPlayerCurrency(UICurrencyType.Cyan_Blue_Rune, value); }
+        set { LTUIInterface.instance.AddPlayerCurrency(UICurrencyType.Cyan_Blue_Rune, value - CyanStoneCount); }
     }
     public int YellowStoneCount {
         get { return LTUIInterface.instance.GetPlayerCurrency(UICurrencyType.Yellow_Rune); }
-        set { LTUIInterface.instance.AddPlayerCurrency(UICurrencyType.Yellow_Rune, value); }
+        set { LTUIInterface.instance.AddPlayerCurrency(UICurrencyType.Yellow_Rune, value - YellowStoneCount); }
     }
     public int ScrollGreenCount {
         get { return int.Parse(MD5Code.Decode(GetMD5CodeStr(scrollGreenCount))); }

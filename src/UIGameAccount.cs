@@ -423,6 +423,8 @@ public class UIGameAccount : MonoBehaviour {
 	/// </summary>
 	public void onAgain()
 	{		
+		onBackMenu();
+		toMenu = false;
 		gameAgain = true;
 		
 		TweenPosition.Begin(TweenObj, 0.3f, new Vector3(750, 0, 0));

@@ -60,6 +60,7 @@ public class UIGameRun : MonoBehaviour
         CheckToolsBtn();//工具条的自动寻找
    
         CheckHPUpdate();//检查血量
+        CheckMPUpdate();
         CheckSkillReserve();//检查技能
         CheckGameOver();//检查游戏失败
 
@@ -139,6 +140,8 @@ public class UIGameRun : MonoBehaviour
     {
         if (LTUIInterface.instance.getIsSkillAddTime())
         {
+            LTUIInterface.instance.SetSkillAddTime(false);
+            addMp(LTUIInterface.instance.getEnemyDiedAddValue());
             MP.value = MpValue / 100.0f;
             if (MP.value <= 0)
             {

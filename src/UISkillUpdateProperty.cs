@@ -25,7 +25,7 @@ public class UISkillUpdateProperty : MonoBehaviour
 	public  UISprite  RightWheel2;
     public UILabel driftWords;
     public int skillUpdateIndex = -1;
-	void Start ()
+	void Awake ()
 	{
         TweenPositionOver = false;
         instance = this;

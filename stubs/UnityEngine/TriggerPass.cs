@@ -1,6 +1,7 @@
 // Part of the plain stand-in for the Unity engine: the trigger messages of the physics step. Nothing is moved by physics,
-// but when a character's capsule (CharacterController) comes to overlap an enabled trigger collider, both objects get
-// OnTriggerEnter with the other's collider, and OnTriggerExit once they part, as Unity sends them after FixedUpdate.
+// but when a character's capsule (CharacterController), or a collider whose object has a Rigidbody, comes to overlap an
+// enabled trigger collider, both objects get OnTriggerEnter with the other's collider, and OnTriggerExit once they part,
+// as Unity sends them after FixedUpdate.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -15,12 +16,12 @@ namespace UnityEngine
 			Object[] colliders = Object.FindObjectsOfType(typeof(Collider));
 			foreach (Object o in colliders)
 			{
-				CharacterController mover = o as CharacterController;
-				if (mover == null || !mover.enabled) continue;
+				Collider mover = (Collider)o;
+				if (!(mover is CharacterController || mover.GetComponent<Rigidbody>() != null) || !mover.enabled) continue;
 				foreach (Object t in colliders)
 				{
 					Collider trigger = (Collider)t;
-					if (!trigger.isTrigger || !Live(trigger) || !Live(mover) || !mover.bounds.Intersects(trigger.bounds)) continue;
+					if (trigger == mover || !trigger.isTrigger || !Live(trigger) || !Live(mover) || !mover.bounds.Intersects(trigger.bounds)) continue;
 					KeyValuePair<Collider, Collider> pair = new KeyValuePair<Collider, Collider>(mover, trigger);
 					now.Add(pair);
 					if (!touching.Contains(pair)) Tell(pair, "OnTriggerEnter");

@@ -10,6 +10,7 @@ public class StartTests
 		Engine.Reset();
 		StringWriter screen = new StringWriter();
 		Host.screen = screen;
+		PlayerPrefs.SetInt("saved before the start", 1);
 
 		Host.LoadScene();
 		Assert.True(LTUIManager.instance.GetPanel("FirstLoadingPanel").activeSelf);
@@ -17,6 +18,7 @@ public class StartTests
 		Assert.Null(LTUIManager.instance.GetPanel("FirstLoadingPanel"));
 		Assert.True(LTUIManager.instance.GetPanel("MainMenuPanel").activeSelf);
 		Assert.Equal(UIconfig.GS_GAME_MAINMENU, LTUIInterface.instance.getState());
+		Assert.False(PlayerPrefs.HasKey("saved before the start"));
 
 		Host.Type("start");
 		Assert.True(LTUIManager.instance.GetPanel("UpdatePropertyPanel").activeSelf);

@@ -1,0 +1,218 @@
+using UnityEngine;
+using Xunit;
+
+// Jobs 8, 9 and 11: the death and its die screen, the revive or the account screen after it, and the run's tasks.
+public class EndOfRunTests
+{
+	// Into a run and past the tutorial's end, from where the road no longer revives the hero by itself.
+	internal static void ToRunPastTutorial()
+	{
+		Scene.ToRun();
+		for (float t = 0f; RoadManager.self.isPlayerProtect && t < 30f; t += Engine.frameStep) Engine.Frame();
+	}
+
+	// A blow that takes the last HP, as an enemy's attack deals it (SmallEnemy.AttackPlayer), then the fall.
+	internal static void Die()
+	{
+		Player.self.OnHurt(Player.self.attribute.CurHp);
+		if (Player.self.attribute.CurHp == 0) Player.self.Dead(true);
+		Host.Run(3f);
+	}
+
+	// The hero runs into a road's trigger.
+	static void Enter(Component trigger)
+	{
+		trigger.SendMessage("OnTriggerEnter", Player.self.collider);
+	}
+
+	// A story trigger 6 opens a kill task and picks the scroll a palace asks for; the palace road's trigger then opens that
+	// scroll task. The story triggers read StoryManager's list, which the inspector fills; no banner is needed here.
+	static int OpenPalaceTask(out int killTask)
+	{
+		StoryInfo[] stories = new StoryInfo[8];
+		for (int i = 0; i < stories.Length; i++)
+		{
+			stories[i] = new StoryInfo();
+			stories[i].storyConfig = new StoryConfig[0];
+		}
+		Player.self.storyManager.storyInfo = stories;
+		StoryTrigger story = new GameObject("story").AddComponent<StoryTrigger>();
+		story.id = 6;
+		Enter(story);
+		Host.Run(3f);
+		killTask = LTUIInterface.instance.getCurMission();
+		Enter(new GameObject("palace").AddComponent<PalaceTask>());
+		Host.Run(0.5f);
+		return LTUIInterface.instance.getCurMission();
+	}
+
+	// The palace road lays out the scroll its task asks for (MapManager sets isCreateScroll) a few metres ahead of the hero.
+	static void DropScroll()
+	{
+		ItemListener drop = new GameObject("items").AddComponent<ItemListener>();
+		new GameObject("point").transform.parent = drop.transform;
+		drop.transform.position = Player.self.transform.position + Player.self.transform.forward * 5f;
+		drop.isCreateScroll = true;
+		drop.Initalization();
+		Host.Run(1f);
+	}
+
+	[Fact]
+	public void DeathShowsTheDiePanelAndTenDiamondsReviveTheRunWhereItWas()
+	{
+		ToRunPastTutorial();
+		PlayerAttribute a = Player.self.attribute;
+		int coins = a.CurCoin;
+		float distance = a.CurDistance;
+		Assert.True(coins > 0);
+		Die();
+
+		GameObject panel = LTUIManager.instance.GetPanel("GameDieOverPanel");
+		UIGameDieOver die = panel.GetComponent<UIGameDieOver>();
+		Assert.True(panel.activeSelf);
+		Assert.Equal(UIconfig.GS_GAME_DIEOVER, LTUIInterface.instance.getState());
+		Assert.True(LTUIInterface.instance.getGamePauseState());
+		Assert.Equal("0/200", Scene.Panel<UIGameRun>("GameRunPanel").HP.transform.FindChild("Label").GetComponent<UILabel>().text);
+		// It names the first equipment still to earn and what is left of its first condition: 2000 coins, 1000 owned.
+		Assert.Equal(UIconfig.Equip_name[0, 0], die.Equip_desc.transform.FindChild("Name").GetComponent<UILabel>().text);
+		Assert.Equal("1000", die.interpolation.text);
+
+		Host.Type("continue");
+		Assert.Equal(0, LTUIInterface.instance.getHeroDiamonts());
+		Assert.False(panel.activeSelf);
+		Assert.Equal(UIconfig.GS_GAME_RUN, LTUIInterface.instance.getState());
+		Assert.False(LTUIInterface.instance.getGamePauseState());
+		Assert.Equal(PlayerState.normal, Player.self.m_playerState);
+		Assert.Equal(200, a.CurHp);
+		Assert.True(a.CurCoin >= coins);
+		// Back at the last road end passed: a few metres short at most, then on from there.
+		Assert.InRange(a.CurDistance, distance - 3f, distance + 3f);
+		Host.Run(4f);
+		Assert.True(a.CurDistance > distance);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void WithTheDiamondsSpentTheReviveIsAPaymentThatGrantsNothing()
+	{
+		ToRunPastTutorial();
+		Die();
+		Host.Type("continue");
+		// The revive shields the hero for 2 seconds (ItemsFactory's protect).
+		Assert.True(ItemsFactory.factory.IsItemInvisible());
+		Host.Run(2f);
+		Die();
+		GameObject panel = LTUIManager.instance.GetPanel("GameDieOverPanel");
+		Assert.True(panel.activeSelf);
+
+		Host.Type("continue");
+		Assert.True(panel.activeSelf);
+		Assert.Equal(UIconfig.GS_GAME_DIEOVER, LTUIInterface.instance.getState());
+		Assert.Equal(0, Player.self.attribute.CurHp);
+		Assert.Equal(PlayerState.dead, Player.self.m_playerState);
+		Assert.Equal(0, LTUIInterface.instance.getHeroDiamonts());
+
+		Host.Type("close");
+		Assert.False(panel.activeSelf);
+		Assert.Equal(UIconfig.GS_GAME_OVER_ACCOUNT, LTUIInterface.instance.getState());
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void GivingUpShowsTheScoreAndBackToTheMenuBanksTheCoinsAndKeepsTheBest()
+	{
+		ToRunPastTutorial();
+		PlayerAttribute a = Player.self.attribute;
+		// On until the hero has killed an enemy, so that kills and combo count in the score.
+		for (float t = 0f; a.KillEnemysCount == 0 && t < 40f; t += Engine.frameStep) Engine.Frame();
+		Die();
+		Host.Type("close");
+
+		Assert.Equal(UIconfig.GS_GAME_OVER_ACCOUNT, LTUIInterface.instance.getState());
+		UIGameAccount account = Scene.Panel<UIGameAccount>("GameAccountPanel");
+		int coins = a.CurCoin, kills = a.KillEnemysCount, combo = a.MaxComboCount, distance = (int)a.CurDistance;
+		Assert.True(kills > 0 && combo > 0);
+		int score = (int)((coins * 0.2f) + (kills * combo) + (distance * 0.6f));
+		Assert.Equal(coins + "", account.coin.text);
+		Assert.Equal(kills + "", account.enemykill.text);
+		Assert.Equal(distance + "", account.distance.text);
+		Assert.Equal(score + "", account.Score.text);
+
+		int bank = LTUIInterface.instance.GetPlayerCurrency(UICurrencyType.Coin);
+		Host.Type("back");
+		Assert.False(account.gameObject.activeSelf);
+		Assert.True(LTUIManager.instance.GetPanel("UpdatePropertyPanel").activeSelf);
+		Assert.Equal(UIconfig.GS_GAME_UPDATE_HERO, LTUIInterface.instance.getState());
+		// The first hero's first level gives no coin bonus (UIconfig.CoinsAdd[0, 0] is 0).
+		Assert.Equal(bank + coins, LTUIInterface.instance.GetPlayerCurrency(UICurrencyType.Coin));
+		Assert.Equal(score, RankManager.instance.highestScore);
+		Assert.Equal(distance, RankManager.instance.highestDistance);
+		// The next run counts from nothing: the start road comes back and StartManager resets the counters.
+		Assert.Equal(0, a.CurCoin);
+		Assert.Equal(0f, a.CurDistance);
+		Assert.Equal(0, a.KillEnemysCount);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void PlayingAgainFromTheAccountAlsoBanksTheRunsCoins()
+	{
+		ToRunPastTutorial();
+		Die();
+		Host.Type("close");
+		int coins = Player.self.attribute.CurCoin;
+		int bank = LTUIInterface.instance.GetPlayerCurrency(UICurrencyType.Coin);
+		Assert.True(coins > 0);
+
+		Host.Type("again");
+		Assert.Equal(UIconfig.GS_GAME_UPDATE_HERO, LTUIInterface.instance.getState());
+		Assert.Equal(bank + coins, LTUIInterface.instance.GetPlayerCurrency(UICurrencyType.Coin));
+		Assert.Equal(0, Player.self.attribute.CurCoin);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void ATaskDoneInTheRunPaysItsRewardAndIsListedOnTheAccount()
+	{
+		ToRunPastTutorial();
+		int killTask;
+		int palaceTask = OpenPalaceTask(out killTask);
+		Assert.InRange(killTask, 1, 4);
+		Assert.InRange(palaceTask, 10, 12);
+		UIGameMisson kill = UIReadData.instance.gameMissions[killTask - 1], palace = UIReadData.instance.gameMissions[palaceTask - 1];
+		int coins = Player.self.attribute.CurCoin;
+		DropScroll();
+		Assert.True(UIReadData.gameMissionsList["2"].isComplete);
+		Assert.True(Player.self.attribute.CurCoin >= coins + palace.mission_Rewards);
+
+		Die();
+		Host.Type("close");
+		Host.Run(1f);
+		Transform rows = Scene.Panel<UIGameAccount>("GameAccountPanel").Gamemissions.transform;
+		Assert.Equal(2, rows.childCount);
+		Assert.Equal(kill.mission_desc + kill.mission_value, rows.FindChild("LASTMISSION0/toolsbox/Label").GetComponent<UILabel>().text);
+		Assert.Equal("dieover_lose", rows.FindChild("LASTMISSION0/toolsbox/stateicon/Sprite").GetComponent<UISprite>().spriteName);
+		Assert.Equal(palace.mission_desc + palace.mission_value, rows.FindChild("LASTMISSION1/toolsbox/Label").GetComponent<UILabel>().text);
+		Assert.Equal("huizhang", rows.FindChild("LASTMISSION1/toolsbox/stateicon/Sprite").GetComponent<UISprite>().spriteName);
+		Assert.True(rows.FindChild("LASTMISSION1").gameObject.activeSelf);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void AFailedTaskPaysNothingForTheScrollPickedUpAfter()
+	{
+		ToRunPastTutorial();
+		int killTask;
+		OpenPalaceTask(out killTask);
+		Enter(new GameObject("fail").AddComponent<TaskFailed>());
+		Assert.True(LTUIInterface.instance.getIsMissionFailed());
+
+		PlayerAttribute a = Player.self.attribute;
+		int coins = a.CurCoin;
+		DropScroll();
+		Assert.Equal(1, a.ScrollGreenCount + a.ScrollBlueCount + a.ScrollPurpleCount);
+		Assert.False(UIReadData.gameMissionsList["2"].isComplete);
+		Assert.True(a.CurCoin < coins + 200);
+		Assert.Empty(Engine.exceptions);
+	}
+}

@@ -1,0 +1,186 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+// Jobs 4, 6 and 7: fighting enemies and bosses in a run, with the mouse slash Scoll reads off the Windows editor.
+public class FightTests
+{
+	// Runs the game until find answers something, at most the given seconds.
+	internal static T RunUntil<T>(Func<T> find, float seconds) where T : class
+	{
+		for (float t = 0f; t < seconds; t += Engine.frameStep)
+		{
+			T found = find();
+			if (found != null) return found;
+			Engine.Frame();
+		}
+		return find();
+	}
+
+	// The first living enemy out on the road.
+	internal static EnemyManager LiveEnemy(EnemyManager besides = null)
+	{
+		foreach (EnemyManager em in UnityEngine.Object.FindObjectsOfType(typeof(EnemyManager)))
+			if (em != besides && em.enemy != null && em.enemy.gameObject.activeSelf && em.enemy.manager == em && !em.CheckDead()) return em;
+		return null;
+	}
+
+	// A short drag of the mouse across the collider as the camera sees it, up units above its centre.
+	internal static void Slash(Collider target, float up = 0f)
+	{
+		Vector3 p = smoothfollow.self.startCamera.camera.WorldToScreenPoint(target.bounds.center + Vector3.up * up);
+		Input.mousePosition = p - new Vector3(6, 0, 0);
+		Input.SetMouseButton(0, true);
+		Engine.Frame();
+		Input.mousePosition = p + new Vector3(3, 0, 0);
+		Engine.Frame();
+		Input.SetMouseButton(0, false);
+		Engine.Frame();
+	}
+
+	static Collider Hit(EnemyManager em)
+	{
+		return em.enemy.normalActiveCollider.GetComponentInChildren<Collider>();
+	}
+
+	[Fact]
+	public void ASlashKillsAnEnemyCountsItDropsCoinsAndFillsMp()
+	{
+		Scene.ToRun();
+		UIGameRun hud = Scene.Panel<UIGameRun>("GameRunPanel");
+		EnemyManager enemy = RunUntil(() => LiveEnemy(), 20f);
+		Assert.Equal(1f, enemy.enemy.blood.bar.localScale.x);
+
+		Slash(Hit(enemy));
+		Assert.True(enemy.CheckDead());
+		Assert.Equal(0f, enemy.enemy.blood.bar.localScale.x);
+		Assert.Equal("1", hud.KillEnemyNum.text);
+		Assert.Equal(1, Player.self.attribute.WolfCount);
+		Assert.Equal(1, Player.self.attribute.ComboCount);
+		Assert.Equal("7/100", hud.MP.transform.FindChild("Label").GetComponent<UILabel>().text);
+		List<Item01Trigger> drops = new List<Item01Trigger>();
+		foreach (Item01Trigger coin in UnityEngine.Object.FindObjectsOfType(typeof(Item01Trigger)))
+			if (Vector3.Distance(coin.transform.position, enemy.transform.position) < 10f) drops.Add(coin);
+		Assert.InRange(drops.Count, 1, 3);
+
+		int coins = Player.self.attribute.CurCoin;
+		Host.Run(2f);
+		Assert.All(drops, d => Assert.False(d.gameObject.activeSelf));
+		Assert.True(Player.self.attribute.CurCoin >= coins + drops.Count);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void KillsInQuickSuccessionRaiseTheComboAndAKillByContactGivesNoMp()
+	{
+		Scene.ToRun();
+		UIGameTools tools = Scene.Panel<UIGameTools>("GameRunPanel");
+		EnemyManager first = RunUntil(() => LiveEnemy(), 20f);
+		// The hero runs into the first one: the auto attack kills it, without experience.
+		RunUntil(() => first.CheckDead() ? first : null, 20f);
+		Assert.Equal(1, Player.self.attribute.KillEnemysCount);
+		Assert.Equal(0f, UIGameRun.instance.MP.value);
+
+		EnemyManager a = RunUntil(() => LiveEnemy(first) != null && LiveEnemy(LiveEnemy(first)) != null ? LiveEnemy(first) : null, 40f);
+		EnemyManager b = LiveEnemy(a);
+		Slash(Hit(a));
+		Slash(Hit(b), 4f);    // over the top of the first one, whose body still stands
+		Assert.True(b.CheckDead());
+		Assert.Equal(2, Player.self.attribute.ComboCount);
+		Assert.Equal(2, Player.self.attribute.MaxComboCount);
+		Host.Run(0.1f);
+		Assert.True(tools.combo.activeSelf);
+		Host.Run(tools.getComboShowTime() + 0.5f);
+		Assert.False(tools.combo.activeSelf);
+		Assert.Equal(0.14f, UIGameRun.instance.MP.value, 3);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void TheTreeBossStopsTheRunTakesSlashesToItsHpBarAndDiesDroppingARune()
+	{
+		Scene.ToRun();
+		// The stage after the tutorial made a tree boss stage, as the inspector sets RoadManager's roadConfig.
+		RoadManager.self.roadConfig[1].roadType = RoadConfig.RoadType.Type_Boss_Tree;
+		TreeBoss boss = RunUntil(() => (TreeBoss)UnityEngine.Object.FindObjectOfType(typeof(TreeBoss)), 60f);
+		Assert.True(Player.self.stopRunInBossLevel);
+		Host.Run(1f);
+		float z = Player.self.transform.position.z;
+		Assert.True(boss.blood.gameObject.activeSelf);
+
+		Collider hit = boss.transform.FindChild("model/hit").collider;
+		Slash(hit);
+		Assert.Equal(19f, boss.blood.curValue);
+		Assert.Equal(0.95f, boss.blood.bar.localScale.x, 3);
+		for (int i = 0; i < 18; i++) Slash(hit);
+		Assert.False(boss.CheckDead());
+		Assert.Equal(z, Player.self.transform.position.z);
+		Slash(hit);
+		Assert.True(boss.CheckDead());
+		Assert.Equal(0f, boss.blood.bar.localScale.x);
+		Assert.Equal(1, Player.self.attribute.KillBossCount);
+		GameObject rune = Player.self.bossStone;
+		Assert.Contains(rune.name, new[] { "greendfushi", "bluefushi", "yellowdfushi" });
+
+		// The run goes on and the hero picks the rune up.
+		int green = Player.self.attribute.GreenStoneCount, blue = Player.self.attribute.BlueStoneCount, yellow = Player.self.attribute.YellowStoneCount;
+		Host.Run(4f);
+		Assert.True(Player.self.transform.position.z > z + 20f);
+		Assert.False(boss.gameObject.activeSelf);
+		Assert.False(rune.activeSelf);
+		Assert.Equal(green + blue + yellow + 1, Player.self.attribute.GreenStoneCount + Player.self.attribute.BlueStoneCount + Player.self.attribute.YellowStoneCount);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void FifteenSlashKillsFillMpForTheHerosSkillWhichSpendsIt()
+	{
+		Scene.ToMenu();
+		// The hero's first slot holds his own skill, as the skill screen's refresh leaves it.
+		LTUIInterface.instance.SetHeroSkillLevel(0, 0, 0);
+		LTUIInterface.instance.SetHeroSkillType(0, UISkillType.Specific_1, 0);
+		Host.Type("start");
+		Host.Type("play 3");
+		UIGameRun hud = Scene.Panel<UIGameRun>("GameRunPanel");
+		UILabel mp = hud.MP.transform.FindChild("Label").GetComponent<UILabel>();
+		EnemyManager first = RunUntil(() => LiveEnemy(), 30f);
+		Slash(Hit(first));
+		Host.Type("onClickItemTool1");            // 7 MP: not enough
+		Assert.False(Player.self.skillManager.playSkill);
+		Assert.Equal("7/100", mp.text);
+		for (int i = 0; i < 40 && hud.MP.value < 1f; i++)
+		{
+			EnemyManager enemy = RunUntil(() => LiveEnemy(), 30f);
+			Slash(Hit(enemy), 4f);
+		}
+		Assert.Equal(15, Player.self.attribute.KillEnemysCount);
+		Assert.Equal("100/100", mp.text);
+		Assert.True(hud.skillbtn[0].GetComponent<TweenScale>().enabled);
+
+		Host.Type("onClickItemTool1");          // whirlwind: 4 s in which nothing hurts the hero
+		Assert.Equal("0/100", mp.text);
+		Assert.True(Player.self.skillManager.CheckCharacterSkill(SkillManager.CharacterSkill.CHARACTER_SKILL_WHIRLWIND));
+		Assert.True(Player.self.skillManager.CheckSkillProtected());
+		Host.Run(5f);
+		Assert.False(Player.self.skillManager.playSkill);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void TheOneHitKillToolKillsTheEnemyAheadAndShowsItsBanner()
+	{
+		Scene.ToRun();
+		EnemyManager enemy = RunUntil(() => LiveEnemy(), 30f);
+		RunUntil(() => Player.self.transform.position.z > enemy.transform.position.z - 80f ? enemy : null, 30f);
+		Host.Type("OnClickTools_YiJiBiSha");      // the one the run starts with
+		Assert.Equal(0, LTUIInterface.instance.GetPlayerCurrency(UICurrencyType.Tools5_YijiBisha));
+		Assert.True(Player.self.stopRunInSuperSkill);
+		RunUntil(() => Player.self.stopRunInSuperSkill ? null : enemy, 5f);
+		Assert.True(enemy.CheckDead());
+		Host.Run(0.5f);
+		Assert.Equal("1", UIGameRun.instance.KillEnemyNum.text);
+		Assert.True(Scene.Panel<UI_yijibiSha>("GameRunPanel").YiJiBiSha.transform.FindChild("Sha").gameObject.activeSelf);
+		Assert.Empty(Engine.exceptions);
+	}
+}

@@ -1,0 +1,144 @@
+using UnityEngine;
+using Xunit;
+
+// The run (job 3 past the lanes), its traps, pause (job 10) and the tutorial (job 17), from the scene.
+public class RunTests
+{
+	static void RunUntil(System.Func<bool> done, float seconds)
+	{
+		for (float t = 0f; t < seconds; t += Engine.frameStep)
+		{
+			Engine.Frame();
+			if (done()) return;
+		}
+	}
+
+	[Fact]
+	public void JumpRisesAndComesBackDownAndSlidePlaysItsClipThenEnds()
+	{
+		Scene.ToRun();
+		Player player = Player.self;
+		Scene.Press(KeyCode.W);
+		float top = 0f;
+		RunUntil(() => { top = Mathf.Max(top, player.transform.position.y); return !player.doingJump; }, 2f);
+		Assert.True(top > 5f);
+		Assert.Equal(0f, player.transform.position.y);
+
+		Scene.Press(KeyCode.S);
+		Engine.Frame();
+		Assert.True(player.downLastTime > 0f);
+		Assert.True(player.modelControl.ani.IsPlaying("slide"));
+		Host.Run(1.5f);
+		Assert.True(player.downLastTime <= 0f);
+		Assert.True(player.modelControl.ani.IsPlaying("run"));
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void RoadSegmentDrawsItsTrapAndHandsItBackToThePoolWhenItGoes()
+	{
+		Scene.ToRun();
+		RoadManager.self.levelChangeCount = 30;   // from 30 on every trap road draws its trap
+		GameObject trap = null;
+		RunUntil(() => (trap = Active(GameControl.items.transform, "trap01")) != null, 20f);
+		Assert.NotNull(trap);
+		GameObject segment = null;
+		foreach (Transform road in RoadManager.self.scene.transform)
+			if (road.name == "scene7_norma1" && road.gameObject.activeSelf && road.position == trap.transform.position) segment = road.gameObject;
+		Assert.NotNull(segment);
+
+		RunUntil(() => !segment.activeSelf, 30f);
+		Assert.False(segment.activeSelf);
+		Assert.False(trap.activeSelf);
+		Assert.Same(ObjectPool.self.transform, trap.transform.parent);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	static GameObject Active(Transform parent, string name)
+	{
+		foreach (Transform t in parent)
+			if (t.name == name && t.gameObject.activeSelf) return t.gameObject;
+		return null;
+	}
+
+	[Fact]
+	public void EscapePausesTheRunAndEscapeResumesIt()
+	{
+		Scene.ToRun();
+		Scene.Press(KeyCode.Escape);
+		Host.Run(0.5f);
+		Assert.Equal(UIconfig.GS_GAME_PAUSE, LTUIInterface.instance.getState());
+		Assert.True(LTUIManager.instance.GetPanel("GamePausePanel").activeSelf);
+		Assert.Equal(0f, Time.timeScale);
+		float z = Player.self.transform.position.z;
+		float distance = Player.self.attribute.CurDistance;
+		Host.Run(1f);
+		Assert.Equal(z, Player.self.transform.position.z);
+
+		Scene.Press(KeyCode.Escape);
+		Host.Run(1f);
+		Assert.Equal(UIconfig.GS_GAME_RUN, LTUIInterface.instance.getState());
+		Assert.False(LTUIManager.instance.GetPanel("GamePausePanel").activeSelf);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(Player.self.attribute.CurDistance > distance);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void FromPauseTheUpgradePanelOpensAndTheMenuButtonEndsTheRun()
+	{
+		Scene.ToRun();
+		Scene.Press(KeyCode.Escape);
+		Host.Type("update");
+		Assert.True(LTUIManager.instance.GetPanel("GameRunUpdateRolePanel").activeSelf);
+		Assert.False(LTUIManager.instance.GetPanel("GamePausePanel").activeSelf);
+		Assert.Equal(UIconfig.GS_GAME_PAUSE, LTUIInterface.instance.getState());
+		Host.Type("close");
+		Assert.False(LTUIManager.instance.GetPanel("GameRunUpdateRolePanel").activeSelf);
+		Assert.True(LTUIManager.instance.GetPanel("GamePausePanel").activeSelf);
+
+		Host.Type("menu");
+		Assert.True(LTUIManager.instance.GetPanel("UpdatePropertyPanel").activeSelf);
+		Assert.False(LTUIManager.instance.GetPanel("GameRunPanel").activeSelf);
+		Assert.Equal(UIconfig.GS_GAME_UPDATE_HERO, LTUIInterface.instance.getState());
+		Assert.False(LTUIInterface.instance.getGamePauseState());
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void TutorialRunShowsItsTipOnlyWhileRunningAndEndsForGood()
+	{
+		Scene.ToRun();
+		Assert.True(RoadManager.self.GetCurrentRoadConfi().IsTutorialRoad());
+		Assert.True(RoadManager.self.isPlayerProtect);
+		GameObject tip = Scene.Panel<UIGameTools>("GameRunPanel").tips[0].gameObject;
+		RunUntil(() => tip.activeSelf, 15f);
+		Assert.Equal(0, LTUIInterface.instance.getTipsShowIndex());
+
+		Scene.Press(KeyCode.Escape);
+		Engine.Frame();
+		Assert.False(tip.activeSelf);
+		Scene.Press(KeyCode.Escape);
+		Host.Run(0.5f);
+		Assert.True(tip.activeSelf);
+
+		Scene.Press(KeyCode.W);
+		Engine.Frame();
+		Assert.False(tip.activeSelf);
+		Assert.Equal(-1, LTUIInterface.instance.getTipsShowIndex());
+
+		Player.self.attribute.CurHp = 1;
+		RunUntil(() => !RoadManager.self.IsTutorial, 10f);
+		Assert.False(RoadManager.self.IsTutorial);
+		Assert.False(RoadManager.self.isPlayerProtect);
+		Assert.Equal(Player.self.attribute.MaxHp, Player.self.attribute.CurHp);
+
+		// Back at the menu the roads are laid anew for the next run: the normal ones.
+		Scene.Press(KeyCode.Escape);
+		Host.Type("menu");
+		Assert.False(RoadManager.self.GetCurrentRoadConfi().IsTutorialRoad());
+		Assert.False(RoadManager.self.isPlayerProtect);
+		Assert.Empty(Engine.exceptions);
+	}
+}

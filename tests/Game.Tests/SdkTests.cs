@@ -1,0 +1,262 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+// Jobs 21-24: the activity panel, ranking, buying with real money, and the server's config, logs and CD keys.
+public class SdkTests
+{
+	const string NoNetwork = "当前网络连接失败，请重试！";
+
+	// Starts the game server stand-in on a free port and points the game's hosts at it (the network is on).
+	static GameServer Online()
+	{
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		GameServer server = GameServer.Start(port);
+		Environment.SetEnvironmentVariable("GAME_SERVER_HOSTS", string.Format(
+			"users.example:8100={0},games.example:8100={0},logs.example:8100={0},models.example={0}", port));
+		return server;
+	}
+
+	static void Offline(GameServer server)
+	{
+		server.Stop();
+		Environment.SetEnvironmentVariable("GAME_SERVER_HOSTS", null);
+	}
+
+	// Runs frames, leaving the server time to answer, until done or about three seconds have passed.
+	static void FramesUntil(Func<bool> done)
+	{
+		for (int i = 0; i < 300 && !done(); i++) { Engine.Frame(); Thread.Sleep(10); }
+	}
+
+	// After the tutorial's end the player is no longer protected: a wall ends the run and the die panel comes.
+	static void DieAfterTheTutorial()
+	{
+		foreach (TutorialEndTrigger end in UnityEngine.Object.FindObjectsOfType(typeof(TutorialEndTrigger)))
+			end.SendMessage("OnTriggerEnter", Player.self.collider);
+		Player.self.Dead(true);
+		Host.Run(5f);
+		Assert.Equal(UIconfig.GS_GAME_DIEOVER, LTUIInterface.instance.getState());
+	}
+
+	[Fact]
+	public void TheActivityAtTheStartMakesTheAdPanelWithTheDownloadedImageAndItsClickOpensTheLink()
+	{
+		GameServer server = Online();
+		try
+		{
+			Application.lastOpenedURL = null;
+			Scene.ToMenu();
+			FramesUntil(() => LTUIManager.instance.GetPanel(UIAdvertisement.UIAdsName) != null);
+			// loadActivityImg makes the panel, gives it the image and hides it again at once.
+			Assert.False(LTUIManager.instance.GetPanel(UIAdvertisement.UIAdsName).activeSelf);
+			Assert.Equal("http://games.example:8100/images/bear/shop.png", UIAdvertisement.instance.adRender.material.mainTexture.name);
+			UIAdvertisement.instance.ClickImg();
+			Assert.Equal("http://baidu.com", Application.lastOpenedURL);
+			Assert.Empty(Engine.exceptions);
+		}
+		finally { Offline(server); }
+	}
+
+	[Fact]
+	public void AnActivityClickOpensTheShopThatClosesBackToTheAdOrTheRankThatNeedsTheNetwork()
+	{
+		Scene.ToMenu();
+		AldeniaSDK sdk = AldeniaManager.instance.aldeniaSDK;
+		sdk.onGotActivityData("{'data':{'value':'','type':1,'image':'http://games.example:8100/images/bear/shop.png'},'status':1}");
+		Engine.Frame();
+		UIAdvertisement.instance.ClickImg();
+		UIGameRunShop shop = Scene.Panel<UIGameRunShop>("GameRunShopPanel");
+		Assert.True(shop.gameObject.activeSelf);
+		Assert.Equal(UIconfig.GS_GAME_SHOP, LTUIInterface.instance.getState());
+		Host.Run(1f);
+		shop.onClose();
+		Host.Run(1f);
+		Assert.False(shop.gameObject.activeSelf);
+		Assert.True(LTUIManager.instance.GetPanel(UIAdvertisement.UIAdsName).activeSelf);
+		Host.Type("OnClose");
+		Assert.Null(LTUIManager.instance.GetPanel(UIAdvertisement.UIAdsName));
+		Assert.Equal(UIconfig.GS_GAME_MAINMENU, LTUIInterface.instance.getState());
+
+		sdk.onGotActivityData("{'data':{'value':'','type':2,'image':'http://games.example:8100/images/bear/shop.png'},'status':1}");
+		Engine.Frame();
+		UIAdvertisement.instance.ClickImg();
+		Assert.Equal(NoNetwork, Scene.Panel<UITipShow>("TipsShowPanel").tipshowLable.text);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void TheRankButtonAfterARunKeepsTheBestScoreAndDistance()
+	{
+		GameServer server = Online();
+		try
+		{
+			Scene.ToRun();
+			Host.Run(3f);
+			DieAfterTheTutorial();
+			Host.Type("close");
+			UIGameAccount account = Scene.Panel<UIGameAccount>("GameAccountPanel");
+			int score = int.Parse(account.Score.text), distance = int.Parse(account.distance.text);
+			Assert.True(score > 0 && distance > 0);
+			Host.Type("rank");
+			Assert.Equal(score, RankManager.instance.highestScore);
+			Assert.Equal(distance, RankManager.instance.highestDistance);
+			Assert.Equal(1, SDKManager.instance.sdkInstance.rankShown);
+
+			// A lower result does not replace the best.
+			account.Score.text = "0";
+			account.distance.text = "0";
+			Host.Type("rank");
+			Assert.Equal(score, RankManager.instance.highestScore);
+			Assert.Equal(distance, RankManager.instance.highestDistance);
+			Assert.Empty(Engine.exceptions);
+		}
+		finally { Offline(server); }
+	}
+
+	[Fact]
+	public void TheRankDataComesFromTheServerAndWithoutTheNetworkATipSaysSo()
+	{
+		Scene.ToMenu();
+		string data = null;
+		AldeniaManager.instance.aldeniaSDK.getGameRank(d => data = d);
+		Engine.Frame();
+		Assert.Null(data);
+		Assert.Equal(NoNetwork, Scene.Panel<UITipShow>("TipsShowPanel").tipshowLable.text);
+
+		GameServer server = Online();
+		try
+		{
+			AldeniaManager.instance.aldeniaSDK.getGameRank(d => data = d);
+			FramesUntil(() => data != null);
+			Assert.StartsWith("{\"data\":{\"myrank\":{\"score\":\"420\"", data);
+			Assert.Empty(Engine.exceptions);
+		}
+		finally { Offline(server); }
+	}
+
+	[Fact]
+	public void AHeroUnlockTheBillingRefusesGrantsNothingWhilePaidItIsGranted()
+	{
+		GameServer server = Online();
+		try
+		{
+			Scene.ToMenu();
+			Host.Type("start");
+			Host.Type("Item3");
+			// Hero 3 is locked: the play button buys it with real money, and the billing answers unpaid.
+			Host.Type("play");
+			Assert.False(LTUIInterface.instance.isCurHeroUnlock(3));
+			Assert.Empty(AldeniaManager.instance.channelSDK.payLogs);
+			Assert.Equal(UIconfig.GS_GAME_UPDATE_HERO, LTUIInterface.instance.getState());
+
+			PaymentManager.instance.paymentSdk.answerPaid = true;
+			Host.Type("play");
+			Assert.True(LTUIInterface.instance.isCurHeroUnlock(3));
+			Assert.Equal(new List<int> { (int)ChargeID.UnlockRole4 }, AldeniaManager.instance.channelSDK.payLogs);
+			Host.Type("play 3");
+			Assert.Equal(UIconfig.GS_GAME_RUN, LTUIInterface.instance.getState());
+			Assert.Equal(3, LTUIInterface.instance.getHeroId());
+			Assert.Empty(Engine.exceptions);
+		}
+		finally { Offline(server); }
+	}
+
+	[Fact]
+	public void ARefusedReviveLeavesTheDiePanelOpenAndTheRunEndsOnTheAccountScreen()
+	{
+		Scene.ToRun();
+		DieAfterTheTutorial();
+		Host.Type("continue");
+		Assert.Equal(0, LTUIInterface.instance.GetPlayerCurrency(UICurrencyType.Diamond));
+		Assert.Equal(UIconfig.GS_GAME_RUN, LTUIInterface.instance.getState());
+		DieAfterTheTutorial();
+		// No diamonds left: the revive is bought with real money, refused.
+		Host.Type("continue 2");
+		Assert.Equal(1, UIGameDieOver.DieContinueTime);
+		Assert.Equal(UIconfig.GS_GAME_DIEOVER, LTUIInterface.instance.getState());
+		Assert.True(LTUIManager.instance.GetPanel("GameDieOverPanel").activeSelf);
+		Host.Type("close");
+		Assert.Equal(UIconfig.GS_GAME_OVER_ACCOUNT, LTUIInterface.instance.getState());
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void TheServersConfigAnswerSetsTheSdkFlagsAndWithoutItTheyKeepTheirDefaults()
+	{
+		GameServer server = Online();
+		try
+		{
+			Scene.ToMenu();
+			AldeniaSDK sdk = AldeniaManager.instance.aldeniaSDK;
+			FramesUntil(() => sdk.chargeType != 1);
+			Assert.True(sdk.needPaymentConfirm);
+			Assert.Equal(2, sdk.chargeType);
+			Assert.Equal(200, sdk.chargePercent);
+			Assert.False(sdk.showResurrectCloseBtn);
+			Assert.Equal(3, ItemDropMgr.instance.lottryProbebility.Count);
+		}
+		finally { Offline(server); }
+
+		Scene.ToMenu();
+		AldeniaSDK offline = AldeniaManager.instance.aldeniaSDK;
+		Assert.False(offline.needPaymentConfirm);
+		Assert.Equal(1, offline.chargeType);
+		Assert.Equal(100, offline.chargePercent);
+		Assert.True(offline.showResurrectCloseBtn);
+		Assert.Null(ItemDropMgr.instance.lottryProbebility);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void TheAppLogIsPostedToTheServer()
+	{
+		GameServer server = Online();
+		try
+		{
+			Scene.ToMenu();
+			NetLoader loader = new GameObject("log").AddComponent<NetLoader>();
+			loader.startSendLog(2);
+			FramesUntil(() => loader == null);
+			Assert.True(loader == null);
+			lock (server.posted)
+			{
+				Assert.Single(server.posted);
+				Assert.Equal("/game/addAppLog", server.posted[0].Key);
+				Assert.StartsWith("type=2&", server.posted[0].Value);
+				Assert.EndsWith("&app_id=223", server.posted[0].Value);
+			}
+			Assert.Empty(Engine.exceptions);
+		}
+		finally { Offline(server); }
+	}
+
+	[Fact]
+	public void ACdKeyGivesItsRewardsWhenTheNetworkIsOnAndOnlyATipWithout()
+	{
+		Scene.ToMenu();
+		AldeniaSDK sdk = AldeniaManager.instance.aldeniaSDK;
+		sdk.getCDKeyData("KEY");
+		Assert.Equal("网络没连接！", Scene.Panel<UITipShow>("TipsShowPanel").tipshowLable.text);
+		Assert.Equal(0, ActivityCenterManager.instance.GetItemQuantity("7"));
+
+		GameServer server = Online();
+		try
+		{
+			sdk.getCDKeyData("KEY");
+			Assert.Equal(10000, ActivityCenterManager.instance.GetItemQuantity("7"));
+			Assert.Equal(4, ActivityCenterManager.instance.GetItemQuantity("94"));
+			Assert.Equal(1, ActivityCenterManager.instance.GetItemQuantity("3"));
+			Assert.StartsWith("恭喜你获得", Scene.Panel<UITipShow>("TipsShowPanel").tipshowLable.text);
+			Assert.Empty(Engine.exceptions);
+		}
+		finally { Offline(server); }
+	}
+}
