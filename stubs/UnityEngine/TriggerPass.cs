@@ -1,7 +1,7 @@
 // Part of the plain stand-in for the Unity engine: the trigger messages of the physics step. Nothing is moved by physics,
 // but when a character's capsule (CharacterController), or a collider whose object has a Rigidbody, comes to overlap an
-// enabled trigger collider, both objects get OnTriggerEnter with the other's collider, and OnTriggerExit once they part,
-// as Unity sends them after FixedUpdate.
+// enabled trigger collider, both objects (and the Rigidbody the trigger hangs under) get OnTriggerEnter with the other's
+// collider, and OnTriggerExit once they part, as Unity sends them after FixedUpdate.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -38,6 +38,9 @@ namespace UnityEngine
 		static void Tell(KeyValuePair<Collider, Collider> pair, string message)
 		{
 			pair.Value.gameObject.SendMessage(message, pair.Key, SendMessageOptions.DontRequireReceiver);
+			// The trigger's rigidbody hears it too: a trigger on a child of a Rigidbody belongs to that body, as in Unity.
+			for (Transform t = pair.Value.GetComponent<Rigidbody>() == null ? pair.Value.transform.parent : null; t != null; t = t.parent)
+				if (t.GetComponent<Rigidbody>() != null) { t.gameObject.SendMessage(message, pair.Key, SendMessageOptions.DontRequireReceiver); break; }
 			pair.Key.gameObject.SendMessage(message, pair.Value, SendMessageOptions.DontRequireReceiver);
 		}
 	}

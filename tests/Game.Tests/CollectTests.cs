@@ -70,4 +70,70 @@ public class CollectTests
 		Assert.False(ItemsFactory.factory.CheckAItemUsed(ItemType.ITEM_DOUBLEATTACK));
 		Assert.Empty(Engine.exceptions);
 	}
+
+	// A road piece ahead with its power-up (ObjectUtil.other) still lying on it, and with a trap when one is asked for.
+	static GameObject RoadAhead(string name, string item, bool trap = false)
+	{
+		foreach (Transform road in RoadManager.self.scene.transform)
+			if (road.name == name && road.gameObject.activeSelf && road.FindChild(item).gameObject.activeSelf
+				&& road.position.z > Player.self.transform.position.z + 20f && (!trap || TrapOn(road))) return road.gameObject;
+		return null;
+	}
+
+	static bool TrapOn(Transform road)
+	{
+		foreach (Transform t in GameControl.items.transform)
+			if (t.name == "trap01" && t.gameObject.activeSelf && t.position == road.position) return true;
+		return false;
+	}
+
+	[Fact]
+	public void AShieldOnTheRoadTakesTheTrapsBlowForItsTimeAndComesBackWithTheRoad()
+	{
+		EndOfRunTests.ToRunPastTutorial();
+		RoadManager.self.levelChangeCount = 30;   // from 30 on every trap road draws its trap
+		GameObject road = FightTests.RunUntil(() => RoadAhead("scene7_norma1", "protect", true), 60f);
+		GameObject shield = road.transform.FindChild("protect").gameObject;
+		Host.Type("A");                           // the shield and then the trap lie on the left lane
+		FightTests.RunUntil(() => shield.activeSelf ? null : shield, 20f);
+		Assert.False(shield.activeSelf);
+		float time = UIReadData.instance.tools_cons[(int)ItemType.ITEM_PROTECT + 1].toolsUseTime;
+		Assert.InRange(ItemsFactory.factory.GetItemValue(ItemType.ITEM_PROTECT), time - 1f, time);
+		int hp = Player.self.attribute.CurHp;
+		FightTests.RunUntil(() => Player.self.transform.position.z > road.transform.position.z + 35f ? road : null, 5f);
+		Assert.Equal(hp, Player.self.attribute.CurHp);
+
+		// The magnet on a later road's left lane is taken too; the game gives it no effect.
+		GameObject magnet = FightTests.RunUntil(() => RoadAhead("scene7_norma2", "magnet"), 20f).transform.FindChild("magnet").gameObject;
+		FightTests.RunUntil(() => magnet.activeSelf ? null : magnet, 20f);
+		Assert.False(magnet.activeSelf);
+
+		Host.Type("D");                           // off the lane of the shields
+		Host.Run(time);
+		Assert.False(ItemsFactory.factory.CheckAItemUsed(ItemType.ITEM_PROTECT));
+		// When the pool lays the road out again, its shield lies there again.
+		FightTests.RunUntil(() => road.activeSelf && road.transform.position.z > Player.self.transform.position.z ? road : null, 60f);
+		Assert.True(shield.activeSelf);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void TheDoubleAttackKillsWithOneSlashAnEnemyThatAPlainSlashLeavesStanding()
+	{
+		Scene.ToRun();
+		EnemyManager.enemyLevel = 2;              // the stronger enemies of a later stage
+		int blow = LTUIInterface.instance.GetRoleCurrentAttack(-1) + 9;   // the most a plain slash deals
+		EnemyManager enemy = FightTests.RunUntil(() =>
+		{
+			foreach (EnemyManager em in UnityEngine.Object.FindObjectsOfType(typeof(EnemyManager)))
+				if (em.enemy != null && em.enemy.gameObject.activeSelf && !em.CheckDead() && em.enemy.blood.curValue > blow
+					&& em.transform.position.z > Player.self.transform.position.z + 20f) return em;
+			return null;
+		}, 60f);
+		FightTests.RunUntil(() => Player.self.transform.position.z > enemy.transform.position.z - 30f ? enemy : null, 10f);
+		Host.Type("Keypad1");
+		FightTests.Slash(enemy.enemy.normalActiveCollider.GetComponentInChildren<Collider>());
+		Assert.True(enemy.CheckDead());
+		Assert.Empty(Engine.exceptions);
+	}
 }

@@ -19,42 +19,11 @@ public class EndOfRunTests
 		Host.Run(3f);
 	}
 
-	// The hero runs into a road's trigger.
-	static void Enter(Component trigger)
+	// On until the palace's entry road (scene_to3) opens its scroll task, the one the forest's story picked; returns it.
+	static UIGameMisson_State PalaceTask()
 	{
-		trigger.SendMessage("OnTriggerEnter", Player.self.collider);
-	}
-
-	// A story trigger 6 opens a kill task and picks the scroll a palace asks for; the palace road's trigger then opens that
-	// scroll task. The story triggers read StoryManager's list, which the inspector fills; no banner is needed here.
-	static int OpenPalaceTask(out int killTask)
-	{
-		StoryInfo[] stories = new StoryInfo[8];
-		for (int i = 0; i < stories.Length; i++)
-		{
-			stories[i] = new StoryInfo();
-			stories[i].storyConfig = new StoryConfig[0];
-		}
-		Player.self.storyManager.storyInfo = stories;
-		StoryTrigger story = new GameObject("story").AddComponent<StoryTrigger>();
-		story.id = 6;
-		Enter(story);
-		Host.Run(3f);
-		killTask = LTUIInterface.instance.getCurMission();
-		Enter(new GameObject("palace").AddComponent<PalaceTask>());
-		Host.Run(0.5f);
-		return LTUIInterface.instance.getCurMission();
-	}
-
-	// The palace road lays out the scroll its task asks for (MapManager sets isCreateScroll) a few metres ahead of the hero.
-	static void DropScroll()
-	{
-		ItemListener drop = new GameObject("items").AddComponent<ItemListener>();
-		new GameObject("point").transform.parent = drop.transform;
-		drop.transform.position = Player.self.transform.position + Player.self.transform.forward * 5f;
-		drop.isCreateScroll = true;
-		drop.Initalization();
-		Host.Run(1f);
+		FightTests.RunUntil(() => LTUIInterface.instance.getCurMission() >= 10 ? "" : null, 60f);
+		return UIReadData.gameMissionsList[UIReadData.gameMissionsList.Count + ""];
 	}
 
 	[Fact]
@@ -175,26 +144,29 @@ public class EndOfRunTests
 	public void ATaskDoneInTheRunPaysItsRewardAndIsListedOnTheAccount()
 	{
 		ToRunPastTutorial();
-		int killTask;
-		int palaceTask = OpenPalaceTask(out killTask);
-		Assert.InRange(killTask, 1, 4);
-		Assert.InRange(palaceTask, 10, 12);
-		UIGameMisson kill = UIReadData.instance.gameMissions[killTask - 1], palace = UIReadData.instance.gameMissions[palaceTask - 1];
+		// The forest's entry road (scene7_norma0) gave a kill task; in the right lane the hero meets the palace's scroll.
+		Scene.Press(KeyCode.D);
+		UIGameMisson_State palace = PalaceTask();
+		UIGameMisson_State kill = UIReadData.gameMissionsList[(UIReadData.gameMissionsList.Count - 1) + ""];
+		Assert.InRange(kill.mission.mission_Type, 1, 4);
+		Assert.InRange(palace.mission.mission_Type, 5, 7);
 		int coins = Player.self.attribute.CurCoin;
-		DropScroll();
-		Assert.True(UIReadData.gameMissionsList["2"].isComplete);
-		Assert.True(Player.self.attribute.CurCoin >= coins + palace.mission_Rewards);
+		FightTests.RunUntil(() => palace.isComplete ? palace : null, 40f);
+		Assert.True(palace.isComplete);
+		Assert.True(Player.self.attribute.CurCoin >= coins + palace.mission.mission_Rewards);
 
 		Die();
 		Host.Type("close");
 		Host.Run(1f);
+		// The account lists the run's last four tasks at most, the palace's last.
 		Transform rows = Scene.Panel<UIGameAccount>("GameAccountPanel").Gamemissions.transform;
-		Assert.Equal(2, rows.childCount);
-		Assert.Equal(kill.mission_desc + kill.mission_value, rows.FindChild("LASTMISSION0/toolsbox/Label").GetComponent<UILabel>().text);
-		Assert.Equal("dieover_lose", rows.FindChild("LASTMISSION0/toolsbox/stateicon/Sprite").GetComponent<UISprite>().spriteName);
-		Assert.Equal(palace.mission_desc + palace.mission_value, rows.FindChild("LASTMISSION1/toolsbox/Label").GetComponent<UILabel>().text);
-		Assert.Equal("huizhang", rows.FindChild("LASTMISSION1/toolsbox/stateicon/Sprite").GetComponent<UISprite>().spriteName);
-		Assert.True(rows.FindChild("LASTMISSION1").gameObject.activeSelf);
+		int last = rows.childCount - 1;
+		Assert.Equal(Mathf.Min(UIReadData.gameMissionsList.Count, 4), rows.childCount);
+		Assert.Equal(kill.mission.mission_desc + kill.mission.mission_value, rows.FindChild("LASTMISSION" + (last - 1) + "/toolsbox/Label").GetComponent<UILabel>().text);
+		Assert.Equal("dieover_lose", rows.FindChild("LASTMISSION" + (last - 1) + "/toolsbox/stateicon/Sprite").GetComponent<UISprite>().spriteName);
+		Assert.Equal(palace.mission.mission_desc + palace.mission.mission_value, rows.FindChild("LASTMISSION" + last + "/toolsbox/Label").GetComponent<UILabel>().text);
+		Assert.Equal("huizhang", rows.FindChild("LASTMISSION" + last + "/toolsbox/stateicon/Sprite").GetComponent<UISprite>().spriteName);
+		Assert.True(rows.FindChild("LASTMISSION" + last).gameObject.activeSelf);
 		Assert.Empty(Engine.exceptions);
 	}
 
@@ -202,16 +174,19 @@ public class EndOfRunTests
 	public void AFailedTaskPaysNothingForTheScrollPickedUpAfter()
 	{
 		ToRunPastTutorial();
-		int killTask;
-		OpenPalaceTask(out killTask);
-		Enter(new GameObject("fail").AddComponent<TaskFailed>());
+		// In the middle lane the hero leaves the palace's scrolls; the connector after the palace (scene6_norma11) fails
+		// its task, and the snowfield beyond, where the team joins, drops the same scroll in the right lane.
+		UIGameMisson_State palace = PalaceTask();
+		FightTests.RunUntil(() => RoadManager.self.ShowTeamTutorial ? "" : null, 60f);
+		FightTests.RunUntil(() => RoadManager.self.ShowTeamTutorial ? null : "", 30f);
 		Assert.True(LTUIInterface.instance.getIsMissionFailed());
 
 		PlayerAttribute a = Player.self.attribute;
 		int coins = a.CurCoin;
-		DropScroll();
+		Scene.Press(KeyCode.D);
+		FightTests.RunUntil(() => a.ScrollGreenCount + a.ScrollBlueCount + a.ScrollPurpleCount > 0 ? a : null, 30f);
 		Assert.Equal(1, a.ScrollGreenCount + a.ScrollBlueCount + a.ScrollPurpleCount);
-		Assert.False(UIReadData.gameMissionsList["2"].isComplete);
+		Assert.False(palace.isComplete);
 		Assert.True(a.CurCoin < coins + 200);
 		Assert.Empty(Engine.exceptions);
 	}

@@ -18,12 +18,14 @@ public class FightTests
 		return find();
 	}
 
-	// The first living enemy out on the road.
+	// The first living enemy out on the road ahead of the hero.
 	internal static EnemyManager LiveEnemy(EnemyManager besides = null)
 	{
+		EnemyManager first = null;
 		foreach (EnemyManager em in UnityEngine.Object.FindObjectsOfType(typeof(EnemyManager)))
-			if (em != besides && em.enemy != null && em.enemy.gameObject.activeSelf && em.enemy.manager == em && !em.CheckDead()) return em;
-		return null;
+			if (em != besides && em.enemy != null && em.enemy.gameObject.activeSelf && em.enemy.manager == em && !em.CheckDead()
+				&& em.transform.position.z > Player.self.transform.position.z && (first == null || em.transform.position.z < first.transform.position.z)) first = em;
+		return first;
 	}
 
 	// A short drag of the mouse across the collider as the camera sees it, up units above its centre.
@@ -151,7 +153,7 @@ public class FightTests
 		Assert.Equal("7/100", mp.text);
 		for (int i = 0; i < 40 && hud.MP.value < 1f; i++)
 		{
-			EnemyManager enemy = RunUntil(() => LiveEnemy(), 30f);
+			EnemyManager enemy = RunUntil(() => LiveEnemy() != null && LiveEnemy().transform.position.z < Player.self.transform.position.z + 250f ? LiveEnemy() : null, 30f);
 			Slash(Hit(enemy), 4f);
 		}
 		Assert.Equal(15, Player.self.attribute.KillEnemysCount);

@@ -137,51 +137,28 @@ public class HeroTests
 	{
 		Scene.ToRun();
 		UIgameEffect hud = Scene.Panel<UIgameEffect>("GameRunPanel");
-		// Story 0 with one step, the mid-lane melee, as the scene's StoryManager would hold it; its trigger and the
-		// team's trigger on a road piece ahead, entered when a level-4 stage has asked for the team (ShowTeamTutorial).
-		StoryConfig step = new StoryConfig();
-		step.storyType = UIStoryType.Story7_ZhongLuDaHunZhan;
-		StoryInfo info = new StoryInfo();
-		info.storyConfig = new StoryConfig[] { step };
-		Player.self.storyManager.storyInfo = new StoryInfo[] { info };
-		GameObject road = new GameObject("road");
-		road.transform.position = Player.self.transform.position + new Vector3(0, 0, 20);
-		GameObject story = new GameObject("story");
-		story.transform.parent = road.transform;
-		story.AddComponent<StoryTrigger>();
-		GameObject team = new GameObject("team");
-		team.transform.parent = road.transform;
-		TeamTrigger teamTrigger = team.AddComponent<TeamTrigger>();
-		teamTrigger.heroPoint = new Transform[] { new GameObject("left").transform, new GameObject("right").transform };
-		teamTrigger.heroPoint[0].parent = teamTrigger.heroPoint[1].parent = team.transform;
-		teamTrigger.heroPoint[0].localPosition = new Vector3(-10, 0, 0);
-		teamTrigger.heroPoint[1].localPosition = new Vector3(10, 0, 0);
-		teamTrigger.startSpeed = 10;
-		RoadManager.self.ShowTeamTutorial = true;
-
-		story.SendMessage("OnTriggerEnter", Player.self.collider);
-		Engine.Frame();
+		// The snowfield's entry road (scene_to4) holds story 0, one step, the mid-lane melee; then the team's trigger,
+		// which the snowfield asked for (ShowTeamTutorial).
+		Transform road = FightTests.RunUntil(() => RoadManager.self.teamTutorialUsed ? MapManager.self.scene.transform.FindChild("scene_to4") : null, 150f);
 		Assert.True(hud.xialaKuang.gameObject.activeSelf);
 		Assert.Equal(UIconfig.Xiala_ZiTips[6], hud.xialaKuang.text);
 		Assert.Equal(UIconfig.JuQingTxt[6, 0] + "\n" + UIconfig.JuQingTxt[6, 1], hud.juqing.text);
-		Assert.True(RoadManager.self.teamTutorialUsed);
-		Engine.Run(3.1f);
-		Assert.False(hud.xialaKuang.gameObject.activeSelf);
-		// The story had one step: entering again shows nothing.
-		story.SendMessage("OnTriggerEnter", Player.self.collider);
-		Engine.Frame();
-		Assert.False(hud.xialaKuang.gameObject.activeSelf);
 
-		team.SendMessage("OnTriggerEnter", Player.self.collider);
-		Engine.Frame();
+		FightTests.RunUntil(() => RoadManager.self.ShowTeamTutorial ? null : road, 5f);
 		Transform[] heroes = System.Array.FindAll(Player.self.rolesTrans, h => h.gameObject.activeSelf && h.parent == null);
 		Assert.Equal(2, heroes.Length);
 		Assert.Equal(-1, System.Array.IndexOf(heroes, Player.self.rolesTrans[Player.self.CharacterIndex]));
 		float z = heroes[0].position.z;
 		Engine.Run(1f);
 		Assert.True(heroes[0].position.z > z + 5f);
+		Engine.Run(2.5f);
+		Assert.False(hud.xialaKuang.gameObject.activeSelf);
+		// The story had one step: entering again shows nothing.
+		road.FindChild("story").SendMessage("OnTriggerEnter", Player.self.collider);
+		Engine.Frame();
+		Assert.False(hud.xialaKuang.gameObject.activeSelf);
 		// The road piece going back to the pool takes the team home.
-		road.SetActive(false);
+		FightTests.RunUntil(() => road.gameObject.activeSelf ? null : road, 40f);
 		Assert.False(heroes[0].gameObject.activeSelf || heroes[1].gameObject.activeSelf);
 		Assert.NotNull(heroes[0].parent);
 		Assert.Empty(Engine.exceptions);
@@ -191,25 +168,18 @@ public class HeroTests
 	public void ARivalHeroTauntsFromARoadPieceThenRunsOff()
 	{
 		Scene.ToRun();
-		GameObject road = new GameObject("road");
-		road.SetActive(false);
-		StoryTauntTrigger taunt = road.AddComponent<StoryTauntTrigger>();
-		taunt.enemyTrans = new GameObject("enemy").transform;
-		taunt.enemyTrans.parent = road.transform;
-		road.transform.position = Player.self.transform.position + new Vector3(0, 0, 30);
-		// The road piece coming into play puts the rival, another hero's model, on it facing the player.
-		road.SetActive(true);
+		// The palace's entry road (scene_to3) coming into play puts the rival, another hero's model, on it facing the player.
 		GameObject rival = BossManager.self.storyEnemy;
-		Assert.True(rival.activeSelf);
-		Assert.Equal(taunt.enemyTrans.position, rival.transform.position);
+		Transform taunt = FightTests.RunUntil(() => rival.activeSelf ? MapManager.self.scene.transform.FindChild("scene_to3/taunt") : null, 60f);
+		Assert.Equal(taunt.FindChild("enemy").position, rival.transform.position);
 		Assert.Equal(180f, rival.transform.eulerAngles.y, 3);
 		Transform model = rival.transform.GetChild(0);
 		Assert.NotSame(Player.self.rolesTrans[Player.self.CharacterIndex], model);
 
-		road.SendMessage("OnTriggerEnter", Player.self.collider);
+		// The hero reaches its trigger and the rival runs off; out of sight it is gone and the model is back in its place.
+		FightTests.RunUntil(() => Player.self.transform.position.z > taunt.position.z ? taunt : null, 30f);
 		Engine.Run(1f);
 		Assert.True(rival.transform.position.z - Player.self.transform.position.z > 100f);
-		// Out of sight it is gone and the model is back in its place.
 		Engine.Run(6f);
 		Assert.False(rival.activeSelf);
 		Assert.False(model.gameObject.activeSelf);

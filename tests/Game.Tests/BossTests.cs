@@ -1,0 +1,140 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// Job 7: the bosses of the forest stages, each reached through the stage after the tutorial as the inspector sets
+// RoadManager's roadConfig, and fought with the mouse slash of FightTests.
+public class BossTests
+{
+	static StoneBoss ToStoneBoss()
+	{
+		Scene.ToRun();
+		RoadManager.self.roadConfig[1].roadType = RoadConfig.RoadType.Type_Boss_Stone;
+		return FightTests.RunUntil(() => (StoneBoss)UnityEngine.Object.FindObjectOfType(typeof(StoneBoss)), 60f);
+	}
+
+	// The hit collider of a stone or plane the stone boss threw, once it can be struck.
+	static Collider Shot()
+	{
+		foreach (ForestBossStone s in UnityEngine.Object.FindObjectsOfType(typeof(ForestBossStone)))
+			if (!s.IsGameObjectFree() && s.collider.activeInHierarchy) return s.collider.GetComponentInChildren<Collider>();
+		foreach (SmallPlane p in UnityEngine.Object.FindObjectsOfType(typeof(SmallPlane)))
+			if (!p.IsGameObjectFree() && p.collider.activeInHierarchy) return p.collider.GetComponentInChildren<Collider>();
+		return null;
+	}
+
+	static int Runes()
+	{
+		PlayerAttribute a = Player.self.attribute;
+		return a.GreenStoneCount + a.BlueStoneCount + a.YellowStoneCount;
+	}
+
+	[Fact]
+	public void TheStoneBossThrowsWhatSlashesBreakThenOpensToTakeThemOnItsHpBarAndDiesDroppingARune()
+	{
+		StoneBoss boss = ToStoneBoss();
+		Assert.True(Player.self.stopRunInBossLevel);
+		int hp = Player.self.attribute.CurHp;
+		float z = Player.self.transform.position.z;
+
+		// Its first throw, two stones or a plane, is broken before it reaches the hero; then it opens up.
+		int broken = 0;
+		for (float t = 0f; t < 15f && !(boss.collider.activeSelf && !smoothfollow.self.startCamera.animation.isPlaying); t += Engine.frameStep)
+		{
+			Collider shot = Shot();
+			if (shot == null) { Engine.Frame(); continue; }
+			FightTests.Slash(shot);
+			Assert.False(shot.gameObject.activeInHierarchy);
+			broken++;
+		}
+		Assert.InRange(broken, 1, 2);
+		Assert.Equal(hp, Player.self.attribute.CurHp);
+
+		Collider hit = boss.transform.FindChild("collider/hit").collider;
+		FightTests.Slash(hit);
+		Assert.Equal(19f, boss.blood.curValue);
+		Assert.Equal(0.95f, boss.blood.bar.localScale.x, 3);
+		for (int i = 0; i < 18; i++) FightTests.Slash(hit);
+		Assert.False(boss.CheckDead());
+		FightTests.Slash(hit);
+		Assert.True(boss.CheckDead());
+		Assert.Equal(0f, boss.blood.bar.localScale.x);
+		Assert.Equal(1, Player.self.attribute.KillBossCount);
+		GameObject rune = Player.self.bossStone;
+		Assert.Contains(rune.name, new[] { "greendfushi", "bluefushi", "yellowdfushi" });
+
+		// The run goes on and the hero picks the rune up.
+		int runes = Runes();
+		Host.Run(4f);
+		Assert.True(Player.self.transform.position.z > z + 20f);
+		Assert.False(boss.gameObject.activeSelf);
+		Assert.False(rune.activeSelf);
+		Assert.Equal(runes + 1, Runes());
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void AStoneOrPlaneLeftAloneStrikesTheHeroDown()
+	{
+		ToStoneBoss();
+		int hp = Player.self.attribute.CurHp;
+		FightTests.RunUntil(() => Player.self.attribute.CurHp < hp ? Player.self : null, 15f);
+		// It hits two enemy levels up: 260 against a fresh hero's 200.
+		Assert.Equal(0, Player.self.attribute.CurHp);
+		Assert.Equal(PlayerState.dead, Player.self.m_playerState);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void TheOneHitKillToolKillsTheTreeBoss()
+	{
+		Scene.ToRun();
+		RoadManager.self.roadConfig[1].roadType = RoadConfig.RoadType.Type_Boss_Tree;
+		TreeBoss boss = FightTests.RunUntil(() => (TreeBoss)UnityEngine.Object.FindObjectOfType(typeof(TreeBoss)), 60f);
+		Host.Run(1f);
+		Host.Type("OnClickTools_YiJiBiSha");
+		FightTests.RunUntil(() => boss.CheckDead() ? boss : null, 5f);
+		Assert.True(boss.CheckDead());
+		Assert.Equal(1, Player.self.attribute.KillBossCount);
+		Assert.True(Player.self.bossStone.activeSelf);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void TheReverseEnemyKeepsAheadTakesSlashesAndDiesDroppingCoinsAndARune()
+	{
+		Scene.ToRun();
+		// The stage after the tutorial made a reward stage: its first road holds the enemy, which wakes as the hero comes.
+		RoadManager.self.roadConfig[1].roadType = RoadConfig.RoadType.Type_Forest_Reward;
+		ReverseEnemy enemy = BossManager.self.reverseBoss.GetComponent<ReverseEnemy>();
+		FightTests.RunUntil(() => enemy.normalAttack.activeInHierarchy ? enemy : null, 60f);
+		Assert.Equal(1f, enemy.blood.bar.localScale.x);
+		Collider hit = enemy.collider.collider;
+		Func<ReverseEnemy> inReach = () => enemy.transform.position.z - Player.self.transform.position.z < 40f ? enemy : null;
+
+		FightTests.RunUntil(inReach, 10f);
+		FightTests.Slash(hit);
+		Assert.Equal(90f, enemy.blood.curValue);
+		Assert.Equal(0.9f, enemy.blood.bar.localScale.x, 3);
+		for (int i = 0; i < 30 && !enemy.CheckDead(); i++)
+		{
+			FightTests.RunUntil(inReach, 10f);
+			FightTests.Slash(hit);
+		}
+		Assert.True(enemy.CheckDead());
+		Assert.Equal(0f, enemy.blood.bar.localScale.x);
+		GameObject rune = null;
+		foreach (Transform item in GameControl.items.transform)
+			if ((item.name == "bluefushi" || item.name == "yellowdfushi") && item.gameObject.activeSelf) rune = item.gameObject;
+		Assert.NotNull(rune);
+
+		// Coins rain from it for its death, then it is gone and the hero runs on over the rune.
+		int coins = Player.self.attribute.CurCoin, runes = Runes();
+		Host.Run(4f);
+		Assert.False(enemy.gameObject.activeSelf);
+		Assert.True(Player.self.attribute.CurCoin >= coins + 40);
+		Assert.False(rune.activeSelf);
+		Assert.Equal(runes + 1, Runes());
+		Assert.Empty(Engine.exceptions);
+	}
+}
