@@ -70,7 +70,7 @@ namespace UnityEngine
 			for (float t = 0f; t < seconds - 1e-4f; t += frameStep) Frame(frameStep);
 		}
 
-		// Empties the scene and the clock, as when a new player starts; assets stay loaded.
+		// Empties the scene and the clock, as when a new player starts, and starts the random sequence again; assets stay loaded.
 		public static void Reset()
 		{
 			foreach (GameObject go in scene) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
@@ -78,6 +78,7 @@ namespace UnityEngine
 			Time.time = Time.fixedTime = Time.realtimeSinceStartup = Time.deltaTime = 0f;
 			Time.frameCount = 0; Time.timeScale = 1f;
 			Input.ResetAll();
+			Random.seed = 0;
 		}
 
 		static List<T> Live<T>() where T : Component

@@ -5,7 +5,15 @@ namespace UnityEngine
 {
     public sealed class Random
     {
-        private static readonly System.Random generator = new System.Random();
+        private static System.Random generator = new System.Random();
+        private static int currentSeed;
+
+        // Setting the seed starts the sequence again from it (the engine's Reset sets it, so a new game repeats).
+        public static int seed
+        {
+            get { return currentSeed; }
+            set { currentSeed = value; generator = new System.Random(value); }
+        }
 
         // A number in [0, 1], both ends included, as in Unity.
         public static float value
