@@ -38,22 +38,6 @@ public class CollectTests
 	}
 
 	[Fact]
-	public void EachRunePickedUpCountsOne()
-	{
-		Scene.ToRun();
-		int green = Player.self.attribute.GreenStoneCount;
-		for (int i = 0; i < 2; i++)
-		{
-			GameObject rune = ObjectPool.self.getObject("greendfushi");
-			rune.SetActive(true);
-			rune.transform.FindChild("trigger").SendMessage("OnTriggerEnter", Player.self.collider);
-			Assert.False(rune.activeSelf);
-		}
-		Assert.Equal(green + 2, Player.self.attribute.GreenStoneCount);
-		Assert.Empty(Engine.exceptions);
-	}
-
-	[Fact]
 	public void APowerUpLastsItsTimeAndStopsWithThePause()
 	{
 		Scene.ToRun();

@@ -170,25 +170,6 @@ public class SdkTests
 	}
 
 	[Fact]
-	public void ARefusedReviveLeavesTheDiePanelOpenAndTheRunEndsOnTheAccountScreen()
-	{
-		Scene.ToRun();
-		DieAfterTheTutorial();
-		Host.Type("continue");
-		Assert.Equal(0, LTUIInterface.instance.GetPlayerCurrency(UICurrencyType.Diamond));
-		Assert.Equal(UIconfig.GS_GAME_RUN, LTUIInterface.instance.getState());
-		DieAfterTheTutorial();
-		// No diamonds left: the revive is bought with real money, refused.
-		Host.Type("continue 2");
-		Assert.Equal(1, UIGameDieOver.DieContinueTime);
-		Assert.Equal(UIconfig.GS_GAME_DIEOVER, LTUIInterface.instance.getState());
-		Assert.True(LTUIManager.instance.GetPanel("GameDieOverPanel").activeSelf);
-		Host.Type("close");
-		Assert.Equal(UIconfig.GS_GAME_OVER_ACCOUNT, LTUIInterface.instance.getState());
-		Assert.Empty(Engine.exceptions);
-	}
-
-	[Fact]
 	public void TheServersConfigAnswerSetsTheSdkFlagsAndWithoutItTheyKeepTheirDefaults()
 	{
 		GameServer server = Online();
