@@ -4,6 +4,8 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using UnityEngine;
 
 public static class Host
@@ -16,6 +18,25 @@ public static class Host
 	static string panelsShown;
 	static readonly Dictionary<string, string> labelsShown = new Dictionary<string, string>();
 	static int second;
+
+	// Starts the game server stand-in on a free port and points the game's hosts at it (the network is on).
+	public static GameServer StartServer()
+	{
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		GameServer server = GameServer.Start(port);
+		Environment.SetEnvironmentVariable("GAME_SERVER_HOSTS", string.Format(
+			"users.example:8100={0},games.example:8100={0},logs.example:8100={0},models.example={0}", port));
+		return server;
+	}
+
+	public static void StopServer(GameServer server)
+	{
+		server.Stop();
+		Environment.SetEnvironmentVariable("GAME_SERVER_HOSTS", null);
+	}
 
 	// As Unity loads a scene: every object is made first, then the roots are switched on in order (Awake and OnEnable),
 	// and Start comes with the first frame.

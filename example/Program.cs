@@ -2,8 +2,6 @@
 // machine, loads the scene and plays what is typed, one line at a time, until the input ends.
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 
 static class Program
 {
@@ -13,19 +11,13 @@ static class Program
 		Host.screen = Console.Out;
 		Console.SetOut(Console.Error);
 
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		GameServer server = GameServer.Start(port);
-		Environment.SetEnvironmentVariable("GAME_SERVER_HOSTS", string.Format(
-			"users.example:8100={0},games.example:8100={0},logs.example:8100={0},models.example={0}", port));
+		GameServer server = Host.StartServer();
 
 		Host.LoadScene();
 		Host.Run(2f);
 		string line;
 		while ((line = Console.In.ReadLine()) != null) Host.Type(line);
 		Host.screen.WriteLine("end of input");
-		server.Stop();
+		Host.StopServer(server);
 	}
 }

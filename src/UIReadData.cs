@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using LitJson;
 using UnityEngine;
 
@@ -28,7 +27,7 @@ public class UIReadData
 	static UIReadData Load()
 	{
 		// Resources/UIReadData.json: every table above, one row per line.
-		string text = File.ReadAllText(Path.Combine(Resources.root, "UIReadData.json"));
+		string text = ((TextAsset)Resources.Load("UIReadData", typeof(TextAsset))).text;
 		UIReadData data = JsonMapper.ToObject<UIReadData>(text);
 		// Rewards is int[,], which LitJson cannot fill: each row's two {type, value} pairs come
 		// from its "rewards" arrays.

@@ -24,9 +24,6 @@ public abstract class UITweener : MonoBehaviour
 	float mDelayLeft;
 	float mLastReal;
 
-	// Where the tween is, 0 at from and 1 at to.
-	public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
-
 	void OnEnable() { mLastReal = Time.realtimeSinceStartup; }
 
 	void OnDisable() { mStarted = false; }

@@ -23,11 +23,7 @@ namespace UnityEngine
 		[NonSerialized] List<AnimationState> states;
 		[NonSerialized] Dictionary<string, AnimationState> byName;
 		[NonSerialized] List<string> queue;
-		[NonSerialized] bool seenFrame;
 		[NonSerialized] bool touched;
-		[NonSerialized] int lastFrame;
-
-		public Animation() { }
 
 		// The wrap mode of the states whose own mode is Default. Setting it sets every state's, as in Unity.
 		public WrapMode wrapMode
@@ -115,10 +111,8 @@ namespace UnityEngine
 
 		protected internal override void EngineUpdate()
 		{
-			bool firstFrame = !seenFrame;
-			bool backOn = seenFrame && (Time.frameCount > lastFrame + 1 || Time.frameCount < lastFrame);
-			seenFrame = true;
-			lastFrame = Time.frameCount;
+			bool firstFrame;
+			bool backOn = BackOn(out firstFrame);
 			// Unity plays the default clip when the component comes alive or is switched on, unless a
 			// script played or stopped something itself meanwhile.
 			if ((firstFrame || backOn) && playAutomatically && clip != null && !touched)

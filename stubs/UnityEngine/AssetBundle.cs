@@ -7,8 +7,6 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
 
-		public AssetBundle() { }
-
 		// The asset of that name, or null.
 		public Object Load(string name)
 		{

@@ -19,11 +19,7 @@ namespace UnityEngine
 		[NonSerialized] bool paused;
 		[NonSerialized] float position;
 		[NonSerialized] float lastClock;
-		[NonSerialized] bool seenFrame;
 		[NonSerialized] bool touched;
-		[NonSerialized] int lastFrame;
-
-		public AudioSource() { }
 
 		// True from Play until the clip has run its length (never, when it loops), Stop or Pause.
 		public bool isPlaying { get { return playing && !paused; } }
@@ -61,10 +57,8 @@ namespace UnityEngine
 		// Sound runs on the unscaled clock, as in Unity: pausing the game's time does not pause it.
 		protected internal override void EngineUpdate()
 		{
-			bool firstFrame = !seenFrame;
-			bool backOn = seenFrame && (Time.frameCount > lastFrame + 1 || Time.frameCount < lastFrame);
-			seenFrame = true;
-			lastFrame = Time.frameCount;
+			bool firstFrame;
+			bool backOn = BackOn(out firstFrame);
 			if (backOn && !touched) { playing = false; paused = false; position = 0f; }
 			if ((firstFrame || backOn) && playOnAwake && clip != null && !touched) Play();
 			touched = false;

@@ -6,8 +6,6 @@ namespace UnityEngine
 		public Vector3 center = Vector3.zero;
 		public Vector3 size = Vector3.one;
 
-		public BoxCollider() { }
-
 		internal override void LocalBox(out Vector3 c, out Vector3 s)
 		{
 			c = center;

@@ -21,8 +21,6 @@ namespace UnityEngine
 		// The part of the screen it draws on, from 0 to 1 each way.
 		public Rect rect = new Rect(0f, 0f, 1f, 1f);
 
-		public Camera() { }
-
 		// The first enabled camera tagged "MainCamera" on an active object, or null.
 		public static Camera main
 		{
@@ -35,25 +33,6 @@ namespace UnityEngine
 				}
 				return null;
 			}
-		}
-
-		static Camera[] seenCameras = new Camera[0];
-		static int seenFrame = -1;
-		static float seenClock = -1f;
-
-		// The cameras on active objects as the frame found them first (Unity too answers what it saw at the
-		// last drawing), so that many isVisible questions in a frame search the scene once.
-		internal static Camera[] CamerasThisFrame()
-		{
-			if (seenFrame != Time.frameCount || seenClock != Time.realtimeSinceStartup)
-			{
-				Object[] found = Object.FindObjectsOfType(typeof(Camera));
-				seenCameras = new Camera[found.Length];
-				for (int i = 0; i < found.Length; i++) seenCameras[i] = (Camera)found[i];
-				seenFrame = Time.frameCount;
-				seenClock = Time.realtimeSinceStartup;
-			}
-			return seenCameras;
 		}
 
 		// Screen pixels (x, y from the bottom left) and, as z, the distance in front of the camera.

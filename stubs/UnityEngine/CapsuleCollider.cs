@@ -11,8 +11,6 @@ namespace UnityEngine
 		// The axis the capsule lies along: 0 x, 1 y, 2 z.
 		public int direction = 1;
 
-		public CapsuleCollider() { }
-
 		internal override void LocalBox(out Vector3 c, out Vector3 s)
 		{
 			c = center;

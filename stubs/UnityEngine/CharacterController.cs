@@ -15,8 +15,6 @@ namespace UnityEngine
 		[SerializeField] bool m_IsGrounded = true;
 		float floor;
 
-		public CharacterController() { }
-
 		public bool isGrounded { get { return m_IsGrounded; } set { m_IsGrounded = value; } }
 
 		// Moves the transform by the motion in world space; it leaves the ground going up and lands on the

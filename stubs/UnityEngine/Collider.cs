@@ -1,5 +1,5 @@
 // Part of the plain stand-in for the Unity engine: a collider as a box in the world; Physics.Raycast tests against it.
-// Nothing is simulated: no contacts and no trigger messages.
+// No contacts are simulated; overlaps with trigger colliders send OnTriggerEnter/Exit in the fixed step (TriggerPass).
 using System;
 
 namespace UnityEngine
@@ -10,8 +10,6 @@ namespace UnityEngine
 
 		[SerializeField] bool m_Enabled = true;
 		public bool isTrigger;
-
-		public Collider() { }
 
 		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
 

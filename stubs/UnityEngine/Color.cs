@@ -29,7 +29,6 @@ namespace UnityEngine
 
         public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
         public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
-        public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
 
         // t is clamped to [0, 1] as in Unity 4.
         public static Color Lerp(Color a, Color b, float t)

@@ -7,6 +7,8 @@ namespace UnityEngine
 	{
 		internal GameObject owner;
 		internal bool awoken, started;
+		bool seenFrame;
+		int lastFrame;
 
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner.transform; } }
@@ -20,24 +22,26 @@ namespace UnityEngine
 		// Called by the frame loop once a frame, after Update, for components that advance with time.
 		protected internal virtual void EngineUpdate() { }
 
+		// For an EngineUpdate that plays by itself: true on the first frame after frames it was not updated in (it or its
+		// object was switched off); firstFrame is true on its very first frame.
+		internal bool BackOn(out bool firstFrame)
+		{
+			firstFrame = !seenFrame;
+			bool backOn = seenFrame && (Time.frameCount > lastFrame + 1 || Time.frameCount < lastFrame);
+			seenFrame = true;
+			lastFrame = Time.frameCount;
+			return backOn;
+		}
+
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
 		public Component GetComponent(string type) { return owner.GetComponent(type); }
-		public Component[] GetComponents(Type type) { return owner.GetComponents(type); }
-		public T[] GetComponents<T>() where T : Component { return owner.GetComponents<T>(); }
-		public Component GetComponentInChildren(Type type) { return owner.GetComponentInChildren(type); }
 		public T GetComponentInChildren<T>() where T : Component { return owner.GetComponentInChildren<T>(); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return owner.GetComponentsInChildren(type, includeInactive); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return owner.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return owner.GetComponentsInChildren<T>(includeInactive); }
 
 		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, SendMessageOptions options) { owner.SendMessage(methodName, options); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName) { owner.BroadcastMessage(methodName); }
-		public void BroadcastMessage(string methodName, object value) { owner.BroadcastMessage(methodName, value); }
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { owner.BroadcastMessage(methodName, value, options); }
 
 		public Animation animation { get { return owner.animation; } }
 		public Renderer renderer { get { return owner.renderer; } }
@@ -46,5 +50,8 @@ namespace UnityEngine
 		public Camera camera { get { return owner.camera; } }
 		public Rigidbody rigidbody { get { return owner.rigidbody; } }
 		public ParticleSystem particleSystem { get { return owner.particleSystem; } }
+		public void BroadcastMessage(string methodName) { owner.BroadcastMessage(methodName); }
+		public void BroadcastMessage(string methodName, object value) { owner.BroadcastMessage(methodName, value); }
+		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { owner.BroadcastMessage(methodName, value, options); }
 	}
 }

@@ -84,10 +84,10 @@ namespace UnityEngine
 		static List<T> Live<T>() where T : Component
 		{
 			List<T> list = new List<T>();
-			foreach (GameObject go in SceneObjects())
+			foreach (GameObject go in scene)
 			{
 				if (!go.activeInHierarchy) continue;
-				foreach (Component c in go.components.ToArray())
+				foreach (Component c in go.components)
 				{
 					T t = c as T;
 					if (t == null || c.destroyed) continue;
@@ -97,12 +97,6 @@ namespace UnityEngine
 				}
 			}
 			return list;
-		}
-
-		static bool StillLive(Component c)
-		{
-			Behaviour b = c as Behaviour;
-			return !c.destroyed && c.gameObject.activeInHierarchy && (b == null || b.enabled);
 		}
 
 		// ---- lifecycle ----
@@ -350,30 +344,27 @@ namespace UnityEngine
 			Component c = obj as Component;
 			if (c != null)
 			{
-				if (c.gameObject.activeInHierarchy && c is Behaviour && ((Behaviour)c).enabled && c.awoken) Call(c, "OnDisable");
-				if (c.awoken) Call(c, "OnDestroy");
-				StopRoutines(c as MonoBehaviour, null, null);
-				CancelInvokesOf(c);
+				TearDown(c, c.gameObject.activeInHierarchy);
 				c.gameObject.components.Remove(c);
 			}
 			obj.destroyed = true;
 		}
 
-		static void CancelInvokesOf(Component c) { invokes.RemoveAll(i => i.target == c); }
-
 		static void MarkDestroyed(GameObject go, List<GameObject> wasActive)
 		{
 			foreach (Transform child in go.transform.children.ToArray()) MarkDestroyed(child.gameObject, wasActive);
-			foreach (Component c in go.components.ToArray())
-			{
-				if (wasActive.Contains(go) && c is Behaviour && ((Behaviour)c).enabled && c.awoken) Call(c, "OnDisable");
-				if (c.awoken) Call(c, "OnDestroy");
-				StopRoutines(c as MonoBehaviour, null, null);
-				CancelInvokesOf(c);
-				c.destroyed = true;
-			}
+			foreach (Component c in go.components.ToArray()) TearDown(c, wasActive.Contains(go));
 			go.destroyed = true;
 			scene.Remove(go);
+		}
+
+		static void TearDown(Component c, bool wasActive)
+		{
+			if (wasActive && c is Behaviour && ((Behaviour)c).enabled && c.awoken) Call(c, "OnDisable");
+			if (c.awoken) Call(c, "OnDestroy");
+			StopRoutines(c as MonoBehaviour, null, null);
+			CancelInvokes(c as MonoBehaviour, null);
+			c.destroyed = true;
 		}
 	}
 }

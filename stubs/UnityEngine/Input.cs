@@ -1,4 +1,4 @@
-// Part of the plain stand-in for the Unity engine: keys, mouse, touches, tilt and axes, all set by the host.
+// Part of the plain stand-in for the Unity engine: keys, mouse, tilt and touches, all set by the host, and axes that follow the keys.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -11,8 +11,6 @@ namespace UnityEngine
 		static readonly bool[] mouseHeld = new bool[3];
 		static readonly bool[] mouseDown = new bool[3];
 		static readonly bool[] mouseUp = new bool[3];
-		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-		static readonly List<Touch> touchList = new List<Touch>();
 
 		// ---- what the scripts read ----
 
@@ -29,12 +27,9 @@ namespace UnityEngine
 		// The device's tilt in g; set by the host (zero: the device lies flat).
 		public static Vector3 acceleration { get; set; }
 
-		// An axis the host set with SetAxis; otherwise "Horizontal" and "Vertical" follow the held keys
-		// (arrows and A/D, W/S) without smoothing, and any other axis is 0.
+		// "Horizontal" and "Vertical" follow the held keys (arrows and A/D, W/S) without smoothing; any other axis is 0.
 		public static float GetAxis(string axisName)
 		{
-			float value;
-			if (axes.TryGetValue(axisName, out value)) return value;
 			if (axisName == "Horizontal")
 				return (GetKey(KeyCode.RightArrow) || GetKey(KeyCode.D) ? 1f : 0f) - (GetKey(KeyCode.LeftArrow) || GetKey(KeyCode.A) ? 1f : 0f);
 			if (axisName == "Vertical")
@@ -42,9 +37,11 @@ namespace UnityEngine
 			return 0f;
 		}
 
-		public static Touch[] touches { get { return touchList.ToArray(); } }
-		public static int touchCount { get { return touchList.Count; } }
-		public static Touch GetTouch(int index) { return touchList[index]; }
+		// The fingers on the screen, as the host last set them.
+		public static Touch[] touches { get { return (Touch[])fingers.Clone(); } }
+		public static int touchCount { get { return fingers.Length; } }
+		public static Touch GetTouch(int index) { return fingers[index]; }
+		static Touch[] fingers = new Touch[0];
 
 		// ---- what the host sets ----
 
@@ -66,27 +63,16 @@ namespace UnityEngine
 			if (pressed) mouseDown[button] = true; else mouseUp[button] = true;
 		}
 
-		// Overrides GetAxis(axisName) until ClearAxis.
-		public static void SetAxis(string axisName, float value) { axes[axisName] = value; }
-		public static void ClearAxis(string axisName) { axes.Remove(axisName); }
+		public static void SetTouches(params Touch[] touches) { fingers = touches; }
 
-		// The fingers on the screen from now on. At the end of each frame a Began or Moved touch turns
-		// Stationary and an Ended or Canceled one is taken away, so the host sets only the changes.
-		public static void SetTouches(params Touch[] newTouches)
-		{
-			touchList.Clear();
-			if (newTouches != null) touchList.AddRange(newTouches);
-		}
-
-		// Lets go of everything: keys, buttons, touches, axes, tilt, pointer.
+		// Lets go of everything: keys, buttons, tilt, pointer, fingers.
 		public static void ResetAll()
 		{
 			keysHeld.Clear(); keysDown.Clear(); keysUp.Clear();
 			for (int i = 0; i < 3; i++) mouseHeld[i] = mouseDown[i] = mouseUp[i] = false;
-			axes.Clear();
-			touchList.Clear();
 			acceleration = Vector3.zero;
 			mousePosition = Vector3.zero;
+			fingers = new Touch[0];
 		}
 
 		// Called by the frame loop at the end of each frame: the Down and Up of this frame are over.
@@ -95,13 +81,6 @@ namespace UnityEngine
 			keysDown.Clear();
 			keysUp.Clear();
 			for (int i = 0; i < 3; i++) mouseDown[i] = mouseUp[i] = false;
-			for (int i = touchList.Count - 1; i >= 0; i--)
-			{
-				Touch t = touchList[i];
-				if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled) { touchList.RemoveAt(i); continue; }
-				t.phase = TouchPhase.Stationary;
-				touchList[i] = t;
-			}
 		}
 	}
 }

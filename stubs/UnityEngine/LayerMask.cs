@@ -52,16 +52,6 @@ namespace UnityEngine
             }
         }
 
-        public static string LayerToName(int layer)
-        {
-            if (layer < 0 || layer >= layerNames.Length)
-                return string.Empty;
-            lock (sync)
-            {
-                return layerNames[layer] ?? string.Empty;
-            }
-        }
-
         private static string[] CreateLayerNames()
         {
             string[] names = new string[32];

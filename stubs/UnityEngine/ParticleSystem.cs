@@ -16,11 +16,7 @@ namespace UnityEngine
 
 		[NonSerialized] bool playing;
 		[NonSerialized] float elapsed;
-		[NonSerialized] bool seenFrame;
 		[NonSerialized] bool touched;
-		[NonSerialized] int lastFrame;
-
-		public ParticleSystem() { }
 
 		// Seconds one cycle of the effect lasts. Read-only in Unity; settable here so a view can give it.
 		public float duration { get { return m_Duration; } set { m_Duration = value; } }
@@ -68,10 +64,8 @@ namespace UnityEngine
 
 		protected internal override void EngineUpdate()
 		{
-			bool firstFrame = !seenFrame;
-			bool backOn = seenFrame && (Time.frameCount > lastFrame + 1 || Time.frameCount < lastFrame);
-			seenFrame = true;
-			lastFrame = Time.frameCount;
+			bool firstFrame;
+			bool backOn = BackOn(out firstFrame);
 			if (backOn && !touched) playing = false;
 			if ((firstFrame || backOn) && playOnAwake && !touched && !playing) { playing = true; elapsed = 0f; }
 			touched = false;

@@ -1,15 +1,10 @@
-// Part of the plain stand-in for the Unity engine: rays against the boxes of the colliders in the scene; nothing else is simulated.
+// Part of the plain stand-in for the Unity engine: rays against the boxes of the colliders in the scene; beside them only the trigger messages of the fixed step are simulated (TriggerPass).
 namespace UnityEngine
 {
 	public static class Physics
 	{
 		// Every layer but 2, "Ignore Raycast", as in Unity.
 		const int DefaultRaycastLayers = ~(1 << 2);
-
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
-		{
-			return Raycast(ray, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers);
-		}
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
 		{

@@ -185,13 +185,6 @@ namespace UnityEngine
                 from.w * wa + to.w * wb));
         }
 
-        // Angle in degrees between two rotations.
-        public static float Angle(Quaternion a, Quaternion b)
-        {
-            float d = Dot(a, b);
-            return (float)(Math.Acos(Math.Min(Math.Abs(d), 1f)) * 2.0 * Mathf.Rad2Deg);
-        }
-
         public override bool Equals(object other)
         {
             if (!(other is Quaternion))

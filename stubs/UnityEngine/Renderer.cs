@@ -13,8 +13,6 @@ namespace UnityEngine
 
 		[NonSerialized] bool ownMaterial;
 
-		public Renderer() { }
-
 		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
 
 		// The materials as shared with other renderers. Getting it gives a copy of the array; setting it replaces it.
@@ -55,8 +53,7 @@ namespace UnityEngine
 		}
 
 		// Whether some enabled camera on an active object would see it now, counting the layer against the
-		// camera's culling mask. The object is taken as a box of its scale around its position. The cameras
-		// are those the frame found when first asked.
+		// camera's culling mask. The object is taken as a box of its scale around its position.
 		public bool isVisible
 		{
 			get
@@ -65,10 +62,10 @@ namespace UnityEngine
 				Transform t = transform;
 				Vector3 s = t.lossyScale;
 				Bounds box = new Bounds(t.position, new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)));
-				foreach (Camera cam in Camera.CamerasThisFrame())
+				foreach (Object o in Object.FindObjectsOfType(typeof(Camera)))
 				{
-					if (cam == null || !cam.enabled || !cam.gameObject.activeInHierarchy) continue;
-					if ((cam.cullingMask & (1 << gameObject.layer)) != 0 && cam.Sees(box)) return true;
+					Camera cam = (Camera)o;
+					if (cam.enabled && (cam.cullingMask & (1 << gameObject.layer)) != 0 && cam.Sees(box)) return true;
 				}
 				return false;
 			}

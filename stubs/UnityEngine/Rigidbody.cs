@@ -6,8 +6,6 @@ namespace UnityEngine
 		// What the forces added so far would have made of its speed in one physics step each (mass 1).
 		public Vector3 velocity = Vector3.zero;
 
-		public Rigidbody() { }
-
 		public void AddForce(Vector3 force)
 		{
 			velocity = velocity + force * Time.fixedDeltaTime;

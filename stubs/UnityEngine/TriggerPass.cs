@@ -17,11 +17,12 @@ namespace UnityEngine
 			foreach (Object o in colliders)
 			{
 				Collider mover = (Collider)o;
-				if (!(mover is CharacterController || mover.GetComponent<Rigidbody>() != null) || !mover.enabled) continue;
+				if (!(mover is CharacterController || mover.GetComponent<Rigidbody>() != null) || !Live(mover)) continue;
+				Bounds box = mover.bounds;
 				foreach (Object t in colliders)
 				{
 					Collider trigger = (Collider)t;
-					if (trigger == mover || !trigger.isTrigger || !Live(trigger) || !Live(mover) || !mover.bounds.Intersects(trigger.bounds)) continue;
+					if (trigger == mover || !trigger.isTrigger || !Live(trigger) || !box.Intersects(trigger.bounds)) continue;
 					KeyValuePair<Collider, Collider> pair = new KeyValuePair<Collider, Collider>(mover, trigger);
 					now.Add(pair);
 					if (!touching.Contains(pair)) Tell(pair, "OnTriggerEnter");

@@ -29,13 +29,10 @@ namespace UnityEngine
 		// Unity keeps the bundle in a cache by version; the stand-in asks the network each time.
 		public static WWW LoadFromCacheOrDownload(string url, int version)
 		{
-			WWW www = new WWW(url);
-			www.version = version;
-			return www;
+			return new WWW(url);
 		}
 
 		public string url { get; private set; }
-		internal int version;
 
 		// False while the request runs; a coroutine that yields this WWW waits until it is true.
 		public bool isDone { get { if (answer != null && answer.IsCompleted) Arrive(); return done; } }

@@ -9,8 +9,6 @@ namespace UnityEngine
 	{
 		readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
 
-		public WWWForm() { }
-
 		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
 
 		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
@@ -29,7 +27,5 @@ namespace UnityEngine
 				return Encoding.UTF8.GetBytes(body.ToString());
 			}
 		}
-
-		internal List<KeyValuePair<string, string>> fieldList { get { return fields; } }
 	}
 }

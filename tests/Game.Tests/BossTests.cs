@@ -10,7 +10,14 @@ public class BossTests
 	{
 		Scene.ToRun();
 		RoadManager.self.roadConfig[1].roadType = RoadConfig.RoadType.Type_Boss_Stone;
-		return FightTests.RunUntil(() => (StoneBoss)UnityEngine.Object.FindObjectOfType(typeof(StoneBoss)), 60f);
+		return Scene.RunUntil(() => (StoneBoss)UnityEngine.Object.FindObjectOfType(typeof(StoneBoss)), 60f);
+	}
+
+	static TreeBoss ToTreeBoss()
+	{
+		Scene.ToRun();
+		RoadManager.self.roadConfig[1].roadType = RoadConfig.RoadType.Type_Boss_Tree;
+		return Scene.RunUntil(() => (TreeBoss)UnityEngine.Object.FindObjectOfType(typeof(TreeBoss)), 60f);
 	}
 
 	// The hit collider of a stone or plane the stone boss threw, once it can be struck.
@@ -78,7 +85,7 @@ public class BossTests
 	{
 		ToStoneBoss();
 		int hp = Player.self.attribute.CurHp;
-		FightTests.RunUntil(() => Player.self.attribute.CurHp < hp ? Player.self : null, 15f);
+		Scene.RunUntil(() => Player.self.attribute.CurHp < hp ? Player.self : null, 15f);
 		// It hits two enemy levels up: 260 against a fresh hero's 200.
 		Assert.Equal(0, Player.self.attribute.CurHp);
 		Assert.Equal(PlayerState.dead, Player.self.m_playerState);
@@ -86,14 +93,45 @@ public class BossTests
 	}
 
 	[Fact]
+	public void TheTreeBossStopsTheRunTakesSlashesToItsHpBarAndDiesDroppingARune()
+	{
+		TreeBoss boss = ToTreeBoss();
+		Assert.True(Player.self.stopRunInBossLevel);
+		Host.Run(1f);
+		float z = Player.self.transform.position.z;
+		Assert.True(boss.blood.gameObject.activeSelf);
+
+		Collider hit = boss.transform.FindChild("model/hit").collider;
+		FightTests.Slash(hit);
+		Assert.Equal(19f, boss.blood.curValue);
+		Assert.Equal(0.95f, boss.blood.bar.localScale.x, 3);
+		for (int i = 0; i < 18; i++) FightTests.Slash(hit);
+		Assert.False(boss.CheckDead());
+		Assert.Equal(z, Player.self.transform.position.z);
+		FightTests.Slash(hit);
+		Assert.True(boss.CheckDead());
+		Assert.Equal(0f, boss.blood.bar.localScale.x);
+		Assert.Equal(1, Player.self.attribute.KillBossCount);
+		GameObject rune = Player.self.bossStone;
+		Assert.Contains(rune.name, new[] { "greendfushi", "bluefushi", "yellowdfushi" });
+
+		// The run goes on and the hero picks the rune up.
+		int runes = Runes();
+		Host.Run(4f);
+		Assert.True(Player.self.transform.position.z > z + 20f);
+		Assert.False(boss.gameObject.activeSelf);
+		Assert.False(rune.activeSelf);
+		Assert.Equal(runes + 1, Runes());
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
 	public void TheOneHitKillToolKillsTheTreeBoss()
 	{
-		Scene.ToRun();
-		RoadManager.self.roadConfig[1].roadType = RoadConfig.RoadType.Type_Boss_Tree;
-		TreeBoss boss = FightTests.RunUntil(() => (TreeBoss)UnityEngine.Object.FindObjectOfType(typeof(TreeBoss)), 60f);
+		TreeBoss boss = ToTreeBoss();
 		Host.Run(1f);
 		Host.Type("OnClickTools_YiJiBiSha");
-		FightTests.RunUntil(() => boss.CheckDead() ? boss : null, 5f);
+		Scene.RunUntil(() => boss.CheckDead() ? boss : null, 5f);
 		Assert.True(boss.CheckDead());
 		Assert.Equal(1, Player.self.attribute.KillBossCount);
 		Assert.True(Player.self.bossStone.activeSelf);
@@ -107,18 +145,18 @@ public class BossTests
 		// The stage after the tutorial made a reward stage: its first road holds the enemy, which wakes as the hero comes.
 		RoadManager.self.roadConfig[1].roadType = RoadConfig.RoadType.Type_Forest_Reward;
 		ReverseEnemy enemy = BossManager.self.reverseBoss.GetComponent<ReverseEnemy>();
-		FightTests.RunUntil(() => enemy.normalAttack.activeInHierarchy ? enemy : null, 60f);
+		Scene.RunUntil(() => enemy.normalAttack.activeInHierarchy ? enemy : null, 60f);
 		Assert.Equal(1f, enemy.blood.bar.localScale.x);
 		Collider hit = enemy.collider.collider;
 		Func<ReverseEnemy> inReach = () => enemy.transform.position.z - Player.self.transform.position.z < 40f ? enemy : null;
 
-		FightTests.RunUntil(inReach, 10f);
+		Scene.RunUntil(inReach, 10f);
 		FightTests.Slash(hit);
 		Assert.Equal(90f, enemy.blood.curValue);
 		Assert.Equal(0.9f, enemy.blood.bar.localScale.x, 3);
 		for (int i = 0; i < 30 && !enemy.CheckDead(); i++)
 		{
-			FightTests.RunUntil(inReach, 10f);
+			Scene.RunUntil(inReach, 10f);
 			FightTests.Slash(hit);
 		}
 		Assert.True(enemy.CheckDead());

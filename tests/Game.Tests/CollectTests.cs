@@ -23,10 +23,10 @@ public class CollectTests
 		Assert.True(Player.self.attribute.CurCoin >= 10);
 
 		// Items lie on the right lane of some roads, half of the time.
-		GameObject item = FightTests.RunUntil(DroppedItem, 120f);
+		GameObject item = Scene.RunUntil(DroppedItem, 120f);
 		Host.Type("D");
 		int red = Player.self.attribute.RedStoneCount;
-		FightTests.RunUntil(() => item.activeSelf ? null : item, 20f);
+		Scene.RunUntil(() => item.activeSelf ? null : item, 20f);
 		Assert.Same(ObjectPool.self.transform, item.transform.parent);
 		if (item.name == "redfushi") Assert.Equal(red + 1, Player.self.attribute.RedStoneCount);
 		else
@@ -74,29 +74,29 @@ public class CollectTests
 	[Fact]
 	public void AShieldOnTheRoadTakesTheTrapsBlowForItsTimeAndComesBackWithTheRoad()
 	{
-		EndOfRunTests.ToRunPastTutorial();
+		Scene.ToRunPastTutorial();
 		RoadManager.self.levelChangeCount = 30;   // from 30 on every trap road draws its trap
-		GameObject road = FightTests.RunUntil(() => RoadAhead("scene7_norma1", "protect", true), 60f);
+		GameObject road = Scene.RunUntil(() => RoadAhead("scene7_norma1", "protect", true), 60f);
 		GameObject shield = road.transform.FindChild("protect").gameObject;
 		Host.Type("A");                           // the shield and then the trap lie on the left lane
-		FightTests.RunUntil(() => shield.activeSelf ? null : shield, 20f);
+		Scene.RunUntil(() => shield.activeSelf ? null : shield, 20f);
 		Assert.False(shield.activeSelf);
 		float time = UIReadData.instance.tools_cons[(int)ItemType.ITEM_PROTECT + 1].toolsUseTime;
 		Assert.InRange(ItemsFactory.factory.GetItemValue(ItemType.ITEM_PROTECT), time - 1f, time);
 		int hp = Player.self.attribute.CurHp;
-		FightTests.RunUntil(() => Player.self.transform.position.z > road.transform.position.z + 35f ? road : null, 5f);
+		Scene.RunUntil(() => Player.self.transform.position.z > road.transform.position.z + 35f ? road : null, 5f);
 		Assert.Equal(hp, Player.self.attribute.CurHp);
 
 		// The magnet on a later road's left lane is taken too; the game gives it no effect.
-		GameObject magnet = FightTests.RunUntil(() => RoadAhead("scene7_norma2", "magnet"), 20f).transform.FindChild("magnet").gameObject;
-		FightTests.RunUntil(() => magnet.activeSelf ? null : magnet, 20f);
+		GameObject magnet = Scene.RunUntil(() => RoadAhead("scene7_norma2", "magnet"), 20f).transform.FindChild("magnet").gameObject;
+		Scene.RunUntil(() => magnet.activeSelf ? null : magnet, 20f);
 		Assert.False(magnet.activeSelf);
 
 		Host.Type("D");                           // off the lane of the shields
 		Host.Run(time);
 		Assert.False(ItemsFactory.factory.CheckAItemUsed(ItemType.ITEM_PROTECT));
 		// When the pool lays the road out again, its shield lies there again.
-		FightTests.RunUntil(() => road.activeSelf && road.transform.position.z > Player.self.transform.position.z ? road : null, 60f);
+		Scene.RunUntil(() => road.activeSelf && road.transform.position.z > Player.self.transform.position.z ? road : null, 60f);
 		Assert.True(shield.activeSelf);
 		Assert.Empty(Engine.exceptions);
 	}
@@ -107,14 +107,14 @@ public class CollectTests
 		Scene.ToRun();
 		EnemyManager.enemyLevel = 2;              // the stronger enemies of a later stage
 		int blow = LTUIInterface.instance.GetRoleCurrentAttack(-1) + 9;   // the most a plain slash deals
-		EnemyManager enemy = FightTests.RunUntil(() =>
+		EnemyManager enemy = Scene.RunUntil(() =>
 		{
 			foreach (EnemyManager em in UnityEngine.Object.FindObjectsOfType(typeof(EnemyManager)))
 				if (em.enemy != null && em.enemy.gameObject.activeSelf && !em.CheckDead() && em.enemy.blood.curValue > blow
 					&& em.transform.position.z > Player.self.transform.position.z + 20f) return em;
 			return null;
 		}, 60f);
-		FightTests.RunUntil(() => Player.self.transform.position.z > enemy.transform.position.z - 30f ? enemy : null, 10f);
+		Scene.RunUntil(() => Player.self.transform.position.z > enemy.transform.position.z - 30f ? enemy : null, 10f);
 		Host.Type("Keypad1");
 		FightTests.Slash(enemy.enemy.normalActiveCollider.GetComponentInChildren<Collider>());
 		Assert.True(enemy.CheckDead());

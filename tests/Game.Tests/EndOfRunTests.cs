@@ -4,37 +4,22 @@ using Xunit;
 // Jobs 8, 9 and 11: the death and its die screen, the revive or the account screen after it, and the run's tasks.
 public class EndOfRunTests
 {
-	// Into a run and past the tutorial's end, from where the road no longer revives the hero by itself.
-	internal static void ToRunPastTutorial()
-	{
-		Scene.ToRun();
-		for (float t = 0f; RoadManager.self.isPlayerProtect && t < 30f; t += Engine.frameStep) Engine.Frame();
-	}
-
-	// A blow that takes the last HP, as an enemy's attack deals it (SmallEnemy.AttackPlayer), then the fall.
-	internal static void Die()
-	{
-		Player.self.OnHurt(Player.self.attribute.CurHp);
-		if (Player.self.attribute.CurHp == 0) Player.self.Dead(true);
-		Host.Run(3f);
-	}
-
 	// On until the palace's entry road (scene_to3) opens its scroll task, the one the forest's story picked; returns it.
 	static UIGameMisson_State PalaceTask()
 	{
-		FightTests.RunUntil(() => LTUIInterface.instance.getCurMission() >= 10 ? "" : null, 60f);
+		Scene.RunUntil(() => LTUIInterface.instance.getCurMission() >= 10, 60f);
 		return UIReadData.gameMissionsList[UIReadData.gameMissionsList.Count + ""];
 	}
 
 	[Fact]
 	public void DeathShowsTheDiePanelAndTenDiamondsReviveTheRunWhereItWas()
 	{
-		ToRunPastTutorial();
+		Scene.ToRunPastTutorial();
 		PlayerAttribute a = Player.self.attribute;
 		int coins = a.CurCoin;
 		float distance = a.CurDistance;
 		Assert.True(coins > 0);
-		Die();
+		Scene.Die();
 
 		GameObject panel = LTUIManager.instance.GetPanel("GameDieOverPanel");
 		UIGameDieOver die = panel.GetComponent<UIGameDieOver>();
@@ -64,13 +49,13 @@ public class EndOfRunTests
 	[Fact]
 	public void WithTheDiamondsSpentTheReviveIsAPaymentThatGrantsNothing()
 	{
-		ToRunPastTutorial();
-		Die();
+		Scene.ToRunPastTutorial();
+		Scene.Die();
 		Host.Type("continue");
 		// The revive shields the hero for 2 seconds (ItemsFactory's protect).
 		Assert.True(ItemsFactory.factory.IsItemInvisible());
 		Host.Run(2f);
-		Die();
+		Scene.Die();
 		GameObject panel = LTUIManager.instance.GetPanel("GameDieOverPanel");
 		Assert.True(panel.activeSelf);
 
@@ -90,11 +75,11 @@ public class EndOfRunTests
 	[Fact]
 	public void GivingUpShowsTheScoreAndBackToTheMenuBanksTheCoinsAndKeepsTheBest()
 	{
-		ToRunPastTutorial();
+		Scene.ToRunPastTutorial();
 		PlayerAttribute a = Player.self.attribute;
 		// On until the hero has killed an enemy, so that kills and combo count in the score.
-		for (float t = 0f; a.KillEnemysCount == 0 && t < 40f; t += Engine.frameStep) Engine.Frame();
-		Die();
+		Scene.RunUntil(() => a.KillEnemysCount > 0, 40f);
+		Scene.Die();
 		Host.Type("close");
 
 		Assert.Equal(UIconfig.GS_GAME_OVER_ACCOUNT, LTUIInterface.instance.getState());
@@ -126,8 +111,8 @@ public class EndOfRunTests
 	[Fact]
 	public void PlayingAgainFromTheAccountAlsoBanksTheRunsCoins()
 	{
-		ToRunPastTutorial();
-		Die();
+		Scene.ToRunPastTutorial();
+		Scene.Die();
 		Host.Type("close");
 		int coins = Player.self.attribute.CurCoin;
 		int bank = LTUIInterface.instance.GetPlayerCurrency(UICurrencyType.Coin);
@@ -143,7 +128,7 @@ public class EndOfRunTests
 	[Fact]
 	public void ATaskDoneInTheRunPaysItsRewardAndIsListedOnTheAccount()
 	{
-		ToRunPastTutorial();
+		Scene.ToRunPastTutorial();
 		// The forest's entry road (scene7_norma0) gave a kill task; in the right lane the hero meets the palace's scroll.
 		Scene.Press(KeyCode.D);
 		UIGameMisson_State palace = PalaceTask();
@@ -151,11 +136,11 @@ public class EndOfRunTests
 		Assert.InRange(kill.mission.mission_Type, 1, 4);
 		Assert.InRange(palace.mission.mission_Type, 5, 7);
 		int coins = Player.self.attribute.CurCoin;
-		FightTests.RunUntil(() => palace.isComplete ? palace : null, 40f);
+		Scene.RunUntil(() => palace.isComplete ? palace : null, 40f);
 		Assert.True(palace.isComplete);
 		Assert.True(Player.self.attribute.CurCoin >= coins + palace.mission.mission_Rewards);
 
-		Die();
+		Scene.Die();
 		Host.Type("close");
 		Host.Run(1f);
 		// The account lists the run's last four tasks at most, the palace's last.
@@ -173,18 +158,18 @@ public class EndOfRunTests
 	[Fact]
 	public void AFailedTaskPaysNothingForTheScrollPickedUpAfter()
 	{
-		ToRunPastTutorial();
+		Scene.ToRunPastTutorial();
 		// In the middle lane the hero leaves the palace's scrolls; the connector after the palace (scene6_norma11) fails
 		// its task, and the snowfield beyond, where the team joins, drops the same scroll in the right lane.
 		UIGameMisson_State palace = PalaceTask();
-		FightTests.RunUntil(() => RoadManager.self.ShowTeamTutorial ? "" : null, 60f);
-		FightTests.RunUntil(() => RoadManager.self.ShowTeamTutorial ? null : "", 30f);
+		Scene.RunUntil(() => RoadManager.self.ShowTeamTutorial, 60f);
+		Scene.RunUntil(() => !RoadManager.self.ShowTeamTutorial, 30f);
 		Assert.True(LTUIInterface.instance.getIsMissionFailed());
 
 		PlayerAttribute a = Player.self.attribute;
 		int coins = a.CurCoin;
 		Scene.Press(KeyCode.D);
-		FightTests.RunUntil(() => a.ScrollGreenCount + a.ScrollBlueCount + a.ScrollPurpleCount > 0 ? a : null, 30f);
+		Scene.RunUntil(() => a.ScrollGreenCount + a.ScrollBlueCount + a.ScrollPurpleCount > 0 ? a : null, 30f);
 		Assert.Equal(1, a.ScrollGreenCount + a.ScrollBlueCount + a.ScrollPurpleCount);
 		Assert.False(palace.isComplete);
 		Assert.True(a.CurCoin < coins + 200);

@@ -23,7 +23,7 @@ public class EquipmentAndToolsTests
 	[Fact]
 	public void RunesPickedUpMeetTheFirstEquipmentMissionAndItsAwardRaisesMaxHpOnce()
 	{
-		EndOfRunTests.ToRunPastTutorial();
+		Scene.ToRunPastTutorial();
 		LTUIInterface ui = LTUIInterface.instance;
 		// A save with 2000 coins, the first condition of the first hero's first equipment; the second is 10 red runes.
 		ui.AddPlayerCurrency(UICurrencyType.Coin, 1000);
@@ -42,7 +42,7 @@ public class EquipmentAndToolsTests
 		Assert.True(UIMissionSystem.instance.checkMissionState(0, equip.Conditions[0] - 1));
 
 		// The die screen settles the missions: the slot is done and its runes spent, the coins (not spendable) stay.
-		EndOfRunTests.Die();
+		Scene.Die();
 		UIGameDieOver die = Scene.Panel<UIGameDieOver>("GameDieOverPanel");
 		Assert.Equal(UIStateSet.Complete, ui.getMissionState(0, 0));
 		Assert.Equal(0, ui.GetPlayerCurrency(UICurrencyType.Red_Rune));
@@ -94,7 +94,7 @@ public class EquipmentAndToolsTests
 	[Fact]
 	public void ToolsAreUsedFromTheHudAndBoughtInTheToolsShop()
 	{
-		EndOfRunTests.ToRunPastTutorial();
+		Scene.ToRunPastTutorial();
 		LTUIInterface ui = LTUIInterface.instance;
 		PlayerAttribute a = Player.self.attribute;
 		UIGameRun hud = Scene.Panel<UIGameRun>("GameRunPanel");
@@ -136,7 +136,7 @@ public class EquipmentAndToolsTests
 	[Fact]
 	public void ToolsShopPaymentsGrantNothingWhenTheBillingAnswersUnpaid()
 	{
-		EndOfRunTests.ToRunPastTutorial();
+		Scene.ToRunPastTutorial();
 		LTUIInterface ui = LTUIInterface.instance;
 		Host.Type("protect protect");
 		Assert.Equal(UIconfig.GS_GAME_TOOLS_SHOP, ui.getState());

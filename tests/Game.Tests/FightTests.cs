@@ -3,21 +3,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Jobs 4, 6 and 7: fighting enemies and bosses in a run, with the mouse slash Scoll reads off the Windows editor.
+// Jobs 4 and 6: fighting enemies in a run, with the mouse slash Scoll reads off the Windows editor.
 public class FightTests
 {
-	// Runs the game until find answers something, at most the given seconds.
-	internal static T RunUntil<T>(Func<T> find, float seconds) where T : class
-	{
-		for (float t = 0f; t < seconds; t += Engine.frameStep)
-		{
-			T found = find();
-			if (found != null) return found;
-			Engine.Frame();
-		}
-		return find();
-	}
-
 	// The first living enemy out on the road ahead of the hero.
 	internal static EnemyManager LiveEnemy(EnemyManager besides = null)
 	{
@@ -51,7 +39,7 @@ public class FightTests
 	{
 		Scene.ToRun();
 		UIGameRun hud = Scene.Panel<UIGameRun>("GameRunPanel");
-		EnemyManager enemy = RunUntil(() => LiveEnemy(), 20f);
+		EnemyManager enemy = Scene.RunUntil(() => LiveEnemy(), 20f);
 		Assert.Equal(1f, enemy.enemy.blood.bar.localScale.x);
 
 		Slash(Hit(enemy));
@@ -78,13 +66,13 @@ public class FightTests
 	{
 		Scene.ToRun();
 		UIGameTools tools = Scene.Panel<UIGameTools>("GameRunPanel");
-		EnemyManager first = RunUntil(() => LiveEnemy(), 20f);
+		EnemyManager first = Scene.RunUntil(() => LiveEnemy(), 20f);
 		// The hero runs into the first one: the auto attack kills it, without experience.
-		RunUntil(() => first.CheckDead() ? first : null, 20f);
+		Scene.RunUntil(() => first.CheckDead() ? first : null, 20f);
 		Assert.Equal(1, Player.self.attribute.KillEnemysCount);
 		Assert.Equal(0f, UIGameRun.instance.MP.value);
 
-		EnemyManager a = RunUntil(() => LiveEnemy(first) != null && LiveEnemy(LiveEnemy(first)) != null ? LiveEnemy(first) : null, 40f);
+		EnemyManager a = Scene.RunUntil(() => LiveEnemy(first) != null && LiveEnemy(LiveEnemy(first)) != null ? LiveEnemy(first) : null, 40f);
 		EnemyManager b = LiveEnemy(a);
 		Slash(Hit(a));
 		Slash(Hit(b), 4f);    // over the top of the first one, whose body still stands
@@ -100,42 +88,6 @@ public class FightTests
 	}
 
 	[Fact]
-	public void TheTreeBossStopsTheRunTakesSlashesToItsHpBarAndDiesDroppingARune()
-	{
-		Scene.ToRun();
-		// The stage after the tutorial made a tree boss stage, as the inspector sets RoadManager's roadConfig.
-		RoadManager.self.roadConfig[1].roadType = RoadConfig.RoadType.Type_Boss_Tree;
-		TreeBoss boss = RunUntil(() => (TreeBoss)UnityEngine.Object.FindObjectOfType(typeof(TreeBoss)), 60f);
-		Assert.True(Player.self.stopRunInBossLevel);
-		Host.Run(1f);
-		float z = Player.self.transform.position.z;
-		Assert.True(boss.blood.gameObject.activeSelf);
-
-		Collider hit = boss.transform.FindChild("model/hit").collider;
-		Slash(hit);
-		Assert.Equal(19f, boss.blood.curValue);
-		Assert.Equal(0.95f, boss.blood.bar.localScale.x, 3);
-		for (int i = 0; i < 18; i++) Slash(hit);
-		Assert.False(boss.CheckDead());
-		Assert.Equal(z, Player.self.transform.position.z);
-		Slash(hit);
-		Assert.True(boss.CheckDead());
-		Assert.Equal(0f, boss.blood.bar.localScale.x);
-		Assert.Equal(1, Player.self.attribute.KillBossCount);
-		GameObject rune = Player.self.bossStone;
-		Assert.Contains(rune.name, new[] { "greendfushi", "bluefushi", "yellowdfushi" });
-
-		// The run goes on and the hero picks the rune up.
-		int green = Player.self.attribute.GreenStoneCount, blue = Player.self.attribute.BlueStoneCount, yellow = Player.self.attribute.YellowStoneCount;
-		Host.Run(4f);
-		Assert.True(Player.self.transform.position.z > z + 20f);
-		Assert.False(boss.gameObject.activeSelf);
-		Assert.False(rune.activeSelf);
-		Assert.Equal(green + blue + yellow + 1, Player.self.attribute.GreenStoneCount + Player.self.attribute.BlueStoneCount + Player.self.attribute.YellowStoneCount);
-		Assert.Empty(Engine.exceptions);
-	}
-
-	[Fact]
 	public void FifteenSlashKillsFillMpForTheHerosSkillWhichSpendsIt()
 	{
 		Scene.ToMenu();
@@ -146,14 +98,14 @@ public class FightTests
 		Host.Type("play 3");
 		UIGameRun hud = Scene.Panel<UIGameRun>("GameRunPanel");
 		UILabel mp = hud.MP.transform.FindChild("Label").GetComponent<UILabel>();
-		EnemyManager first = RunUntil(() => LiveEnemy(), 30f);
+		EnemyManager first = Scene.RunUntil(() => LiveEnemy(), 30f);
 		Slash(Hit(first));
 		Host.Type("onClickItemTool1");            // 7 MP: not enough
 		Assert.False(Player.self.skillManager.playSkill);
 		Assert.Equal("7/100", mp.text);
 		for (int i = 0; i < 40 && hud.MP.value < 1f; i++)
 		{
-			EnemyManager enemy = RunUntil(() => LiveEnemy() != null && LiveEnemy().transform.position.z < Player.self.transform.position.z + 250f ? LiveEnemy() : null, 30f);
+			EnemyManager enemy = Scene.RunUntil(() => LiveEnemy() != null && LiveEnemy().transform.position.z < Player.self.transform.position.z + 250f ? LiveEnemy() : null, 30f);
 			Slash(Hit(enemy), 4f);
 		}
 		Assert.Equal(15, Player.self.attribute.KillEnemysCount);
@@ -173,12 +125,12 @@ public class FightTests
 	public void TheOneHitKillToolKillsTheEnemyAheadAndShowsItsBanner()
 	{
 		Scene.ToRun();
-		EnemyManager enemy = RunUntil(() => LiveEnemy(), 30f);
-		RunUntil(() => Player.self.transform.position.z > enemy.transform.position.z - 80f ? enemy : null, 30f);
+		EnemyManager enemy = Scene.RunUntil(() => LiveEnemy(), 30f);
+		Scene.RunUntil(() => Player.self.transform.position.z > enemy.transform.position.z - 80f ? enemy : null, 30f);
 		Host.Type("OnClickTools_YiJiBiSha");      // the one the run starts with
 		Assert.Equal(0, LTUIInterface.instance.GetPlayerCurrency(UICurrencyType.Tools5_YijiBisha));
 		Assert.True(Player.self.stopRunInSuperSkill);
-		RunUntil(() => Player.self.stopRunInSuperSkill ? null : enemy, 5f);
+		Scene.RunUntil(() => Player.self.stopRunInSuperSkill ? null : enemy, 5f);
 		Assert.True(enemy.CheckDead());
 		Host.Run(0.5f);
 		Assert.Equal("1", UIGameRun.instance.KillEnemyNum.text);

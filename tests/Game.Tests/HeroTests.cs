@@ -139,12 +139,12 @@ public class HeroTests
 		UIgameEffect hud = Scene.Panel<UIgameEffect>("GameRunPanel");
 		// The snowfield's entry road (scene_to4) holds story 0, one step, the mid-lane melee; then the team's trigger,
 		// which the snowfield asked for (ShowTeamTutorial).
-		Transform road = FightTests.RunUntil(() => RoadManager.self.teamTutorialUsed ? MapManager.self.scene.transform.FindChild("scene_to4") : null, 150f);
+		Transform road = Scene.RunUntil(() => RoadManager.self.teamTutorialUsed ? MapManager.self.scene.transform.FindChild("scene_to4") : null, 150f);
 		Assert.True(hud.xialaKuang.gameObject.activeSelf);
 		Assert.Equal(UIconfig.Xiala_ZiTips[6], hud.xialaKuang.text);
 		Assert.Equal(UIconfig.JuQingTxt[6, 0] + "\n" + UIconfig.JuQingTxt[6, 1], hud.juqing.text);
 
-		FightTests.RunUntil(() => RoadManager.self.ShowTeamTutorial ? null : road, 5f);
+		Scene.RunUntil(() => RoadManager.self.ShowTeamTutorial ? null : road, 5f);
 		Transform[] heroes = System.Array.FindAll(Player.self.rolesTrans, h => h.gameObject.activeSelf && h.parent == null);
 		Assert.Equal(2, heroes.Length);
 		Assert.Equal(-1, System.Array.IndexOf(heroes, Player.self.rolesTrans[Player.self.CharacterIndex]));
@@ -158,7 +158,7 @@ public class HeroTests
 		Engine.Frame();
 		Assert.False(hud.xialaKuang.gameObject.activeSelf);
 		// The road piece going back to the pool takes the team home.
-		FightTests.RunUntil(() => road.gameObject.activeSelf ? null : road, 40f);
+		Scene.RunUntil(() => road.gameObject.activeSelf ? null : road, 40f);
 		Assert.False(heroes[0].gameObject.activeSelf || heroes[1].gameObject.activeSelf);
 		Assert.NotNull(heroes[0].parent);
 		Assert.Empty(Engine.exceptions);
@@ -170,14 +170,14 @@ public class HeroTests
 		Scene.ToRun();
 		// The palace's entry road (scene_to3) coming into play puts the rival, another hero's model, on it facing the player.
 		GameObject rival = BossManager.self.storyEnemy;
-		Transform taunt = FightTests.RunUntil(() => rival.activeSelf ? MapManager.self.scene.transform.FindChild("scene_to3/taunt") : null, 60f);
+		Transform taunt = Scene.RunUntil(() => rival.activeSelf ? MapManager.self.scene.transform.FindChild("scene_to3/taunt") : null, 60f);
 		Assert.Equal(taunt.FindChild("enemy").position, rival.transform.position);
 		Assert.Equal(180f, rival.transform.eulerAngles.y, 3);
 		Transform model = rival.transform.GetChild(0);
 		Assert.NotSame(Player.self.rolesTrans[Player.self.CharacterIndex], model);
 
 		// The hero reaches its trigger and the rival runs off; out of sight it is gone and the model is back in its place.
-		FightTests.RunUntil(() => Player.self.transform.position.z > taunt.position.z ? taunt : null, 30f);
+		Scene.RunUntil(() => Player.self.transform.position.z > taunt.position.z ? taunt : null, 30f);
 		Engine.Run(1f);
 		Assert.True(rival.transform.position.z - Player.self.transform.position.z > 100f);
 		Engine.Run(6f);

@@ -4,23 +4,15 @@ using Xunit;
 // The run (job 3 past the lanes), its traps, pause (job 10) and the tutorial (job 17), from the scene.
 public class RunTests
 {
-	static void RunUntil(System.Func<bool> done, float seconds)
-	{
-		for (float t = 0f; t < seconds; t += Engine.frameStep)
-		{
-			Engine.Frame();
-			if (done()) return;
-		}
-	}
-
 	[Fact]
 	public void JumpRisesAndComesBackDownAndSlidePlaysItsClipThenEnds()
 	{
 		Scene.ToRun();
 		Player player = Player.self;
 		Scene.Press(KeyCode.W);
+		Engine.Frame();
 		float top = 0f;
-		RunUntil(() => { top = Mathf.Max(top, player.transform.position.y); return !player.doingJump; }, 2f);
+		Scene.RunUntil(() => { top = Mathf.Max(top, player.transform.position.y); return !player.doingJump; }, 2f);
 		Assert.True(top > 5f);
 		Assert.Equal(0f, player.transform.position.y);
 
@@ -40,14 +32,14 @@ public class RunTests
 		Scene.ToRun();
 		RoadManager.self.levelChangeCount = 30;   // from 30 on every trap road draws its trap
 		GameObject trap = null;
-		RunUntil(() => (trap = Active(GameControl.items.transform, "trap01")) != null, 20f);
+		Scene.RunUntil(() => (trap = Active(GameControl.items.transform, "trap01")) != null, 20f);
 		Assert.NotNull(trap);
 		GameObject segment = null;
 		foreach (Transform road in RoadManager.self.scene.transform)
 			if (road.name == "scene7_norma1" && road.gameObject.activeSelf && road.position == trap.transform.position) segment = road.gameObject;
 		Assert.NotNull(segment);
 
-		RunUntil(() => !segment.activeSelf, 30f);
+		Scene.RunUntil(() => !segment.activeSelf, 30f);
 		Assert.False(segment.activeSelf);
 		Assert.False(trap.activeSelf);
 		Assert.Same(ObjectPool.self.transform, trap.transform.parent);
@@ -113,7 +105,7 @@ public class RunTests
 		Assert.True(RoadManager.self.GetCurrentRoadConfi().IsTutorialRoad());
 		Assert.True(RoadManager.self.isPlayerProtect);
 		GameObject tip = Scene.Panel<UIGameTools>("GameRunPanel").tips[0].gameObject;
-		RunUntil(() => tip.activeSelf, 15f);
+		Scene.RunUntil(() => tip.activeSelf, 15f);
 		Assert.Equal(0, LTUIInterface.instance.getTipsShowIndex());
 
 		Scene.Press(KeyCode.Escape);
@@ -129,7 +121,7 @@ public class RunTests
 		Assert.Equal(-1, LTUIInterface.instance.getTipsShowIndex());
 
 		Player.self.attribute.CurHp = 1;
-		RunUntil(() => !RoadManager.self.IsTutorial, 10f);
+		Scene.RunUntil(() => !RoadManager.self.IsTutorial, 10f);
 		Assert.False(RoadManager.self.IsTutorial);
 		Assert.False(RoadManager.self.isPlayerProtect);
 		Assert.Equal(Player.self.attribute.MaxHp, Player.self.attribute.CurHp);

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -11,45 +9,16 @@ public class SdkTests
 {
 	const string NoNetwork = "当前网络连接失败，请重试！";
 
-	// Starts the game server stand-in on a free port and points the game's hosts at it (the network is on).
-	static GameServer Online()
-	{
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		GameServer server = GameServer.Start(port);
-		Environment.SetEnvironmentVariable("GAME_SERVER_HOSTS", string.Format(
-			"users.example:8100={0},games.example:8100={0},logs.example:8100={0},models.example={0}", port));
-		return server;
-	}
-
-	static void Offline(GameServer server)
-	{
-		server.Stop();
-		Environment.SetEnvironmentVariable("GAME_SERVER_HOSTS", null);
-	}
-
 	// Runs frames, leaving the server time to answer, until done or about three seconds have passed.
 	static void FramesUntil(Func<bool> done)
 	{
 		for (int i = 0; i < 300 && !done(); i++) { Engine.Frame(); Thread.Sleep(10); }
 	}
 
-	// After the tutorial's end the player is no longer protected: a wall ends the run and the die panel comes.
-	static void DieAfterTheTutorial()
-	{
-		foreach (TutorialEndTrigger end in UnityEngine.Object.FindObjectsOfType(typeof(TutorialEndTrigger)))
-			end.SendMessage("OnTriggerEnter", Player.self.collider);
-		Player.self.Dead(true);
-		Host.Run(5f);
-		Assert.Equal(UIconfig.GS_GAME_DIEOVER, LTUIInterface.instance.getState());
-	}
-
 	[Fact]
 	public void TheActivityAtTheStartMakesTheAdPanelWithTheDownloadedImageAndItsClickOpensTheLink()
 	{
-		GameServer server = Online();
+		GameServer server = Host.StartServer();
 		try
 		{
 			Application.lastOpenedURL = null;
@@ -62,7 +31,7 @@ public class SdkTests
 			Assert.Equal("http://baidu.com", Application.lastOpenedURL);
 			Assert.Empty(Engine.exceptions);
 		}
-		finally { Offline(server); }
+		finally { Host.StopServer(server); }
 	}
 
 	[Fact]
@@ -95,12 +64,12 @@ public class SdkTests
 	[Fact]
 	public void TheRankButtonAfterARunKeepsTheBestScoreAndDistance()
 	{
-		GameServer server = Online();
+		GameServer server = Host.StartServer();
 		try
 		{
-			Scene.ToRun();
-			Host.Run(3f);
-			DieAfterTheTutorial();
+			Scene.ToRunPastTutorial();
+			Scene.Die();
+			Assert.Equal(UIconfig.GS_GAME_DIEOVER, LTUIInterface.instance.getState());
 			Host.Type("close");
 			UIGameAccount account = Scene.Panel<UIGameAccount>("GameAccountPanel");
 			int score = int.Parse(account.Score.text), distance = int.Parse(account.distance.text);
@@ -118,7 +87,7 @@ public class SdkTests
 			Assert.Equal(distance, RankManager.instance.highestDistance);
 			Assert.Empty(Engine.exceptions);
 		}
-		finally { Offline(server); }
+		finally { Host.StopServer(server); }
 	}
 
 	[Fact]
@@ -131,7 +100,7 @@ public class SdkTests
 		Assert.Null(data);
 		Assert.Equal(NoNetwork, Scene.Panel<UITipShow>("TipsShowPanel").tipshowLable.text);
 
-		GameServer server = Online();
+		GameServer server = Host.StartServer();
 		try
 		{
 			AldeniaManager.instance.aldeniaSDK.getGameRank(d => data = d);
@@ -139,13 +108,13 @@ public class SdkTests
 			Assert.StartsWith("{\"data\":{\"myrank\":{\"score\":\"420\"", data);
 			Assert.Empty(Engine.exceptions);
 		}
-		finally { Offline(server); }
+		finally { Host.StopServer(server); }
 	}
 
 	[Fact]
 	public void AHeroUnlockTheBillingRefusesGrantsNothingWhilePaidItIsGranted()
 	{
-		GameServer server = Online();
+		GameServer server = Host.StartServer();
 		try
 		{
 			Scene.ToMenu();
@@ -166,13 +135,13 @@ public class SdkTests
 			Assert.Equal(3, LTUIInterface.instance.getHeroId());
 			Assert.Empty(Engine.exceptions);
 		}
-		finally { Offline(server); }
+		finally { Host.StopServer(server); }
 	}
 
 	[Fact]
 	public void TheServersConfigAnswerSetsTheSdkFlagsAndWithoutItTheyKeepTheirDefaults()
 	{
-		GameServer server = Online();
+		GameServer server = Host.StartServer();
 		try
 		{
 			Scene.ToMenu();
@@ -184,7 +153,7 @@ public class SdkTests
 			Assert.False(sdk.showResurrectCloseBtn);
 			Assert.Equal(3, ItemDropMgr.instance.lottryProbebility.Count);
 		}
-		finally { Offline(server); }
+		finally { Host.StopServer(server); }
 
 		Scene.ToMenu();
 		AldeniaSDK offline = AldeniaManager.instance.aldeniaSDK;
@@ -199,7 +168,7 @@ public class SdkTests
 	[Fact]
 	public void TheAppLogIsPostedToTheServer()
 	{
-		GameServer server = Online();
+		GameServer server = Host.StartServer();
 		try
 		{
 			Scene.ToMenu();
@@ -216,7 +185,7 @@ public class SdkTests
 			}
 			Assert.Empty(Engine.exceptions);
 		}
-		finally { Offline(server); }
+		finally { Host.StopServer(server); }
 	}
 
 	[Fact]
@@ -228,7 +197,7 @@ public class SdkTests
 		Assert.Equal("网络没连接！", Scene.Panel<UITipShow>("TipsShowPanel").tipshowLable.text);
 		Assert.Equal(0, ActivityCenterManager.instance.GetItemQuantity("7"));
 
-		GameServer server = Online();
+		GameServer server = Host.StartServer();
 		try
 		{
 			sdk.getCDKeyData("KEY");
@@ -238,6 +207,6 @@ public class SdkTests
 			Assert.StartsWith("恭喜你获得", Scene.Panel<UITipShow>("TipsShowPanel").tipshowLable.text);
 			Assert.Empty(Engine.exceptions);
 		}
-		finally { Offline(server); }
+		finally { Host.StopServer(server); }
 	}
 }

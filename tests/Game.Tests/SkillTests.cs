@@ -35,7 +35,7 @@ public class SkillTests
 
 	static EnemyManager EnemyAhead(float from, float to)
 	{
-		return FightTests.RunUntil(() => {
+		return Scene.RunUntil(() => {
 			EnemyManager em = FightTests.LiveEnemy();
 			float d = em == null ? -1f : em.transform.position.z - Player.self.transform.position.z;
 			return d > from && d < to ? em : null;
