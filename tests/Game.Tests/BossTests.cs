@@ -36,6 +36,31 @@ public class BossTests
 		return a.GreenStoneCount + a.BlueStoneCount + a.YellowStoneCount;
 	}
 
+	// Twenty slashes of one hit point each, the bar following; the death drops a rune, the run goes on, the hero picks it up.
+	static void SlashToDeathThenPickUpTheRune(Collider hit, enemyBlood blood, Func<bool> dead, GameObject boss, float z)
+	{
+		FightTests.Slash(hit);
+		Assert.Equal(19f, blood.curValue);
+		Assert.Equal(0.95f, blood.bar.localScale.x, 3);
+		for (int i = 0; i < 18; i++) FightTests.Slash(hit);
+		Assert.False(dead());
+		Assert.Equal(z, Player.self.transform.position.z);
+		FightTests.Slash(hit);
+		Assert.True(dead());
+		Assert.Equal(0f, blood.bar.localScale.x);
+		Assert.Equal(1, Player.self.attribute.KillBossCount);
+		GameObject rune = Player.self.bossStone;
+		Assert.Contains(rune.name, new[] { "greendfushi", "bluefushi", "yellowdfushi" });
+
+		int runes = Runes();
+		Host.Run(4f);
+		Assert.True(Player.self.transform.position.z > z + 20f);
+		Assert.False(boss.activeSelf);
+		Assert.False(rune.activeSelf);
+		Assert.Equal(runes + 1, Runes());
+		Assert.Empty(Engine.exceptions);
+	}
+
 	[Fact]
 	public void TheStoneBossThrowsWhatSlashesBreakThenOpensToTakeThemOnItsHpBarAndDiesDroppingARune()
 	{
@@ -57,27 +82,7 @@ public class BossTests
 		Assert.InRange(broken, 1, 2);
 		Assert.Equal(hp, Player.self.attribute.CurHp);
 
-		Collider hit = boss.transform.FindChild("collider/hit").collider;
-		FightTests.Slash(hit);
-		Assert.Equal(19f, boss.blood.curValue);
-		Assert.Equal(0.95f, boss.blood.bar.localScale.x, 3);
-		for (int i = 0; i < 18; i++) FightTests.Slash(hit);
-		Assert.False(boss.CheckDead());
-		FightTests.Slash(hit);
-		Assert.True(boss.CheckDead());
-		Assert.Equal(0f, boss.blood.bar.localScale.x);
-		Assert.Equal(1, Player.self.attribute.KillBossCount);
-		GameObject rune = Player.self.bossStone;
-		Assert.Contains(rune.name, new[] { "greendfushi", "bluefushi", "yellowdfushi" });
-
-		// The run goes on and the hero picks the rune up.
-		int runes = Runes();
-		Host.Run(4f);
-		Assert.True(Player.self.transform.position.z > z + 20f);
-		Assert.False(boss.gameObject.activeSelf);
-		Assert.False(rune.activeSelf);
-		Assert.Equal(runes + 1, Runes());
-		Assert.Empty(Engine.exceptions);
+		SlashToDeathThenPickUpTheRune(boss.transform.FindChild("collider/hit").collider, boss.blood, boss.CheckDead, boss.gameObject, z);
 	}
 
 	[Fact]
@@ -101,28 +106,7 @@ public class BossTests
 		float z = Player.self.transform.position.z;
 		Assert.True(boss.blood.gameObject.activeSelf);
 
-		Collider hit = boss.transform.FindChild("model/hit").collider;
-		FightTests.Slash(hit);
-		Assert.Equal(19f, boss.blood.curValue);
-		Assert.Equal(0.95f, boss.blood.bar.localScale.x, 3);
-		for (int i = 0; i < 18; i++) FightTests.Slash(hit);
-		Assert.False(boss.CheckDead());
-		Assert.Equal(z, Player.self.transform.position.z);
-		FightTests.Slash(hit);
-		Assert.True(boss.CheckDead());
-		Assert.Equal(0f, boss.blood.bar.localScale.x);
-		Assert.Equal(1, Player.self.attribute.KillBossCount);
-		GameObject rune = Player.self.bossStone;
-		Assert.Contains(rune.name, new[] { "greendfushi", "bluefushi", "yellowdfushi" });
-
-		// The run goes on and the hero picks the rune up.
-		int runes = Runes();
-		Host.Run(4f);
-		Assert.True(Player.self.transform.position.z > z + 20f);
-		Assert.False(boss.gameObject.activeSelf);
-		Assert.False(rune.activeSelf);
-		Assert.Equal(runes + 1, Runes());
-		Assert.Empty(Engine.exceptions);
+		SlashToDeathThenPickUpTheRune(boss.transform.FindChild("model/hit").collider, boss.blood, boss.CheckDead, boss.gameObject, z);
 	}
 
 	[Fact]
