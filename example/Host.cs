@@ -18,6 +18,8 @@ public static class Host
 	static string panelsShown;
 	static readonly Dictionary<string, string> labelsShown = new Dictionary<string, string>();
 	static int second;
+	static float ground;
+	static string clipShown;
 
 	// Starts the game server stand-in on a free port and points the game's hosts at it (the network is on).
 	public static GameServer StartServer()
@@ -45,6 +47,7 @@ public static class Host
 		panelsShown = null;
 		labelsShown.Clear();
 		second = -1;
+		ground = 0f;
 		List<GameObject> roots = new List<GameObject>();
 		foreach (string[] entry in scene)
 		{
@@ -60,9 +63,9 @@ public static class Host
 		foreach (GameObject root in roots) root.SetActive(true);
 	}
 
-	// A line of words: a number waits that many seconds; a word naming a shown button (or its handler) clicks it; a key
-	// name (A, D, W, S, J, Escape ...) is pressed for a frame. After each word the game runs half a second; an empty
-	// line runs one second.
+	// A line of words: a number waits that many seconds; a word naming a shown button (or its handler) clicks it;
+	// `slash` slides a finger across the screen; a key name (A, D, W, S, J, Escape ...) is pressed for a frame. After
+	// each word the game runs half a second; an empty line runs one second.
 	public static void Type(string line)
 	{
 		string[] words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
@@ -72,7 +75,8 @@ public static class Host
 			float seconds;
 			KeyCode key;
 			if (float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) { Run(seconds); continue; }
-			if (!Click(word))
+			if (word == "slash") Slash(0f, Screen.width, slashHeight);
+			else if (!Click(word))
 			{
 				if (!Enum.TryParse(word, true, out key)) { screen.WriteLine("no button or key: " + word); continue; }
 				Input.PressKey(key);
@@ -83,17 +87,49 @@ public static class Host
 		}
 	}
 
-	// Clicks a button as NGUI's camera does: OnClick to the button under the finger, here the shown one named so.
+	// The height of a slash on the screen, as a share of its height: where an enemy stands some 15 to 60 units ahead.
+	public const float slashHeight = 0.56f;
+
+	// A finger slide, as a device reports it: down at one end, moved along a line 40 pixels a frame, lifted at the
+	// other. Off Android, Scoll reads the mouse as the finger.
+	public static void Slash(float fromX, float toX, float height)
+	{
+		float y = Screen.height * height;
+		int frames = (int)Math.Ceiling(Math.Abs(toX - fromX) / 40f);
+		Input.mousePosition = new Vector3(fromX, y, 0f);
+		Input.SetMouseButton(0, true);
+		for (int i = 0; i <= frames; i++)
+		{
+			Input.mousePosition = new Vector3(fromX + (toX - fromX) * i / frames, y, 0f);
+			Frame();
+		}
+		Input.SetMouseButton(0, false);
+		Frame();
+	}
+
+	// Clicks a button as NGUI's camera does: OnClick to the button under the finger, here one named so in the shown
+	// panel on top (highest depth) that has one; an exact name comes before one that differs in case, then the
+	// handler's name.
 	static bool Click(string word)
 	{
+		UIButtonMessage best = null;
+		int bestDepth = 0, bestMatch = 0;
 		foreach (UIButtonMessage b in LTUIManager.instance.GetComponentsInChildren<UIButtonMessage>())
 		{
-			if (!string.Equals(b.name, word, StringComparison.OrdinalIgnoreCase) && !string.Equals(b.functionName, word, StringComparison.OrdinalIgnoreCase)) continue;
-			if (b.collider != null && !b.collider.enabled) continue;
-			b.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-			return true;
+			int match = b.name == word ? 3 : string.Equals(b.name, word, StringComparison.OrdinalIgnoreCase) ? 2
+				: string.Equals(b.functionName, word, StringComparison.OrdinalIgnoreCase) ? 1 : 0;
+			if (match == 0 || b.collider != null && !b.collider.enabled) continue;
+			Transform panel = b.transform;
+			while (panel.parent != LTUIManager.instance.transform) panel = panel.parent;
+			int depth = panel.GetComponent<UIPanel>() != null ? panel.GetComponent<UIPanel>().depth : 0;
+			if (best != null && (depth < bestDepth || depth == bestDepth && match <= bestMatch)) continue;
+			best = b;
+			bestDepth = depth;
+			bestMatch = match;
 		}
-		return false;
+		if (best == null) return false;
+		best.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		return true;
 	}
 
 	public static void Run(float seconds)
@@ -113,11 +149,32 @@ public static class Host
 		panelsShown = shown;
 		int now = (int)Time.realtimeSinceStartup;
 		if (changed || now != second) ShowLabels();
-		if (now == second) return;
+		// Once a second, when the hero's clip changes, and ten times a second while he is off the ground.
+		float height = Height();
+		string clip = Clip();
+		if (now == second && clip == clipShown && (height == 0f || Time.frameCount % 3 != 0)) return;
 		second = now;
+		clipShown = clip;
 		PlayerAttribute a = Player.self.attribute;
-		screen.WriteLine("[{0}s] state {1}, distance {2}, coins {3}, HP {4}/{5}, kills {6}, lane {7}", second,
-			LTUIInterface.instance.getState(), (int)a.CurDistance, a.CurCoin, a.CurHp, a.MaxHp, a.KillEnemysCount, Player.self.roadIndex);
+		screen.WriteLine("[{0:0.0}s] state {1}, distance {2}, coins {3}, HP {4}/{5}, MP {6}, kills {7}, combo {8}, lane {9}, height {10:0.0}, clip {11}",
+			Time.realtimeSinceStartup, LTUIInterface.instance.getState(), (int)a.CurDistance, a.CurCoin, a.CurHp, a.MaxHp, UIGameRun.instance == null ? 0
+			: Mathf.RoundToInt(UIGameRun.instance.MP.value * 100f), a.KillEnemysCount, a.ComboCount, Player.self.roadIndex, height, clip);
+	}
+
+	// How high the hero is above the road: the ground is where the character controller last stood.
+	static float Height()
+	{
+		Transform hero = Player.self.transform;
+		if (hero.GetComponent<CharacterController>().isGrounded) ground = hero.position.y;
+		return hero.position.y - ground;
+	}
+
+	// The clip the hero's model plays.
+	static string Clip()
+	{
+		Animation ani = Player.self.modelControl.ani;
+		if (ani != null) foreach (AnimationState state in ani) if (state.enabled) return state.name;
+		return "-";
 	}
 
 	// The text of the shown panels' labels that changed since they were last printed.

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Jobs 4 and 6: fighting enemies in a run, with the mouse slash Scoll reads off the Windows editor.
+// Jobs 4 and 6: fighting enemies in a run, with the finger slide that Scoll reads off the mouse.
 public class FightTests
 {
 	// The first living enemy out on the road ahead of the hero.
@@ -16,17 +16,11 @@ public class FightTests
 		return first;
 	}
 
-	// A short drag of the mouse across the collider as the camera sees it, up units above its centre.
+	// A slide of the finger across the collider as the camera sees it, up units above its centre, as the start slashes.
 	internal static void Slash(Collider target, float up = 0f)
 	{
 		Vector3 p = smoothfollow.self.startCamera.camera.WorldToScreenPoint(target.bounds.center + Vector3.up * up);
-		Input.mousePosition = p - new Vector3(6, 0, 0);
-		Input.SetMouseButton(0, true);
-		Engine.Frame();
-		Input.mousePosition = p + new Vector3(3, 0, 0);
-		Engine.Frame();
-		Input.SetMouseButton(0, false);
-		Engine.Frame();
+		Host.Slash(p.x - 40f, p.x + 40f, p.y / Screen.height);
 	}
 
 	static Collider Hit(EnemyManager em)
@@ -42,7 +36,8 @@ public class FightTests
 		EnemyManager enemy = Scene.RunUntil(() => LiveEnemy(), 20f);
 		Assert.Equal(1f, enemy.enemy.blood.bar.localScale.x);
 
-		Slash(Hit(enemy));
+		Scene.RunUntil(() => enemy.transform.position.z < Player.self.transform.position.z + 40f, 20f);
+		Host.Slash(0f, Screen.width, Host.slashHeight);    // the start's word `slash` before it waits
 		Assert.True(enemy.CheckDead());
 		Assert.Equal(0f, enemy.enemy.blood.bar.localScale.x);
 		Assert.Equal("1", hud.KillEnemyNum.text);

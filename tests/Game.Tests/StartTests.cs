@@ -44,4 +44,20 @@ public class StartTests
 		Assert.Empty(Engine.exceptions);
 		Assert.Contains("panels: GameRunPanel", screen.ToString());
 	}
+
+	[Fact]
+	public void AWordClicksTheButtonOfThePanelOnTopAndTheExactNameBeforeAnotherCase()
+	{
+		Scene.ToMenu();
+		Host.Type("start add");
+		Assert.True(LTUIManager.instance.GetPanel("RoleupdatePanel").activeSelf);
+		Host.Type("back");      // the level panel's, not the hero screen's under it
+		Assert.False(LTUIManager.instance.GetPanel("RoleupdatePanel").activeSelf);
+		Assert.True(LTUIManager.instance.GetPanel("UpdatePropertyPanel").activeSelf);
+		Assert.Equal(UIconfig.GS_GAME_UPDATE_HERO, LTUIInterface.instance.getState());
+
+		Host.Type("item2");     // the second piece of equipment, not the third hero (Item2)
+		Assert.Equal(1, Scene.Panel<UIItemDescription>("ItemClickToPanel").ItemId);
+		Assert.Equal(0, LTUIInterface.instance.getHeroId());
+	}
 }
