@@ -156,9 +156,10 @@ public static class Host
 		second = now;
 		clipShown = clip;
 		PlayerAttribute a = Player.self.attribute;
+		int mp = UIGameRun.instance == null ? 0 : Mathf.RoundToInt(UIGameRun.instance.MP.value * 100f);
 		screen.WriteLine("[{0:0.0}s] state {1}, distance {2}, coins {3}, HP {4}/{5}, MP {6}, kills {7}, combo {8}, lane {9}, height {10:0.0}, clip {11}",
-			Time.realtimeSinceStartup, LTUIInterface.instance.getState(), (int)a.CurDistance, a.CurCoin, a.CurHp, a.MaxHp, UIGameRun.instance == null ? 0
-			: Mathf.RoundToInt(UIGameRun.instance.MP.value * 100f), a.KillEnemysCount, a.ComboCount, Player.self.roadIndex, height, clip);
+			Math.Floor(Time.realtimeSinceStartup * 10f) / 10f, LTUIInterface.instance.getState(), (int)a.CurDistance, a.CurCoin,
+			a.CurHp, a.MaxHp, mp, a.KillEnemysCount, a.ComboCount, Player.self.roadIndex, height, clip);
 	}
 
 	// How high the hero is above the road: the ground is where the character controller last stood.
