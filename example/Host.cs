@@ -28,7 +28,7 @@ public static class Host
 		probe.Stop();
 		GameServer server = GameServer.Start(port);
 		Environment.SetEnvironmentVariable("GAME_SERVER_HOSTS", string.Format(
-			"users.example:8100={0},games.example:8100={0},logs.example:8100={0},models.example={0}", port));
+			"users.example:8100={0},games.example:8100={0},models.example={0}", port));
 		return server;
 	}
 

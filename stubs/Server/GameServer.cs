@@ -1,7 +1,6 @@
-// A plain stand-in for the game's server (users.example, games.example, logs.example, models.example): on 127.0.0.1 it answers
-// each path with the file of that path under ServerFiles/ beside it (404 when there is none) and records what is posted.
+// A plain stand-in for the game's server (users.example, games.example, models.example): on 127.0.0.1 it answers
+// each path with the file of that path under ServerFiles/ beside it (404 when there is none).
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Threading;
@@ -9,9 +8,6 @@ using System.Threading;
 public class GameServer
 {
 	public static string root = Path.Combine(AppContext.BaseDirectory, "ServerFiles");
-
-	// Every POST as (path, body), oldest first; lock it while reading.
-	public readonly List<KeyValuePair<string, string>> posted = new List<KeyValuePair<string, string>>();
 
 	readonly HttpListener listener = new HttpListener();
 
@@ -40,9 +36,6 @@ public class GameServer
 	void Answer(HttpListenerContext context)
 	{
 		string path = context.Request.Url.AbsolutePath.Trim('/');
-		if (context.Request.HttpMethod == "POST")
-			using (StreamReader reader = new StreamReader(context.Request.InputStream))
-				lock (posted) posted.Add(new KeyValuePair<string, string>("/" + path, reader.ReadToEnd()));
 		string file = Path.Combine(root, path);
 		bool found = File.Exists(file);
 		byte[] body = found ? File.ReadAllBytes(file) : new byte[0];

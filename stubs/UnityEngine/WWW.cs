@@ -76,7 +76,7 @@ namespace UnityEngine
 		// ---- the one place where a request goes out ----
 
 		// GAME_SERVER_HOSTS maps the game server's hosts, as written in its URLs, to ports on 127.0.0.1, e.g.
-		// "users.example:8100=8931,games.example:8100=8931,logs.example:8100=8931,models.example=8931". A request to a
+		// "users.example:8100=8931,games.example:8100=8931,models.example=8931". A request to a
 		// mapped host goes to that port through HttpClient and stays not done until the answer comes; any other fails at once.
 		static readonly HttpClient http = new HttpClient(new HttpClientHandler { UseProxy = false });
 		Task<HttpResponseMessage> answer;

@@ -42,7 +42,7 @@ public class CollectTests
 	{
 		Scene.ToRun();
 		float time = UIReadData.instance.tools_cons[(int)ItemType.ITEM_DOUBLEATTACK + 1].toolsUseTime;
-		Host.Type("Keypad1");                    // Scoll's key for the double attack
+		Host.Type("doubleattack");               // the HUD's tool button
 		Assert.InRange(ItemsFactory.factory.GetItemValue(ItemType.ITEM_DOUBLEATTACK), time - 1f, time);
 		Host.Type("Escape");
 		float paused = ItemsFactory.factory.GetItemValue(ItemType.ITEM_DOUBLEATTACK);
@@ -115,7 +115,7 @@ public class CollectTests
 			return null;
 		}, 60f);
 		Scene.RunUntil(() => Player.self.transform.position.z > enemy.transform.position.z - 30f ? enemy : null, 10f);
-		Host.Type("Keypad1");
+		Host.Type("doubleattack");
 		FightTests.Slash(enemy.enemy.normalActiveCollider.GetComponentInChildren<Collider>());
 		Assert.True(enemy.CheckDead());
 		Assert.Empty(Engine.exceptions);

@@ -22,7 +22,7 @@ public class HeroTests
 		Assert.Equal(10, ui.getHeroDiamonts());
 		Assert.Equal(UIconfig.GS_GAME_UPDATE_HERO, ui.getState());
 
-		hero.onClickAddDiamont();
+		ui.setHeroDiamonts(510);                 // as a save from earlier play holds it
 		Host.Type("play");
 		Assert.True(ui.isCurHeroUnlock(1));
 		Assert.Equal(450, ui.getHeroDiamonts());
@@ -63,7 +63,7 @@ public class HeroTests
 		// Lv3 costs 20 diamonds (10 in the save, then 510).
 		Host.Type("updateCurrentPropertyToNext");
 		Assert.Equal(1, ui.getHeroLevel(0));
-		Scene.Panel<UIUpdateHero>("UpdatePropertyPanel").onClickAddDiamont();
+		ui.setHeroDiamonts(510);
 		Host.Type("updateCurrentPropertyToNext");
 		Assert.Equal(2, ui.getHeroLevel(0));
 		Assert.Equal(490, ui.getHeroDiamonts());

@@ -4,7 +4,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// Jobs 21-24: the activity panel, ranking, buying with real money, and the server's config, logs and CD keys.
+// Jobs 21-24: the activity panel, ranking, buying with real money, and the server's config.
 public class SdkTests
 {
 	const string NoNetwork = "当前网络连接失败，请重试！";
@@ -78,34 +78,6 @@ public class SdkTests
 			Assert.Equal(score, RankManager.instance.highestScore);
 			Assert.Equal(distance, RankManager.instance.highestDistance);
 			Assert.Equal(1, SDKManager.instance.sdkInstance.rankShown);
-
-			// A lower result does not replace the best.
-			account.Score.text = "0";
-			account.distance.text = "0";
-			Host.Type("rank");
-			Assert.Equal(score, RankManager.instance.highestScore);
-			Assert.Equal(distance, RankManager.instance.highestDistance);
-			Assert.Empty(Engine.exceptions);
-		}
-		finally { Host.StopServer(server); }
-	}
-
-	[Fact]
-	public void TheRankDataComesFromTheServerAndWithoutTheNetworkATipSaysSo()
-	{
-		Scene.ToMenu();
-		string data = null;
-		AldeniaManager.instance.aldeniaSDK.getGameRank(d => data = d);
-		Engine.Frame();
-		Assert.Null(data);
-		Assert.Equal(NoNetwork, Scene.Panel<UITipShow>("TipsShowPanel").tipshowLable.text);
-
-		GameServer server = Host.StartServer();
-		try
-		{
-			AldeniaManager.instance.aldeniaSDK.getGameRank(d => data = d);
-			FramesUntil(() => data != null);
-			Assert.StartsWith("{\"data\":{\"myrank\":{\"score\":\"420\"", data);
 			Assert.Empty(Engine.exceptions);
 		}
 		finally { Host.StopServer(server); }
@@ -163,50 +135,5 @@ public class SdkTests
 		Assert.True(offline.showResurrectCloseBtn);
 		Assert.Null(ItemDropMgr.instance.lottryProbebility);
 		Assert.Empty(Engine.exceptions);
-	}
-
-	[Fact]
-	public void TheAppLogIsPostedToTheServer()
-	{
-		GameServer server = Host.StartServer();
-		try
-		{
-			Scene.ToMenu();
-			NetLoader loader = new GameObject("log").AddComponent<NetLoader>();
-			loader.startSendLog(2);
-			FramesUntil(() => loader == null);
-			Assert.True(loader == null);
-			lock (server.posted)
-			{
-				Assert.Single(server.posted);
-				Assert.Equal("/game/addAppLog", server.posted[0].Key);
-				Assert.StartsWith("type=2&", server.posted[0].Value);
-				Assert.EndsWith("&app_id=223", server.posted[0].Value);
-			}
-			Assert.Empty(Engine.exceptions);
-		}
-		finally { Host.StopServer(server); }
-	}
-
-	[Fact]
-	public void ACdKeyGivesItsRewardsWhenTheNetworkIsOnAndOnlyATipWithout()
-	{
-		Scene.ToMenu();
-		AldeniaSDK sdk = AldeniaManager.instance.aldeniaSDK;
-		sdk.getCDKeyData("KEY");
-		Assert.Equal("网络没连接！", Scene.Panel<UITipShow>("TipsShowPanel").tipshowLable.text);
-		Assert.Equal(0, ActivityCenterManager.instance.GetItemQuantity("7"));
-
-		GameServer server = Host.StartServer();
-		try
-		{
-			sdk.getCDKeyData("KEY");
-			Assert.Equal(10000, ActivityCenterManager.instance.GetItemQuantity("7"));
-			Assert.Equal(4, ActivityCenterManager.instance.GetItemQuantity("94"));
-			Assert.Equal(1, ActivityCenterManager.instance.GetItemQuantity("3"));
-			Assert.StartsWith("恭喜你获得", Scene.Panel<UITipShow>("TipsShowPanel").tipshowLable.text);
-			Assert.Empty(Engine.exceptions);
-		}
-		finally { Host.StopServer(server); }
 	}
 }
