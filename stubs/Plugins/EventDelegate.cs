@@ -1,4 +1,4 @@
-// A small stand-in for NGUI's EventDelegate, written for the scene's wiring of UITweener.onFinished: a method to call, by target and name or as a delegate.
+// A small stand-in for NGUI's EventDelegate, written for the scene's wiring of UITweener.onFinished: a method to call, by target and name.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -8,26 +8,12 @@ using UnityEngine;
 [Serializable]
 public class EventDelegate
 {
-	public delegate void Callback();
-
 	[SerializeField] MonoBehaviour mTarget;
 	[SerializeField] string mMethodName;
-	Callback mRawDelegate;
 
-	public EventDelegate() { }
-
-	public EventDelegate(Callback call) { mRawDelegate = call; }
-
-	public EventDelegate(MonoBehaviour target, string methodName) { mTarget = target; mMethodName = methodName; }
-
-	public MonoBehaviour target { get { return mTarget; } }
-
-	public string methodName { get { return mMethodName; } }
-
-	// Calls the delegate, or target's parameterless method of that name (any visibility); false when there is none.
+	// Calls target's parameterless method of that name (any visibility); false when there is none.
 	public bool Execute()
 	{
-		if (mRawDelegate != null) { mRawDelegate(); return true; }
 		if (mTarget == null || string.IsNullOrEmpty(mMethodName)) return false;
 		for (Type t = mTarget.GetType(); t != null; t = t.BaseType)
 		{

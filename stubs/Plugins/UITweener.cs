@@ -4,7 +4,7 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Style { Once, Loop, PingPong }
+	public enum Style { Once, PingPong }
 
 	public Style style = Style.Once;
 	// As in NGUI, tweens run on real time by default, so UI still moves while Time.timeScale is 0 (the pause panel).
@@ -50,11 +50,7 @@ public abstract class UITweener : MonoBehaviour
 		if (duration > 0f) mFactor += (mForward ? delta : -delta) / duration;
 		else if (style == Style.Once) mFactor = mForward ? 1f : 0f;
 
-		if (style == Style.Loop)
-		{
-			if (mFactor > 1f || mFactor < 0f) mFactor -= Mathf.Floor(mFactor);
-		}
-		else if (style == Style.PingPong)
+		if (style == Style.PingPong)
 		{
 			if (mFactor > 1f) { mFactor = 1f - (mFactor - Mathf.Floor(mFactor)); mForward = !mForward; }
 			else if (mFactor < 0f) { mFactor = -mFactor; mFactor -= Mathf.Floor(mFactor); mForward = !mForward; }

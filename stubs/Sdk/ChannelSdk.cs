@@ -3,11 +3,10 @@ using System.Collections.Generic;
 
 public class ChannelSdk
 {
-	// Every code passed to sendCoinCostLog and every charge point passed to sendPayLog, oldest first.
-	public readonly List<string> coinCostLogs = new List<string>();
+	// Every charge point passed to sendPayLog, oldest first.
 	public readonly List<int> payLogs = new List<int>();
 
-	public void sendCoinCostLog(string code) { coinCostLogs.Add(code); }
+	public void sendCoinCostLog(string code) { }
 
 	public void sendPayLog(int chargeId) { payLogs.Add(chargeId); }
 }

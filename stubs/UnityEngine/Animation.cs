@@ -2,7 +2,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -95,15 +94,6 @@ namespace UnityEngine
 			foreach (AnimationState s in States()) Halt(s);
 		}
 
-		public void Stop(string name)
-		{
-			touched = true;
-			if (queue != null) queue.RemoveAll(n => n == name);
-			AnimationState s;
-			Sync();
-			if (name != null && byName.TryGetValue(name, out s)) Halt(s);
-		}
-
 		// foreach (AnimationState state in animation): every state, playing or not.
 		public IEnumerator GetEnumerator() { return States().GetEnumerator(); }
 
@@ -141,10 +131,10 @@ namespace UnityEngine
 			}
 		}
 
-		// Moves one state on; true when it came to its end and stopped.
+		// Moves one state on; true when it came to its end (its start, played backward) and stopped. Loop and PingPong clips
+		// play on and send no events: the game's one clip event is on a clip played forward, once.
 		bool AdvanceState(AnimationState s, float deltaTime)
 		{
-			float length = s.length;
 			float from = s.time;
 			float to = from + deltaTime * s.speed;
 			if (to == from) return false;
@@ -152,87 +142,29 @@ namespace UnityEngine
 			s.fresh = false;
 			int id = s.playId;
 			WrapMode mode = Mode(s);
-
-			if (mode == WrapMode.Loop || mode == WrapMode.PingPong)
-			{
-				s.time = to;
-				if (length > 0f) FireEvents(s, id, from, to, includeFrom, mode);
-				return false;
-			}
-
-			bool ends = s.speed > 0f ? to >= length : to <= 0f;
-			if (ends) to = s.speed > 0f ? length : 0f;
 			s.time = to;
-			FireEvents(s, id, from, to, includeFrom, WrapMode.Once);
+			if (mode == WrapMode.Loop || mode == WrapMode.PingPong) return false;
+
+			bool ends = s.speed > 0f ? to >= s.length : to <= 0f;
+			if (ends) s.time = to = s.speed > 0f ? s.length : 0f;
+			FireEvents(s, id, from, to, includeFrom);
 			if (!ends || mode == WrapMode.ClampForever || s.playId != id) return false;
 			Halt(s);
 			return true;
 		}
 
-		// Sends the events whose time the play passed between from and to (to included).
-		void FireEvents(AnimationState s, int id, float from, float to, bool includeFrom, WrapMode mode)
+		// Sends, in time order, the events whose time a forward play passed between from and to (to included): each calls
+		// its method, with no parameter, on the GameObject's scripts.
+		void FireEvents(AnimationState s, int id, float from, float to, bool includeFrom)
 		{
-			AnimationEvent[] events = s.clip.eventList;
-			if (events.Length == 0) return;
-			bool forward = to > from;
-			float lo = Math.Min(from, to), hi = Math.Max(from, to);
-			List<KeyValuePair<float, AnimationEvent>> due = new List<KeyValuePair<float, AnimationEvent>>();
-			float length = s.length;
-			bool cyclic = mode == WrapMode.Loop || mode == WrapMode.PingPong;
-			long firstCycle = cyclic ? (long)Math.Floor(lo / length) : 0;
-			long lastCycle = cyclic ? (long)Math.Floor(hi / length) : 0;
-			if (lastCycle - firstCycle > 1000) firstCycle = lastCycle - 1000;
-			for (long k = firstCycle; k <= lastCycle; k++)
-				foreach (AnimationEvent e in events)
-				{
-					if (e == null || e.time < 0f || (cyclic && e.time > length)) continue;
-					float local = mode == WrapMode.PingPong && (k & 1) == 1 ? length - e.time : e.time;
-					float at = k * length + local;
-					bool inside = forward
-						? (at > from || (includeFrom && at == from)) && at <= to
-						: (at < from || (includeFrom && at == from)) && at >= to;
-					if (inside) due.Add(new KeyValuePair<float, AnimationEvent>(at, e));
-				}
-			due.Sort((a, b) => forward ? a.Key.CompareTo(b.Key) : b.Key.CompareTo(a.Key));
-			foreach (KeyValuePair<float, AnimationEvent> d in due)
+			List<AnimationEvent> due = new List<AnimationEvent>(Array.FindAll(s.clip.eventList,
+				e => (e.time > from || (includeFrom && e.time == from)) && e.time <= to));
+			due.Sort((a, b) => a.time.CompareTo(b.time));
+			foreach (AnimationEvent e in due)
 			{
-				Send(d.Value);
+				gameObject.SendMessage(e.functionName, SendMessageOptions.RequireReceiver);
 				if (destroyed || !gameObject.activeInHierarchy || !s.enabled || s.playId != id) return;
 			}
-		}
-
-		// Calls the event's method on the GameObject's scripts with the parameter that method takes.
-		void Send(AnimationEvent e)
-		{
-			if (string.IsNullOrEmpty(e.functionName)) return;
-			object value = null;
-			bool found = false;
-			foreach (Component c in gameObject.GetComponents(typeof(MonoBehaviour)))
-				for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-					foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					{
-						if (m.Name != e.functionName) continue;
-						ParameterInfo[] ps = m.GetParameters();
-						if (ps.Length > 1) continue;
-						if (!found && ps.Length == 1) value = Parameter(e, ps[0].ParameterType);
-						found = true;
-					}
-			if (!found)
-			{
-				Debug.LogError("AnimationEvent '" + e.functionName + "' on " + name + " has no receiver!");
-				return;
-			}
-			if (value == null) gameObject.SendMessage(e.functionName, SendMessageOptions.DontRequireReceiver);
-			else gameObject.SendMessage(e.functionName, value, SendMessageOptions.DontRequireReceiver);
-		}
-
-		static object Parameter(AnimationEvent e, Type type)
-		{
-			if (type == typeof(string)) return e.stringParameter;
-			if (type == typeof(float)) return e.floatParameter;
-			if (type == typeof(int)) return e.intParameter;
-			if (type == typeof(AnimationEvent)) return e;
-			return null;
 		}
 
 		// ---- states ----

@@ -1,6 +1,5 @@
-// Part of the plain stand-in for the Unity engine: the platform, and the level loads, links and quits the scripts ask for, recorded.
-using System.Collections.Generic;
-
+// Part of the plain stand-in for the Unity engine: the platform, level loads that are done at once (the host loads the
+// one scene), the last link opened, and a quit that ends nothing (the host ends with its input).
 namespace UnityEngine
 {
 	public static class Application
@@ -8,16 +7,11 @@ namespace UnityEngine
 		// The stand-in plays Unity's editor, so the scripts take their editor paths and not Android's.
 		public static RuntimePlatform platform { get { return RuntimePlatform.WindowsEditor; } }
 
-		// Every level name passed to LoadLevelAsync, oldest first. Nothing is loaded: the host reads this.
-		public static readonly List<string> levelsRequested = new List<string>();
 		// The last address passed to OpenURL, or null.
 		public static string lastOpenedURL;
-		// Set by Quit; the host decides what to do about it.
-		public static bool quitRequested;
 
 		public static AsyncOperation LoadLevelAsync(string levelName)
 		{
-			levelsRequested.Add(levelName);
 			AsyncOperation op = new AsyncOperation();
 			op.isDone = true;
 			op.progress = 1f;
@@ -26,6 +20,6 @@ namespace UnityEngine
 
 		public static void OpenURL(string url) { lastOpenedURL = url; }
 
-		public static void Quit() { quitRequested = true; }
+		public static void Quit() { }
 	}
 }

@@ -25,7 +25,7 @@ namespace UnityEngine
 				Component from = pair.Key as Component;
 				if (from == null || from is Transform) continue;
 				foreach (FieldInfo f in Serialization.Fields(from.GetType()))
-					f.SetValue(pair.Value, CopyValue(f.GetValue(from), f.FieldType, map));
+					f.SetValue(pair.Value, CopyValue(f.GetValue(from), map));
 			}
 			if (position.HasValue) copy.transform.position = position.Value;
 			if (rotation.HasValue) copy.transform.rotation = rotation.Value;
@@ -52,7 +52,7 @@ namespace UnityEngine
 			return copy;
 		}
 
-		internal static object CopyValue(object value, Type type, Dictionary<Object, Object> map)
+		internal static object CopyValue(object value, Dictionary<Object, Object> map)
 		{
 			if (value == null) return null;
 			Object o = value as Object;
@@ -65,20 +65,20 @@ namespace UnityEngine
 			{
 				Array a = (Array)value;
 				Array b = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
-				for (int i = 0; i < a.Length; i++) b.SetValue(CopyValue(a.GetValue(i), a.GetType().GetElementType(), map), i);
+				for (int i = 0; i < a.Length; i++) b.SetValue(CopyValue(a.GetValue(i), map), i);
 				return b;
 			}
 			if (value is IList && value.GetType().IsGenericType)
 			{
 				IList list = (IList)Activator.CreateInstance(value.GetType());
-				foreach (object e in (IList)value) list.Add(CopyValue(e, null, map));
+				foreach (object e in (IList)value) list.Add(CopyValue(e, map));
 				return list;
 			}
 			if (Serialization.PlainClass(value.GetType()))
 			{
 				object copy = Activator.CreateInstance(value.GetType(), true);
 				foreach (FieldInfo f in Serialization.PlainFields(value.GetType()))
-					f.SetValue(copy, CopyValue(f.GetValue(value), f.FieldType, map));
+					f.SetValue(copy, CopyValue(f.GetValue(value), map));
 				return copy;
 			}
 			return value;

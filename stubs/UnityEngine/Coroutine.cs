@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal string methodName;
-		internal IEnumerator routine;
 		internal readonly Stack<IEnumerator> nested = new Stack<IEnumerator>();
 		internal object waitingFor;
 		internal float resumeAt;

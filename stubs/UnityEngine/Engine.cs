@@ -21,7 +21,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
 		static bool inFrame;
 
-		class Invocation { public MonoBehaviour target; public string method; public float at, repeat; }
+		class Invocation { public MonoBehaviour target; public string method; public float at; }
 
 		internal static void Register(GameObject go) { if (!go.asset) scene.Add(go); }
 
@@ -122,7 +122,7 @@ namespace UnityEngine
 				if (!after.Contains(go))
 					foreach (Component c in go.components.ToArray())
 					{
-						StopRoutines(c as MonoBehaviour, null, null);
+						StopRoutines(c as MonoBehaviour, null);
 						Behaviour b = c as Behaviour;
 						if (b != null && b.enabled && c.awoken) Call(c, "OnDisable");
 					}
@@ -226,7 +226,7 @@ namespace UnityEngine
 
 		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine, string name)
 		{
-			Coroutine co = new Coroutine { owner = owner, methodName = name, routine = routine };
+			Coroutine co = new Coroutine { owner = owner, methodName = name };
 			co.nested.Push(routine);
 			routines.Add(co);
 			Step(co);
@@ -275,11 +275,11 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void StopRoutines(MonoBehaviour owner, string name, IEnumerator routine)
+		internal static void StopRoutines(MonoBehaviour owner, string name)
 		{
 			if (owner == null) return;
 			foreach (Coroutine co in routines.ToArray())
-				if (co.owner == owner && (name == null || co.methodName == name) && (routine == null || co.routine == routine))
+				if (co.owner == owner && (name == null || co.methodName == name))
 				{
 					co.finished = true;
 					routines.Remove(co);
@@ -288,9 +288,9 @@ namespace UnityEngine
 
 		// ---- Invoke ----
 
-		internal static void AddInvoke(MonoBehaviour target, string method, float time, float repeat)
+		internal static void AddInvoke(MonoBehaviour target, string method, float time)
 		{
-			invokes.Add(new Invocation { target = target, method = method, at = Time.time + time, repeat = repeat });
+			invokes.Add(new Invocation { target = target, method = method, at = Time.time + time });
 		}
 
 		internal static void CancelInvokes(MonoBehaviour target, string method)
@@ -300,7 +300,7 @@ namespace UnityEngine
 
 		internal static bool IsInvoking(MonoBehaviour target, string method)
 		{
-			return invokes.Exists(i => i.target == target && (method == null || i.method == method));
+			return invokes.Exists(i => i.target == target && i.method == method);
 		}
 
 		static void RunInvokes()
@@ -309,7 +309,7 @@ namespace UnityEngine
 			{
 				if (!invokes.Contains(i) || Time.time < i.at) continue;
 				if (i.target.destroyed) { invokes.Remove(i); continue; }
-				if (i.repeat > 0f) i.at += i.repeat; else invokes.Remove(i);
+				invokes.Remove(i);
 				Call(i.target, i.method);
 			}
 		}
@@ -362,7 +362,7 @@ namespace UnityEngine
 		{
 			if (wasActive && c is Behaviour && ((Behaviour)c).enabled && c.awoken) Call(c, "OnDisable");
 			if (c.awoken) Call(c, "OnDestroy");
-			StopRoutines(c as MonoBehaviour, null, null);
+			StopRoutines(c as MonoBehaviour, null);
 			CancelInvokes(c as MonoBehaviour, null);
 			c.destroyed = true;
 		}

@@ -7,7 +7,6 @@ namespace UnityEngine
 	{
 		static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
 		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-		static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
 		static readonly bool[] mouseHeld = new bool[3];
 		static readonly bool[] mouseDown = new bool[3];
 		static readonly bool[] mouseUp = new bool[3];
@@ -16,7 +15,6 @@ namespace UnityEngine
 
 		public static bool GetKey(KeyCode key) { return keysHeld.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
 
 		public static bool GetMouseButtonDown(int button) { return button >= 0 && button < 3 && mouseDown[button]; }
 		public static bool GetMouseButtonUp(int button) { return button >= 0 && button < 3 && mouseUp[button]; }
@@ -27,21 +25,18 @@ namespace UnityEngine
 		// The device's tilt in g; set by the host (zero: the device lies flat).
 		public static Vector3 acceleration { get; set; }
 
-		// "Horizontal" and "Vertical" follow the held keys (arrows and A/D, W/S) without smoothing; any other axis is 0.
+		// "Horizontal" follows the held keys (arrows and A/D) without smoothing; any other axis is 0.
 		public static float GetAxis(string axisName)
 		{
 			if (axisName == "Horizontal")
 				return (GetKey(KeyCode.RightArrow) || GetKey(KeyCode.D) ? 1f : 0f) - (GetKey(KeyCode.LeftArrow) || GetKey(KeyCode.A) ? 1f : 0f);
-			if (axisName == "Vertical")
-				return (GetKey(KeyCode.W) ? 1f : 0f) - (GetKey(KeyCode.S) ? 1f : 0f);
 			return 0f;
 		}
 
-		// The fingers on the screen, as the host last set them.
-		public static Touch[] touches { get { return (Touch[])fingers.Clone(); } }
-		public static int touchCount { get { return fingers.Length; } }
-		public static Touch GetTouch(int index) { return fingers[index]; }
-		static Touch[] fingers = new Touch[0];
+		// No finger is on the screen: the host plays with keys and the mouse.
+		public static Touch[] touches { get { return new Touch[0]; } }
+		public static int touchCount { get { return 0; } }
+		public static Touch GetTouch(int index) { return touches[index]; }
 
 		// ---- what the host sets ----
 
@@ -52,7 +47,7 @@ namespace UnityEngine
 
 		public static void ReleaseKey(KeyCode key)
 		{
-			if (keysHeld.Remove(key)) keysUp.Add(key);
+			keysHeld.Remove(key);
 		}
 
 		// Button 0 is the left one. Going down or up shows in GetMouseButtonDown/Up for this frame.
@@ -63,23 +58,19 @@ namespace UnityEngine
 			if (pressed) mouseDown[button] = true; else mouseUp[button] = true;
 		}
 
-		public static void SetTouches(params Touch[] touches) { fingers = touches; }
-
-		// Lets go of everything: keys, buttons, tilt, pointer, fingers.
+		// Lets go of everything: keys, buttons, tilt, pointer.
 		public static void ResetAll()
 		{
-			keysHeld.Clear(); keysDown.Clear(); keysUp.Clear();
+			keysHeld.Clear(); keysDown.Clear();
 			for (int i = 0; i < 3; i++) mouseHeld[i] = mouseDown[i] = mouseUp[i] = false;
 			acceleration = Vector3.zero;
 			mousePosition = Vector3.zero;
-			fingers = new Touch[0];
 		}
 
 		// Called by the frame loop at the end of each frame: the Down and Up of this frame are over.
 		public static void EndFrame()
 		{
 			keysDown.Clear();
-			keysUp.Clear();
 			for (int i = 0; i < 3; i++) mouseDown[i] = mouseUp[i] = false;
 		}
 	}

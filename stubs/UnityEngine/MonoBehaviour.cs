@@ -19,21 +19,11 @@ namespace UnityEngine
 			return Engine.StartRoutine(this, (IEnumerator)m.Invoke(this, args), methodName);
 		}
 
-		public void StopCoroutine(string methodName) { Engine.StopRoutines(this, methodName, null); }
+		public void StopCoroutine(string methodName) { Engine.StopRoutines(this, methodName); }
 
-		public void StopCoroutine(IEnumerator routine) { Engine.StopRoutines(this, null, routine); }
-
-		public void StopAllCoroutines() { Engine.StopRoutines(this, null, null); }
-
-		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-
-		public void CancelInvoke() { Engine.CancelInvokes(this, null); }
+		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time); }
 
 		public void CancelInvoke(string methodName) { Engine.CancelInvokes(this, methodName); }
-
-		public bool IsInvoking() { return Engine.IsInvoking(this, null); }
 
 		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
 

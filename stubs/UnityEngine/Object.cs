@@ -73,7 +73,5 @@ namespace UnityEngine
 			}
 			return found.ToArray();
 		}
-
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 	}
 }

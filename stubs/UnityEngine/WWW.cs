@@ -1,7 +1,6 @@
 // Part of the plain stand-in for the Unity engine: a web request that a coroutine can wait for with `yield return www`.
 // Only the game's server on this machine is reached (GAME_SERVER_HOSTS, at Send); any other address fails at once, as with no network.
 using System;
-using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
@@ -16,14 +15,14 @@ namespace UnityEngine
 		public WWW(string url)
 		{
 			this.url = url;
-			Send(url, null, null);
+			Send(url, null);
 		}
 
 		// Posts the form's fields to the address.
 		public WWW(string url, WWWForm form)
 		{
 			this.url = url;
-			Send(url, form == null ? new byte[0] : form.data, form);
+			Send(url, form == null ? new byte[0] : form.data);
 		}
 
 		// Unity keeps the bundle in a cache by version; the stand-in asks the network each time.
@@ -42,7 +41,6 @@ namespace UnityEngine
 		// Null on success, otherwise what went wrong.
 		public string error { get; private set; }
 
-		public byte[] bytes { get { return received; } }
 		// The body read as UTF-8 text.
 		public string text { get { return Encoding.UTF8.GetString(received); } }
 
@@ -81,7 +79,7 @@ namespace UnityEngine
 		static readonly HttpClient http = new HttpClient(new HttpClientHandler { UseProxy = false });
 		Task<HttpResponseMessage> answer;
 
-		void Send(string address, byte[] postData, WWWForm form)
+		void Send(string address, byte[] postData)
 		{
 			Uri uri;
 			int port = 0;
