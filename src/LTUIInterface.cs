@@ -5,8 +5,25 @@ using System.Collections;
 public class LTUIInterface : MonoBehaviour {
 
     public static LTUIInterface instance;
-    public static class UIState { public const int Item = UIconfig.GS_GAME_UPDATE_HERO_ITEM, UpdateHero = UIconfig.GS_GAME_UPDATE_HERO, About = UIconfig.GS_GAME_ABOUT, Help = UIconfig.GS_GAME_HELP, StartGame = UIconfig.GS_GAME_MAINMENU, NewGame = UIconfig.GS_GAME_MAINMENU; }
-    public enum InventoryState { trainingChallenge = UIconfig.GS_GAME_RUN, firstLevel = trainingChallenge, secondLevel = trainingChallenge, Endless = trainingChallenge, DragonLevel = trainingChallenge, TroolLevel = trainingChallenge, BatLevel = trainingChallenge }
+    public static class UIState
+    {
+        public const int Item = UIconfig.GS_GAME_UPDATE_HERO_ITEM;
+        public const int UpdateHero = UIconfig.GS_GAME_UPDATE_HERO;
+        public const int About = UIconfig.GS_GAME_ABOUT;
+        public const int Help = UIconfig.GS_GAME_HELP;
+        public const int StartGame = UIconfig.GS_GAME_MAINMENU;
+        public const int NewGame = UIconfig.GS_GAME_MAINMENU;
+    }
+    public enum InventoryState
+    {
+        trainingChallenge = UIconfig.GS_GAME_RUN,
+        firstLevel = trainingChallenge,
+        secondLevel = trainingChallenge,
+        Endless = trainingChallenge,
+        DragonLevel = trainingChallenge,
+        TroolLevel = trainingChallenge,
+        BatLevel = trainingChallenge
+    }
 
     //当前货币类型
     [HideInInspector]

@@ -1876,7 +1876,16 @@ public class Player : MonoBehaviour
     /// <param name="equipID">Equip I.</param>
     public UIEquipConstruct getCurrentEquipData(int roleID, int equipID)
     {
-        return UIReadData.instance.getCurrentEquipData(roleID, equipID);
+        for (int i = 0; i < UIReadData.instance.equip_cons.Length; i++)
+        {
+            // roleID and equipID are 0-based while the table is 1-based, so role 0 matches heroID
+            // 1. Returns null when no entry matches.
+            if (UIReadData.instance.equip_cons[i].heroID == roleID + 1 && UIReadData.instance.equip_cons[i].EquipID == equipID + 1)
+            {
+                return UIReadData.instance.equip_cons[i];
+            }
+        }
+        return null;
     }
     #endregion
 
