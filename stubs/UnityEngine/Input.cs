@@ -1,4 +1,4 @@
-// Part of the plain stand-in for the Unity engine: keys, mouse, tilt and touches, all set by the host, and axes that follow the keys.
+// Part of the plain stand-in for the Unity engine: keys, mouse and tilt, all set by the host, no touches, and an axis that follows the keys.
 using System.Collections.Generic;
 
 namespace UnityEngine
