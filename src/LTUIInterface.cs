@@ -1122,7 +1122,7 @@ public class LTUIInterface : MonoBehaviour {
             UIUpdateRoleProperty.instance.FlushAll();
             UIUpdateHero.instance.FlushAll();
         }
-        else if (instance.getState() == 17 || instance.getState() == 2)
+        else if (instance.getState() == 17 || instance.getState() == 2 || instance.getState() == 1)
         {
             UIUpdateHero.instance.FlushAll();
             UIGameRun.instance.FlushAll();

@@ -13,13 +13,6 @@ public class EquipmentAndToolsTests
 		Host.Run(0.5f);
 	}
 
-	// A click on a panel's button, as NGUI's camera sends it.
-	static void Click(string panel, string button)
-	{
-		LTUIManager.instance.GetPanel(panel).transform.FindChild(button).gameObject.SendMessage("OnClick");
-		Engine.Frame();
-	}
-
 	[Fact]
 	public void RunesPickedUpMeetTheFirstEquipmentMissionAndItsAwardRaisesMaxHpOnce()
 	{
@@ -111,8 +104,7 @@ public class EquipmentAndToolsTests
 		Assert.Equal(UIconfig.GS_GAME_TOOLS_SHOP, ui.getState());
 		Assert.True(ui.getGamePauseState());
 		UIGameRunToolsShop shop = Scene.Panel<UIGameRunToolsShop>("GameRunToolsShopPanel");
-		Click("GameRunToolsShopPanel", "all/tools/protect/buy");
-		Click("GameRunToolsShopPanel", "all/tools/hprecover/buy");
+		Host.Type("buyProtect buyHpRecovery");
 		Assert.Equal(0, ui.GetPlayerCurrency(UICurrencyType.Coin));
 		Assert.Equal(1, ui.GetPlayerCurrency(UICurrencyType.Tools1_Protect));
 		Assert.Equal(2, ui.GetPlayerCurrency(UICurrencyType.Tools4_HpRecovery));
@@ -142,13 +134,11 @@ public class EquipmentAndToolsTests
 		Assert.Equal(UIconfig.GS_GAME_TOOLS_SHOP, ui.getState());
 
 		// The gift pack is a real payment (price type 3).
-		Click("GameRunToolsShopPanel", "all/tools/gift/buy");
+		Host.Type("buyGift");
 		Assert.Equal(0, ui.GetPlayerCurrency(UICurrencyType.Tools_all));
 		Assert.Equal(1000, ui.GetPlayerCurrency(UICurrencyType.Coin));
 		// Short of coins, a tool starts a coin payment instead.
-		Click("GameRunToolsShopPanel", "all/tools/protect/buy");
-		Click("GameRunToolsShopPanel", "all/tools/protect/buy");
-		Click("GameRunToolsShopPanel", "all/tools/protect/buy");
+		Host.Type("buyProtect buyProtect buyProtect");
 		Assert.Equal(0, ui.GetPlayerCurrency(UICurrencyType.Coin));
 		Assert.Equal(2, ui.GetPlayerCurrency(UICurrencyType.Tools1_Protect));
 		Assert.Equal(UIconfig.GS_GAME_TOOLS_SHOP, ui.getState());

@@ -5,7 +5,7 @@ using Xunit;
 public class MenuTests
 {
 	[Fact]
-	public void TheMenuOpensAboutAndHelpAndEscapeComesBack()
+	public void TheMenuOpensAboutAndHelpAndEscapeOrCloseComesBack()
 	{
 		Scene.ToMenu();
 		LTUIInterface ui = LTUIInterface.instance;
@@ -28,7 +28,7 @@ public class MenuTests
 		UIMainHelp help = Scene.Panel<UIMainHelp>("MainHelpPanel");
 		Assert.Equal(UIconfig.GS_GAME_HELP, ui.getState());
 		Assert.Equal(ui.GetHelpInfo(), help.help.text);
-		Host.Type("Escape");
+		Host.Type("close");
 		Assert.False(help.gameObject.activeSelf);
 		Assert.Equal(UIconfig.GS_GAME_MAINMENU, ui.getState());
 		// Back on the menu, Escape asks whether to quit.

@@ -77,14 +77,20 @@ public class RunTests
 	}
 
 	[Fact]
-	public void FromPauseTheUpgradePanelOpensAndTheMenuButtonEndsTheRun()
+	public void FromPauseTheHeroLevelsUpOnTheUpgradePanelAndTheMenuButtonEndsTheRun()
 	{
 		Scene.ToRun();
 		Scene.Press(KeyCode.Escape);
 		Host.Type("update");
-		Assert.True(LTUIManager.instance.GetPanel("GameRunUpdateRolePanel").activeSelf);
+		UIGameRunUpdateRole role = Scene.Panel<UIGameRunUpdateRole>("GameRunUpdateRolePanel");
+		Assert.True(role.gameObject.activeSelf);
 		Assert.False(LTUIManager.instance.GetPanel("GamePausePanel").activeSelf);
 		Assert.Equal(UIconfig.GS_GAME_PAUSE, LTUIInterface.instance.getState());
+		// Lv2 costs 5000 coins, as a save from earlier play holds them; the panel shows the new level at once.
+		LTUIInterface.instance.AddPlayerCurrency(UICurrencyType.Coin, 4000);
+		Host.Type("addone");
+		Assert.Equal(1, LTUIInterface.instance.getHeroLevel(0));
+		Assert.Equal("LV2", role.currentLevels[0].text);
 		Host.Type("close");
 		Assert.False(LTUIManager.instance.GetPanel("GameRunUpdateRolePanel").activeSelf);
 		Assert.True(LTUIManager.instance.GetPanel("GamePausePanel").activeSelf);
