@@ -149,15 +149,16 @@ public static class Host
 		panelsShown = shown;
 		int now = (int)Time.realtimeSinceStartup;
 		if (changed || now != second) ShowLabels();
-		// Once a second, when the hero's clip changes, and ten times a second while he is off the ground.
+		// Once a second, when the hero's clip or the tutorial's tip changes, and ten times a second while he is off the ground.
 		float height = Height();
-		string clip = Clip();
+		string clip = Clip() + Tip();
 		if (now == second && clip == clipShown && (height == 0f || Time.frameCount % 3 != 0)) return;
 		second = now;
 		clipShown = clip;
 		PlayerAttribute a = Player.self.attribute;
-		screen.WriteLine("[{0:0.0}s] state {1}, distance {2}, coins {3}, HP {4}/{5}, MP {6}, kills {7}, combo {8}, lane {9}, height {10:0.0}, clip {11}",
-			Time.realtimeSinceStartup, LTUIInterface.instance.getState(), (int)a.CurDistance, a.CurCoin, a.CurHp, a.MaxHp, UIGameRun.instance == null ? 0
+		screen.WriteLine("[{0:0.0}s] state {1}, distance {2}, coins {3}, runes {4}, HP {5}/{6}, MP {7}, kills {8}, combo {9}, lane {10}, height {11:0.0}, clip {12}",
+			Time.realtimeSinceStartup, LTUIInterface.instance.getState(), (int)a.CurDistance, a.CurCoin,
+			a.RedStoneCount + a.GreenStoneCount + a.BlueStoneCount + a.YellowStoneCount + a.CyanStoneCount, a.CurHp, a.MaxHp, UIGameRun.instance == null ? 0
 			: Mathf.RoundToInt(UIGameRun.instance.MP.value * 100f), a.KillEnemysCount, a.ComboCount, Player.self.roadIndex, height, clip);
 	}
 
@@ -175,6 +176,17 @@ public static class Host
 		Animation ani = Player.self.modelControl.ani;
 		if (ani != null) foreach (AnimationState state in ani) if (state.enabled) return state.name;
 		return "-";
+	}
+
+	// The tutorial's tip that the HUD shows, if any: the way to swipe (TutorialManager's tips 0-3).
+	static string Tip()
+	{
+		GameObject hud = LTUIManager.instance.GetPanel("GameRunPanel");
+		if (hud == null) return "";
+		TweenPosition[] tips = hud.GetComponent<UIGameTools>().tips;
+		for (int i = 0; i < tips.Length; i++)
+			if (tips[i].gameObject.activeInHierarchy) return ", tip " + new[] { "up", "down", "left", "right" }[i];
+		return "";
 	}
 
 	// The text of the shown panels' labels that changed since they were last printed.

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Resets the daily missions when the day of year changes and draws three distinct mission indices.
+/// Resets the daily missions when the day of year changes, draws three distinct mission indices and shows them.
 /// </summary>
 public class DailyOnLine : MonoBehaviour {
 	public static DailyOnLine self;
@@ -58,6 +58,7 @@ public class DailyOnLine : MonoBehaviour {
 			DailyMissionIndex1 = m1;
 			DailyMissionIndex2 = m2;
 			DailyMissionIndex3 = m3;
+			DailyMissionPanel.self.ShowDialog();
 		}
 	}
 

@@ -3,8 +3,8 @@ using UnityEngine;
 public class SnowballTrigger : MonoBehaviour {
 	void OnTriggerEnter (Collider collider)
 	{
-		// No damage while dead, shielded by a skill, in the hurt flash, or invisible.
-		if (Player.self.m_playerState != PlayerState.dead
+		// Only the hero is hurt, and not while dead, shielded by a skill, in the hurt flash, or invisible.
+		if (collider.name.Equals("Player") && Player.self.m_playerState != PlayerState.dead
 				&& !Player.self.skillManager.CheckSkillProtected() 
 				&& !Player.self.modelControl.ShowHurtEffect ()
 				&& !ItemsFactory.factory.IsItemInvisible ()) {

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Main menu on MainMenuPanel. Shows the selected hero (RolesAni under roles) and leads to the hero
-/// screen, the about and help screens and the music switch; Escape asks to quit. The hero screen hands
+/// screen, the about and help screens, the activity panel and the music switch; Escape asks to quit. The hero screen hands
 /// the hero back through UIUpdateHero.onBackToMenu, the about and help screens come back by themselves.
 /// </summary>
 public class UIMainMenu : MonoBehaviour
@@ -104,6 +104,17 @@ public class UIMainMenu : MonoBehaviour
         MusicManager.self.PlayDialogOut_In();
         LTUIManager.instance.ShowPanel("MainHelpPanel", 100); //显示下一层
         LTUIManager.instance.GetPanel("MainHelpPanel").GetComponent<UIMainHelp>().tp.PlayForward();
+    }
+
+    //活动：启动时 AldeniaSDK 备好的广告面板，它关闭时销毁自己并显示回主界面
+    public void onClickActivity()
+    {
+        if (!MainMenuState || lockselectHero || LTUIManager.instance.GetPanel(UIAdvertisement.UIAdsName) == null)
+        {
+            return;
+        }
+        LTUIManager.instance.HidePanel("MainMenuPanel", false);
+        LTUIManager.instance.ShowPanel(UIAdvertisement.UIAdsName, 0);
     }
 
     /// <summary>

@@ -2,22 +2,32 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Job 7: the bosses of the forest stages, each reached through the stage after the tutorial as the inspector sets
-// RoadManager's roadConfig, and fought with the mouse slash of FightTests.
+// Job 7: the bosses that the shipped road config sends after the snowfield, one stage each: the tree boss, the reverse
+// enemy's reward stage and the stone boss; fought with the finger slide of FightTests.
 public class BossTests
 {
-	static StoneBoss ToStoneBoss()
-	{
-		Scene.ToRun();
-		RoadManager.self.roadConfig[1].roadType = RoadConfig.RoadType.Type_Boss_Stone;
-		return Scene.RunUntil(() => (StoneBoss)UnityEngine.Object.FindObjectOfType(typeof(StoneBoss)), 60f);
-	}
-
 	static TreeBoss ToTreeBoss()
 	{
 		Scene.ToRun();
-		RoadManager.self.roadConfig[1].roadType = RoadConfig.RoadType.Type_Boss_Tree;
-		return Scene.RunUntil(() => (TreeBoss)UnityEngine.Object.FindObjectOfType(typeof(TreeBoss)), 60f);
+		return Scene.RunUntil(() => (TreeBoss)UnityEngine.Object.FindObjectOfType(typeof(TreeBoss)), 150f);
+	}
+
+	// Past the tree boss with the one-hit-kill tool the run starts with, on to the reward stage's first road, where the
+	// reverse enemy wakes as the hero comes.
+	static ReverseEnemy ToReverseEnemy()
+	{
+		ToTreeBoss();
+		Host.Run(1f);
+		Host.Type("OnClickTools_YiJiBiSha");
+		ReverseEnemy enemy = BossManager.self.reverseBoss.GetComponent<ReverseEnemy>();
+		return Scene.RunUntil(() => enemy.normalAttack.activeInHierarchy ? enemy : null, 60f);
+	}
+
+	// Left alone, the reverse enemy runs off and the stone boss's stage comes.
+	static StoneBoss ToStoneBoss()
+	{
+		ToReverseEnemy();
+		return Scene.RunUntil(() => (StoneBoss)UnityEngine.Object.FindObjectOfType(typeof(StoneBoss)), 120f);
 	}
 
 	// The hit collider of a stone or plane the stone boss threw, once it can be struck.
@@ -39,6 +49,7 @@ public class BossTests
 	// Twenty slashes of one hit point each, the bar following; the death drops a rune, the run goes on, the hero picks it up.
 	static void SlashToDeathThenPickUpTheRune(Collider hit, enemyBlood blood, Func<bool> dead, GameObject boss, float z)
 	{
+		int bosses = Player.self.attribute.KillBossCount;
 		FightTests.Slash(hit);
 		Assert.Equal(19f, blood.curValue);
 		Assert.Equal(0.95f, blood.bar.localScale.x, 3);
@@ -48,7 +59,7 @@ public class BossTests
 		FightTests.Slash(hit);
 		Assert.True(dead());
 		Assert.Equal(0f, blood.bar.localScale.x);
-		Assert.Equal(1, Player.self.attribute.KillBossCount);
+		Assert.Equal(bosses + 1, Player.self.attribute.KillBossCount);
 		GameObject rune = Player.self.bossStone;
 		Assert.Contains(rune.name, new[] { "greendfushi", "bluefushi", "yellowdfushi" });
 
@@ -90,8 +101,9 @@ public class BossTests
 	{
 		ToStoneBoss();
 		int hp = Player.self.attribute.CurHp;
+		Assert.Equal(200, hp);
 		Scene.RunUntil(() => Player.self.attribute.CurHp < hp ? Player.self : null, 15f);
-		// It hits two enemy levels up: 260 against a fresh hero's 200.
+		// It hits two enemy levels up, more than a fresh hero's 200.
 		Assert.Equal(0, Player.self.attribute.CurHp);
 		Assert.Equal(PlayerState.dead, Player.self.m_playerState);
 		Assert.Empty(Engine.exceptions);
@@ -125,11 +137,7 @@ public class BossTests
 	[Fact]
 	public void TheReverseEnemyKeepsAheadTakesSlashesAndDiesDroppingCoinsAndARune()
 	{
-		Scene.ToRun();
-		// The stage after the tutorial made a reward stage: its first road holds the enemy, which wakes as the hero comes.
-		RoadManager.self.roadConfig[1].roadType = RoadConfig.RoadType.Type_Forest_Reward;
-		ReverseEnemy enemy = BossManager.self.reverseBoss.GetComponent<ReverseEnemy>();
-		Scene.RunUntil(() => enemy.normalAttack.activeInHierarchy ? enemy : null, 60f);
+		ReverseEnemy enemy = ToReverseEnemy();
 		Assert.Equal(1f, enemy.blood.bar.localScale.x);
 		Collider hit = enemy.collider.collider;
 		Func<ReverseEnemy> inReach = () => enemy.transform.position.z - Player.self.transform.position.z < 40f ? enemy : null;

@@ -15,6 +15,7 @@ public class EndOfRunTests
 	public void DeathShowsTheDiePanelAndTenDiamondsReviveTheRunWhereItWas()
 	{
 		Scene.ToRunPastTutorial();
+		Host.Run(1f);    // past the end of the tutorial's road
 		PlayerAttribute a = Player.self.attribute;
 		int coins = a.CurCoin;
 		float distance = a.CurDistance;
@@ -152,6 +153,27 @@ public class EndOfRunTests
 		Assert.Equal(palace.mission.mission_desc + palace.mission.mission_value, rows.FindChild("LASTMISSION" + last + "/toolsbox/Label").GetComponent<UILabel>().text);
 		Assert.Equal("huizhang", rows.FindChild("LASTMISSION" + last + "/toolsbox/stateicon/Sprite").GetComponent<UISprite>().spriteName);
 		Assert.True(rows.FindChild("LASTMISSION" + last).gameObject.activeSelf);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void TheForestsKillTaskIsMetBySlashingAlongAndPaysItsReward()
+	{
+		Scene.ToRunPastTutorial();
+		// The forest's entry road after the tutorial (scene7_norma0) gives a kill task five seconds on: the forest's three
+		// roads with a wolf in the lane and a ghost and a tree monster beside it hold enough for any of them.
+		Scene.RunUntil(() => UIReadData.gameMissionsList.Count == 2 ? UIReadData.gameMissionsList : null, 10f);
+		UIGameMisson_State task = UIReadData.gameMissionsList["2"];
+		Assert.InRange(task.mission.mission_Type, 1, 4);
+		int paid = 0;
+		for (int i = 0; i < 80 && !task.isComplete; i++)
+		{
+			int coins = Player.self.attribute.CurCoin;
+			Host.Type("slash");
+			paid = Player.self.attribute.CurCoin - coins;
+		}
+		Assert.True(task.isComplete);
+		Assert.True(paid >= task.mission.mission_Rewards);
 		Assert.Empty(Engine.exceptions);
 	}
 

@@ -28,31 +28,37 @@ public class FightTests
 		return em.enemy.normalActiveCollider.GetComponentInChildren<Collider>();
 	}
 
+	// On a forest road the wolf stands in the hero's lane and, further on, a stone ghost and a tree monster one each side.
 	[Fact]
-	public void ASlashKillsAnEnemyCountsItDropsCoinsAndFillsMp()
+	public void ASlashAcrossTheRoadKillsTheWolfAndTheTwoBesideCountsEachKindDropsCoinsAndFillsMp()
 	{
 		Scene.ToRun();
 		UIGameRun hud = Scene.Panel<UIGameRun>("GameRunPanel");
-		EnemyManager enemy = Scene.RunUntil(() => LiveEnemy(), 20f);
+		EnemyManager enemy = Scene.RunUntil(() => LiveEnemy(), 40f);
 		Assert.Equal(1f, enemy.enemy.blood.bar.localScale.x);
+		List<EnemyManager> road = new List<EnemyManager>(enemy.transform.parent.GetComponentsInChildren<EnemyManager>());
+		Assert.Equal(new[] { "yelang", "shigui", "shuguai" }, road.ConvertAll(em => em.enemy.tag));
 
-		Scene.RunUntil(() => enemy.transform.position.z < Player.self.transform.position.z + 40f, 20f);
+		Scene.RunUntil(() => enemy.transform.position.z < Player.self.transform.position.z + 40f, 40f);
 		Host.Slash(0f, Screen.width, Host.slashHeight);    // the start's word `slash` before it waits
-		Assert.True(enemy.CheckDead());
+		Assert.All(road, em => Assert.True(em.CheckDead()));
 		Assert.Equal(0f, enemy.enemy.blood.bar.localScale.x);
-		Assert.Equal("1", hud.KillEnemyNum.text);
-		Assert.Equal(1, Player.self.attribute.WolfCount);
-		Assert.Equal(1, Player.self.attribute.ComboCount);
-		Assert.Equal("7/100", hud.MP.transform.FindChild("Label").GetComponent<UILabel>().text);
+		Assert.Equal("3", hud.KillEnemyNum.text);
+		PlayerAttribute a = Player.self.attribute;
+		Assert.Equal(new[] { 1, 1, 1 }, new[] { a.WolfCount, a.ShiguiCount, a.ShuguaiCount });
+		Assert.Equal(3, a.ComboCount);
+		Assert.Equal("21/100", hud.MP.transform.FindChild("Label").GetComponent<UILabel>().text);
 		List<Item01Trigger> drops = new List<Item01Trigger>();
 		foreach (Item01Trigger coin in UnityEngine.Object.FindObjectsOfType(typeof(Item01Trigger)))
-			if (Vector3.Distance(coin.transform.position, enemy.transform.position) < 10f) drops.Add(coin);
-		Assert.InRange(drops.Count, 1, 3);
+			if (road.Exists(em => Vector3.Distance(coin.transform.position, em.transform.position) < 10f)) drops.Add(coin);
+		Assert.InRange(drops.Count, 3, 9);
 
-		int coins = Player.self.attribute.CurCoin;
+		// The hero runs on over the wolf's.
+		List<Item01Trigger> wolfs = drops.FindAll(d => Vector3.Distance(d.transform.position, enemy.transform.position) < 10f);
+		int coins = a.CurCoin;
 		Host.Run(2f);
-		Assert.All(drops, d => Assert.False(d.gameObject.activeSelf));
-		Assert.True(Player.self.attribute.CurCoin >= coins + drops.Count);
+		Assert.All(wolfs, d => Assert.False(d.gameObject.activeSelf));
+		Assert.True(a.CurCoin >= coins + wolfs.Count);
 		Assert.Empty(Engine.exceptions);
 	}
 
@@ -61,19 +67,20 @@ public class FightTests
 	{
 		Scene.ToRun();
 		UIGameTools tools = Scene.Panel<UIGameTools>("GameRunPanel");
-		EnemyManager first = Scene.RunUntil(() => LiveEnemy(), 20f);
+		EnemyManager first = Scene.RunUntil(() => LiveEnemy(), 40f);
 		// The hero runs into the first one: the auto attack kills it, without experience.
-		Scene.RunUntil(() => first.CheckDead() ? first : null, 20f);
+		Scene.RunUntil(() => first.CheckDead() ? first : null, 40f);
 		Assert.Equal(1, Player.self.attribute.KillEnemysCount);
 		Assert.Equal(0f, UIGameRun.instance.MP.value);
 
 		EnemyManager a = Scene.RunUntil(() => LiveEnemy(first) != null && LiveEnemy(LiveEnemy(first)) != null ? LiveEnemy(first) : null, 40f);
 		EnemyManager b = LiveEnemy(a);
+		// The two further on, one each side of the lane, while the first one's kill still counts for the combo.
 		Slash(Hit(a));
-		Slash(Hit(b), 4f);    // over the top of the first one, whose body still stands
+		Slash(Hit(b), 4f);
 		Assert.True(b.CheckDead());
-		Assert.Equal(2, Player.self.attribute.ComboCount);
-		Assert.Equal(2, Player.self.attribute.MaxComboCount);
+		Assert.Equal(3, Player.self.attribute.ComboCount);
+		Assert.Equal(3, Player.self.attribute.MaxComboCount);
 		Host.Run(0.1f);
 		Assert.True(tools.combo.activeSelf);
 		Host.Run(tools.getComboShowTime() + 0.5f);
@@ -128,7 +135,7 @@ public class FightTests
 		Scene.RunUntil(() => Player.self.stopRunInSuperSkill ? null : enemy, 5f);
 		Assert.True(enemy.CheckDead());
 		Host.Run(0.5f);
-		Assert.Equal("1", UIGameRun.instance.KillEnemyNum.text);
+		Assert.Equal("3", UIGameRun.instance.KillEnemyNum.text);    // and the two beside it
 		Assert.True(Scene.Panel<UI_yijibiSha>("GameRunPanel").YiJiBiSha.transform.FindChild("Sha").gameObject.activeSelf);
 		Assert.Empty(Engine.exceptions);
 	}

@@ -133,9 +133,11 @@ public class HeroTests
 	}
 
 	[Fact]
-	public void AStoryTriggerShowsItsBannerOnTheHudAndTheTeamRunsAlong()
+	public void AStoryTriggerShowsItsBannerOnTheHudWithItsVoiceAndTheTeamRunsAlong()
 	{
-		Scene.ToRun();
+		Scene.ToMenu();
+		Host.Type("music start");
+		Host.Type("play 3");
 		UIgameEffect hud = Scene.Panel<UIgameEffect>("GameRunPanel");
 		// The snowfield's entry road (scene_to4) holds story 0, one step, the mid-lane melee; then the team's trigger,
 		// which the snowfield asked for (ShowTeamTutorial).
@@ -143,6 +145,8 @@ public class HeroTests
 		Assert.True(hud.xialaKuang.gameObject.activeSelf);
 		Assert.Equal(UIconfig.Xiala_ZiTips[6], hud.xialaKuang.text);
 		Assert.Equal(UIconfig.JuQingTxt[6, 0] + "\n" + UIconfig.JuQingTxt[6, 1], hud.juqing.text);
+		Assert.True(MusicManager.self.audio.isPlaying);
+		Assert.Equal("story6", MusicManager.self.audio.clip.name);
 
 		Scene.RunUntil(() => RoadManager.self.ShowTeamTutorial ? null : road, 5f);
 		Transform[] heroes = System.Array.FindAll(Player.self.rolesTrans, h => h.gameObject.activeSelf && h.parent == null);

@@ -1,7 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// The main menu and what it opens: the about and help screens and the music switch; the daily flags drawn at start.
+// The main menu and what it opens: the about and help screens and the music switch; the day's missions drawn and shown
+// at the start.
 public class MenuTests
 {
 	[Fact]
@@ -72,7 +73,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void TheFirstStartOfADayDrawsThreeDailyMissionsAndSetsTheVipFlag()
+	public void TheFirstStartOfADayDrawsThreeDailyMissionsShowsThemOnceAndSetsTheVipFlag()
 	{
 		Scene.ToMenu();
 		DailyOnLine daily = DailyOnLine.self;
@@ -82,6 +83,17 @@ public class MenuTests
 		Assert.All(missions, m => Assert.InRange(m, 2, 30));
 		Assert.Equal(3, new System.Collections.Generic.HashSet<int>(missions).Count);
 		Assert.Equal(1, DailyVip.self.FirstPlayToday);
+
+		// Over the menu, the three missions' treasures, none done yet, for three seconds from the start; not again in the run.
+		DailyMissionPanel panel = DailyMissionPanel.self;
+		Assert.True(panel.dialog.activeSelf);
+		Assert.Equal(System.Array.ConvertAll(missions, m => "treasures" + m.ToString("D2")), System.Array.ConvertAll(panel.treasureSprites, t => t.spriteName));
+		Assert.All(panel.completeSprites, c => Assert.False(c.activeSelf));
+		Host.Run(1.5f);
+		Assert.False(panel.dialog.activeSelf);
+		Host.Type("start");
+		Host.Type("play 3");
+		Assert.False(panel.dialog.activeSelf);
 		Assert.Empty(Engine.exceptions);
 	}
 }

@@ -46,6 +46,45 @@ public class RunTests
 		Assert.Empty(Engine.exceptions);
 	}
 
+	[Fact]
+	public void TheOneHitKillSweepingOverATrapInAnotherLaneLeavesTheHerosHpAlone()
+	{
+		Scene.ToRunPastTutorial();
+		RoadManager.self.levelChangeCount = 30;
+		// The trap's block stands in the left lane a few metres ahead, past the shield on the road; the hero runs in the
+		// middle lane.
+		Transform block = Scene.RunUntil(() => {
+			foreach (Transform t in GameControl.items.transform)
+			{
+				if (t.name != "trap01" || !t.gameObject.activeSelf) continue;
+				float ahead = t.FindChild("block").position.z - Player.self.transform.position.z;
+				if (ahead > 4f && ahead < 12f) return t.FindChild("block");
+			}
+			return null;
+		}, 30f);
+		int hp = Player.self.attribute.CurHp;
+		Host.Type("OnClickTools_YiJiBiSha");
+		Scene.RunUntil(() => Player.self.transform.position.z > block.position.z + 10f, 10f);
+		Assert.True(Player.self.transform.position.z > block.position.z + 10f);
+		Assert.Equal(hp, Player.self.attribute.CurHp);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	// A snowfield after the team has joined keeps the palace's scroll marks, so any of its roads can be a scroll section,
+	// the trap road among them: it drops the task's scroll.
+	[Fact]
+	public void AScrollSectionOnTheTrapRoadDropsTheTasksScroll()
+	{
+		Scene.ToRun();
+		GameObject road = ObjectPool.self.getObject("scene7_norma1");
+		road.SetActive(true);
+		MapManager.self.ResetEnemyInRoadObject(road, new NewRoadInfo { Tag = "scene7_norma1", IsScrollLevel = true });
+		Transform drop = road.GetComponentInChildren<ItemListener>().transform.GetChild(0);
+		Assert.Equal(1, drop.childCount);
+		Assert.StartsWith("Scroll", drop.GetChild(0).name);
+		Assert.Empty(Engine.exceptions);
+	}
+
 	static GameObject Active(Transform parent, string name)
 	{
 		foreach (Transform t in parent)
@@ -99,26 +138,35 @@ public class RunTests
 	}
 
 	[Fact]
-	public void TutorialRunShowsItsTipOnlyWhileRunningAndEndsForGood()
+	public void TutorialRunShowsItsFourTipsOnlyWhileRunningEachGoneWithItsMoveAndEndsForGood()
 	{
 		Scene.ToRun();
 		Assert.True(RoadManager.self.GetCurrentRoadConfi().IsTutorialRoad());
 		Assert.True(RoadManager.self.isPlayerProtect);
-		GameObject tip = Scene.Panel<UIGameTools>("GameRunPanel").tips[0].gameObject;
-		Scene.RunUntil(() => tip.activeSelf, 15f);
-		Assert.Equal(0, LTUIInterface.instance.getTipsShowIndex());
-
-		Scene.Press(KeyCode.Escape);
-		Engine.Frame();
-		Assert.False(tip.activeSelf);
-		Scene.Press(KeyCode.Escape);
-		Host.Run(0.5f);
-		Assert.True(tip.activeSelf);
-
-		Scene.Press(KeyCode.W);
-		Engine.Frame();
-		Assert.False(tip.activeSelf);
-		Assert.Equal(-1, LTUIInterface.instance.getTipsShowIndex());
+		// The tutorial's road asks in turn for left, right, up (jump) and down (slide): tips 2, 3, 0 and 1.
+		TweenPosition[] tips = Scene.Panel<UIGameTools>("GameRunPanel").tips;
+		int[] asked = { 2, 3, 0, 1 };
+		KeyCode[] moves = { KeyCode.A, KeyCode.D, KeyCode.W, KeyCode.S };
+		for (int i = 0; i < asked.Length; i++)
+		{
+			GameObject tip = tips[asked[i]].gameObject;
+			Scene.RunUntil(() => tip.activeSelf, 15f);
+			Assert.Equal(asked[i], LTUIInterface.instance.getTipsShowIndex());
+			if (i == 0)
+			{
+				Scene.Press(KeyCode.Escape);
+				Engine.Frame();
+				Assert.False(tip.activeSelf);
+				Scene.Press(KeyCode.Escape);
+				Host.Run(0.5f);
+				Assert.True(tip.activeSelf);
+			}
+			Scene.Press(moves[i]);
+			Engine.Frame();
+			Assert.False(tip.activeSelf);
+			Assert.Equal(-1, LTUIInterface.instance.getTipsShowIndex());
+		}
+		Assert.Equal(1, Player.self.roadIndex);
 
 		Player.self.attribute.CurHp = 1;
 		Scene.RunUntil(() => !RoadManager.self.IsTutorial, 10f);

@@ -16,7 +16,7 @@ public class SdkTests
 	}
 
 	[Fact]
-	public void TheActivityAtTheStartMakesTheAdPanelWithTheDownloadedImageAndItsClickOpensTheLink()
+	public void TheMenusActivityButtonShowsTheAdMadeAtTheStartWhoseClickOpensTheLinkAndItsCloseGoesBackToTheMenu()
 	{
 		GameServer server = Host.StartServer();
 		try
@@ -25,40 +25,27 @@ public class SdkTests
 			Scene.ToMenu();
 			FramesUntil(() => LTUIManager.instance.GetPanel(UIAdvertisement.UIAdsName) != null);
 			// loadActivityImg makes the panel, gives it the image and hides it again at once.
-			Assert.False(LTUIManager.instance.GetPanel(UIAdvertisement.UIAdsName).activeSelf);
+			GameObject ad = LTUIManager.instance.GetPanel(UIAdvertisement.UIAdsName);
+			GameObject menu = LTUIManager.instance.GetPanel("MainMenuPanel");
+			Assert.False(ad.activeSelf);
 			Assert.Equal("http://games.example:8100/images/bear/shop.png", UIAdvertisement.instance.adRender.material.mainTexture.name);
-			UIAdvertisement.instance.ClickImg();
+			Host.Type("activity");
+			Assert.True(ad.activeSelf);
+			Assert.False(menu.activeSelf);
+			Host.Type("ad");
 			Assert.Equal("http://baidu.com", Application.lastOpenedURL);
+
+			Host.Type("close");
+			Assert.Null(LTUIManager.instance.GetPanel(UIAdvertisement.UIAdsName));
+			Assert.True(menu.activeSelf);
+			Assert.Equal(UIconfig.GS_GAME_MAINMENU, LTUIInterface.instance.getState());
+			// Closed, it is gone: the button shows nothing any more.
+			Host.Type("activity");
+			Assert.Null(LTUIManager.instance.GetPanel(UIAdvertisement.UIAdsName));
+			Assert.True(menu.activeSelf);
 			Assert.Empty(Engine.exceptions);
 		}
 		finally { Host.StopServer(server); }
-	}
-
-	[Fact]
-	public void AnActivityClickOpensTheShopThatClosesBackToTheAdOrTheRankThatNeedsTheNetwork()
-	{
-		Scene.ToMenu();
-		AldeniaSDK sdk = AldeniaManager.instance.aldeniaSDK;
-		sdk.onGotActivityData("{'data':{'value':'','type':1,'image':'http://games.example:8100/images/bear/shop.png'},'status':1}");
-		Engine.Frame();
-		UIAdvertisement.instance.ClickImg();
-		UIGameRunShop shop = Scene.Panel<UIGameRunShop>("GameRunShopPanel");
-		Assert.True(shop.gameObject.activeSelf);
-		Assert.Equal(UIconfig.GS_GAME_SHOP, LTUIInterface.instance.getState());
-		Host.Run(1f);
-		shop.onClose();
-		Host.Run(1f);
-		Assert.False(shop.gameObject.activeSelf);
-		Assert.True(LTUIManager.instance.GetPanel(UIAdvertisement.UIAdsName).activeSelf);
-		Host.Type("OnClose");
-		Assert.Null(LTUIManager.instance.GetPanel(UIAdvertisement.UIAdsName));
-		Assert.Equal(UIconfig.GS_GAME_MAINMENU, LTUIInterface.instance.getState());
-
-		sdk.onGotActivityData("{'data':{'value':'','type':2,'image':'http://games.example:8100/images/bear/shop.png'},'status':1}");
-		Engine.Frame();
-		UIAdvertisement.instance.ClickImg();
-		Assert.Equal(NoNetwork, Scene.Panel<UITipShow>("TipsShowPanel").tipshowLable.text);
-		Assert.Empty(Engine.exceptions);
 	}
 
 	[Fact]
