@@ -121,7 +121,8 @@ public static class Host
 			if (match == 0 || b.collider != null && !b.collider.enabled) continue;
 			Transform panel = b.transform;
 			while (panel.parent != LTUIManager.instance.transform) panel = panel.parent;
-			int depth = panel.GetComponent<UIPanel>() != null ? panel.GetComponent<UIPanel>().depth : 0;
+			UIPanel shown = panel.GetComponent<UIPanel>();
+			int depth = shown != null ? shown.depth : 0;
 			if (best != null && (depth < bestDepth || depth == bestDepth && match <= bestMatch)) continue;
 			best = b;
 			bestDepth = depth;
