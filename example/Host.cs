@@ -87,7 +87,7 @@ public static class Host
 		}
 	}
 
-	// The height of a slash on the screen, as a share of its height: where an enemy stands some 15 to 60 units ahead.
+	// The height of a slash on the screen, as a share of its height: it meets an enemy's body up to some 130 units ahead.
 	public const float slashHeight = 0.56f;
 
 	// A finger slide, as a device reports it: down at one end, moved along a line 40 pixels a frame, lifted at the

@@ -1,8 +1,10 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// Forest boss, sibling of StoneBoss: shown by EnterBossTrigger once the opening has played, it
-/// stands while the player, held in place, slashes it (Scoll) until its hit points run out.
+/// stands while the player, held in place, slashes it (Scoll) until its hit points run out, and
+/// sends a small stone ghost (SmallEnemy) at him every smallEnemyInterval seconds.
 /// </summary>
 public class TreeBoss : MonoBehaviour
 {
@@ -14,8 +16,12 @@ public class TreeBoss : MonoBehaviour
     public enemyBloodPlane blood;
     public BossLevel[] bossLevel;
     public float warnTime;
+    public float smallEnemyInterval;
 
+    // The ghosts sent, dead or alive, until ClearEnemy hands them back to the pool.
+    static List<GameObject> smallEnemys = new List<GameObject>();
     int hitPoint;
+    float curSmallEnemyTime;
     float curWarnTime;
     bool isDeadDelay;
     float curDeadTime;
@@ -70,7 +76,27 @@ public class TreeBoss : MonoBehaviour
             {
                 PlayStand();
             }
+            curSmallEnemyTime += Time.deltaTime;
+            if (curSmallEnemyTime >= smallEnemyInterval)
+            {
+                curSmallEnemyTime = 0f;
+                CreateSmallEnemy();
+            }
         }
+    }
+
+    /// <summary>
+    /// A ghost from the pool starts at the boss and runs at the player. It is a child of the boss,
+    /// so it goes when the dead boss hides or its road goes back to the pool.
+    /// </summary>
+    void CreateSmallEnemy()
+    {
+        GameObject smallEnemy = ObjectPool.self.getObject("smallshigui");
+        smallEnemy.transform.parent = transform;
+        smallEnemy.transform.position = transform.position;
+        smallEnemy.SetActive(true);
+        smallEnemy.GetComponent<SmallEnemy>().OnStart(false);
+        smallEnemys.Add(smallEnemy);
     }
 
     void OnEnable()
@@ -101,6 +127,8 @@ public class TreeBoss : MonoBehaviour
         blood.Reset(curBossLevel.hitPoint, curBossLevel.level);
         hitPoint = curBossLevel.hitPoint;
         curWarnTime = 0f;
+        curSmallEnemyTime = 0f;
+        ClearEnemy();
         isDeadDelay = false;
         PlayStand();
         ShowBlood(false);
@@ -148,11 +176,19 @@ public class TreeBoss : MonoBehaviour
     }
 
     /// <summary>
-    /// Called on every revive. The tree boss sends out no enemies of its own, so there is
-    /// nothing of it to clear.
+    /// Called on every revive, and for a new fight: the ghosts sent go back to the pool (those of a
+    /// scene since unloaded are gone already).
     /// </summary>
     public static void ClearEnemy()
     {
+        for (int i = 0; i < smallEnemys.Count; i++)
+        {
+            if (smallEnemys[i] != null)
+            {
+                ObjectPool.self.addObject(smallEnemys[i]);
+            }
+        }
+        smallEnemys.Clear();
     }
 
     void PlayStand()

@@ -46,14 +46,15 @@ public class BossTests
 		return a.GreenStoneCount + a.BlueStoneCount + a.YellowStoneCount;
 	}
 
-	// Twenty slashes of one hit point each, the bar following; the death drops a rune, the run goes on, the hero picks it up.
+	// Slashes of one hit point each (of twenty), the bar following; the death drops a rune, the run goes on, the hero picks it up.
 	static void SlashToDeathThenPickUpTheRune(Collider hit, enemyBlood blood, Func<bool> dead, GameObject boss, float z)
 	{
 		int bosses = Player.self.attribute.KillBossCount;
+		int left = (int)blood.curValue;
 		FightTests.Slash(hit);
-		Assert.Equal(19f, blood.curValue);
-		Assert.Equal(0.95f, blood.bar.localScale.x, 3);
-		for (int i = 0; i < 18; i++) FightTests.Slash(hit);
+		Assert.Equal(left - 1f, blood.curValue);
+		Assert.Equal((left - 1) / 20f, blood.bar.localScale.x, 3);
+		for (int i = 0; i < left - 2; i++) FightTests.Slash(hit);
 		Assert.False(dead());
 		Assert.Equal(z, Player.self.transform.position.z);
 		FightTests.Slash(hit);
@@ -109,8 +110,13 @@ public class BossTests
 		Assert.Empty(Engine.exceptions);
 	}
 
+	static SmallEnemy Ghost()
+	{
+		return Scene.RunUntil(() => (SmallEnemy)UnityEngine.Object.FindObjectOfType(typeof(SmallEnemy)), 10f);
+	}
+
 	[Fact]
-	public void TheTreeBossStopsTheRunTakesSlashesToItsHpBarAndDiesDroppingARune()
+	public void TheTreeBossStopsTheRunSendsAGhostThatStrikesTheHeroTakesSlashesToItsHpBarAndDiesDroppingARune()
 	{
 		TreeBoss boss = ToTreeBoss();
 		Assert.True(Player.self.stopRunInBossLevel);
@@ -118,19 +124,45 @@ public class BossTests
 		float z = Player.self.transform.position.z;
 		Assert.True(boss.blood.gameObject.activeSelf);
 
+		// A stone ghost comes from the boss to stand 40 ahead of the hero, strikes him, and falls to two slashes.
+		SmallEnemy ghost = Ghost();
+		Scene.RunUntil(() => Player.self.attribute.CurHp < 200 ? ghost : null, 10f);
+		Assert.InRange(Player.self.attribute.CurHp, 1, 199);
+		Assert.InRange(ghost.transform.position.z - z, 40f, 41f);
+		Collider hit = ghost.normalAttack.GetComponentInChildren<Collider>();
+		FightTests.Slash(hit);
+		Assert.True(ghost.normalAttack.activeSelf);
+		FightTests.Slash(hit);
+		Assert.False(ghost.normalAttack.activeSelf);
+		Host.Run(1.5f);
+		Assert.False(ghost.gameObject.activeSelf);
+
 		SlashToDeathThenPickUpTheRune(boss.transform.FindChild("model/hit").collider, boss.blood, boss.CheckDead, boss.gameObject, z);
 	}
 
 	[Fact]
-	public void TheOneHitKillToolKillsTheTreeBoss()
+	public void TheOneHitKillToolKillsTheTreeBossAndItsGhost()
 	{
 		TreeBoss boss = ToTreeBoss();
+		SmallEnemy ghost = Ghost();
 		Host.Run(1f);
 		Host.Type("OnClickTools_YiJiBiSha");
 		Scene.RunUntil(() => boss.CheckDead() ? boss : null, 5f);
 		Assert.True(boss.CheckDead());
+		Assert.False(ghost.normalAttack.activeSelf);    // its ghost too, through the trigger on it
 		Assert.Equal(1, Player.self.attribute.KillBossCount);
 		Assert.True(Player.self.bossStone.activeSelf);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void TheOneHitKillToolKillsTheReverseEnemy()
+	{
+		ReverseEnemy enemy = ToReverseEnemy();
+		LTUIInterface.instance.AddPlayerCurrency(UICurrencyType.Tools5_YijiBisha, 1);    // one bought in the tools shop
+		Host.Type("OnClickTools_YiJiBiSha");
+		Scene.RunUntil(() => enemy.CheckDead() ? enemy : null, 5f);
+		Assert.True(enemy.CheckDead());
 		Assert.Empty(Engine.exceptions);
 	}
 
