@@ -129,9 +129,9 @@ public class AldeniaSDK : MonoBehaviour {
                 showResurrectCloseBtn = false;
             }
         }
-        catch (System.Exception)
+        catch (System.Exception e)
         {
-
+            Debug.Log("onGotPackageListData failed:" + e.Message);
         }
     }
 
@@ -170,7 +170,10 @@ public class AldeniaSDK : MonoBehaviour {
 
             return;
         }
-        mJavaClass.CallStatic("openCenter", key, getParamJson());
+        if (mJavaClass != null)
+        {
+            mJavaClass.CallStatic("openCenter", key, getParamJson());
+        }
     }
     /// <summary>
     /// //客服中心
@@ -274,7 +277,7 @@ public class AldeniaSDK : MonoBehaviour {
 
     public string getIs360Channel()
     {
-        string chanelId = mJavaClass.CallStatic<string>("getChannelId");
+        string chanelId = getChannelID();
 
         Debug.Log("getIs360Channel:" + chanelId);
         if (chanelId == "0000354")
@@ -342,7 +345,7 @@ public class AldeniaSDK : MonoBehaviour {
     public void getActivity()
     {
         string jsonString = string.Empty;
-        if (Application.platform == RuntimePlatform.WindowsEditor)
+        if (Application.platform != RuntimePlatform.Android)
         {
             onGotActivityData(activityStr_editor);
         }
@@ -381,7 +384,7 @@ public class AldeniaSDK : MonoBehaviour {
             }
         }
 
-        if (activity.data.image.Length > 0)
+        if (activity.data != null && activity.data.image.Length > 0)
         {
             StartCoroutine(loadActivityImg(activity.data.image));
         }
@@ -408,9 +411,9 @@ public class AldeniaSDK : MonoBehaviour {
             LTUIManager.instance.ShowPanel("GameRunShopPanel", 1000);
 
             UIGameRunShop gRunShop = LTUIManager.instance.GetPanel("GameRunShopPanel").GetComponent<UIGameRunShop>() as UIGameRunShop;
-            gRunShop.comefromWhere = "AdsPanel";
             if (gRunShop != null)
             {
+                gRunShop.comefromWhere = "AdsPanel";
                 TweenPosition tp = gRunShop.tp;
                 tp.PlayForward();
             }

@@ -1511,8 +1511,7 @@ public class LTUIInterface : MonoBehaviour {
     // 获得玩家的金币
     public int getHeroCoins()
     {
-        // The key is checked here without MD5Code.Encode, unlike every other currency key.
-        if (!PlayerPrefs.HasKey("CurrencyCoin"))
+        if (!PlayerPrefs.HasKey(MD5Code.Encode("Currency" + UICurrencyType.Coin)))
         {
             AddPlayerCurrency(UICurrencyType.Coin, 1000);
         }
@@ -2050,7 +2049,7 @@ public class LTUIInterface : MonoBehaviour {
         {
             if (roleID == i)
             {
-                PlayerPrefs.SetString(MD5Code.Encode("heroMaxHp_" + i), MD5Code.Encode("" + curMaxHPValue[i]));
+                PlayerPrefs.SetString(MD5Code.Encode("heroMaxHp_" + i + "_" + getHeroLevel(i)), MD5Code.Encode("" + curMaxHPValue[i]));
                 break;
             }
         }
@@ -2148,7 +2147,7 @@ public class LTUIInterface : MonoBehaviour {
             int charactertype = (int)skilltype - 1;
             if (skilltype.Equals(UISkillType.Specific_1) || skilltype.Equals(UISkillType.Specific_2))
             {
-                skillLevel = getHeroSkillLevel(roleID, charactertype);
+                skillLevel = getHeroSkillLevel(roleID, skillIndex);
             }
             skillAttack = getRoleAttack(roleID, roleLevel) + UIconfig.skillupdateAttack[roleID, charactertype, skillLevel];
         }

@@ -64,7 +64,7 @@ public class LogSender : MonoBehaviour
                          ",\"distance\":\"" + distance + "\"" +
                          ",\"deadRoadName\":\"" + deadRoadName + "\"" +
                          ",\"revieveCount\":\"" + revieveCount + "\"" +
-                         ",\"itemCosts\":\"" + JsonMapper.ToJson(itemCosts) + "\"" +
+                         ",\"itemCosts\":" + JsonMapper.ToJson(itemCosts) +
                          ",\"device\":\"" + SystemInfo.deviceModel.ToString() + "\"" +
                          ",\"diamondNum\":\"" + LTUIInterface.instance.GetPlayerCurrency(UICurrencyType.Diamond)
                          + "\"}";
@@ -156,7 +156,7 @@ public class LogSender : MonoBehaviour
     public void sendTaskLog(int taskId)
     {
         if (!IsHaveInternet) return;
-        int curLogId = 4;
+        int curLogId = 5;
         if (logsFlag != null && logsFlag[curLogId - 1] != 1) return;
         string taskLog = "{\"logid\":\"" + curLogId + "\"" +
                                 ",\"taskId\":\"" + taskId + "\"}";

@@ -30,10 +30,12 @@ public class MissionItem
 		get{return int.Parse(MD5Code.Decode (PlayerPrefs.GetString (MD5Code.Encode (id + "_cur_progress"), MD5Code.Encode ("0"))));}
 		set{ 
 			PlayerPrefs.SetString (MD5Code.Encode(id + "_cur_progress"), MD5Code.Encode(""+value)); 
-			// Rewards are granted only when the value lands exactly on progress, so jumping past
-			// it or setting it again to the same value changes the count.
-			if(value == progress)
+			// Rewards are granted once, when the value first lands exactly on progress, so jumping
+			// past it changes the count.
+			if(value == progress && Completed != 1) {
+				SetCompleteById(id);
 				MissionComplete();
+			}
 		}
 	}
 
