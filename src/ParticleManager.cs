@@ -21,7 +21,7 @@ public class ParticleManager : MonoBehaviour
     {
         if (gameObject == null)
             return null;
-        return gameObject.GetComponentsInChildren<ParticleSystem> ();
+        return gameObject.GetComponentsInChildren<ParticleSystem> (true);
     }
 
     public void Play (ParticleSystem[] particles, bool loop = false)

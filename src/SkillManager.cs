@@ -205,7 +205,7 @@ public class SkillManager{
 		//释放公共技能
 	public bool CommonSkillEvent(CommonSkill common, float value){
 		// Blood skips the CanPlaySkill gate, so it can start while another skill runs. It then
-		// replaces curSkill, and the running skill's close branch is never reached.
+		// replaces curSkill, so the running skill is closed first.
 		if(!CanPlaySkill() && common != CommonSkill.COMMON_SKILL_BLOOD)
 			return false;
 		
@@ -215,6 +215,8 @@ public class SkillManager{
 		if(player.commonSkill.Length <= index)
 			return false;
 		
+		if(playSkill)
+			CloseSkillEvent();
 		commonType = common;
 
 		skillValue = value;
@@ -325,10 +327,10 @@ public class SkillManager{
 		playSkill = false;		
 		isChangeAnimation = false;  
 	
-		// Only one object is hidden: the effect if it is active, otherwise the model.
+		// The effect and the model are each hidden if active.
 		if(curSkill != null && curSkill.effect != null && curSkill.effect.activeSelf)
 			curSkill.effect.SetActive(false);
-		else if(curSkill != null && curSkill.model != null && curSkill.model.activeSelf)
+		if(curSkill != null && curSkill.model != null && curSkill.model.activeSelf)
 			curSkill.model.SetActive(false);
 
 	}
@@ -421,9 +423,8 @@ public class SkillManager{
 			modelControl.StopSkillSound();
 			curSkillAniIndex ++;
 			skillTime = 0f;
-			// Reading skillName[2] means whirlwind configs need three animation names when they
-			// reach this phase.
-			skillTotalTime = modelControl.ani[curSkill.skillName[curSkillAniIndex]].length;
+			// skillName[2] is the wind-down clip; a config without it closes at once.
+			skillTotalTime = curSkill.skillName.Length > curSkillAniIndex ? modelControl.ani[curSkill.skillName[curSkillAniIndex]].length : 0f;
 		}else if(curSkillAniIndex == 2 && skillTime >= skillTotalTime){
 			CloseSkillEvent();
 			modelControl.GetParticleManager().StopWeapon();

@@ -139,4 +139,26 @@ public class FightTests
 		Assert.True(Scene.Panel<UI_yijibiSha>("GameRunPanel").YiJiBiSha.transform.FindChild("Sha").gameObject.activeSelf);
 		Assert.Empty(Engine.exceptions);
 	}
+
+	// The hero's whirlwind from the game's test key, configured with a single clip and a weapon that starts put away.
+	[Fact]
+	public void TheWhirlwindWithOneClipLoopsTheWeaponsParticlesAndEnds()
+	{
+		Scene.ToRun();
+		ParticleManager pm = Player.self.modelControl.GetParticleManager();
+		pm.weapon = new GameObject("weapon");
+		ParticleSystem trail = new GameObject("trail").AddComponent<ParticleSystem>();
+		trail.playOnAwake = trail.loop = false;
+		trail.transform.parent = pm.weapon.transform;
+		pm.weapon.SetActive(false);
+		Player.self.modelControl.characterSkill[0].skillName = new[] { "skill1" };
+		Host.Type("Alpha1");
+		Assert.True(Player.self.skillManager.CheckCharacterSkill(SkillManager.CharacterSkill.CHARACTER_SKILL_WHIRLWIND));
+		Assert.True(pm.weapon.activeSelf);
+		Assert.True(trail.isPlaying && trail.loop);
+		Host.Run(10f);
+		Assert.False(Player.self.skillManager.playSkill);
+		Assert.False(pm.weapon.activeSelf);
+		Assert.Empty(Engine.exceptions);
+	}
 }

@@ -144,4 +144,37 @@ public class SkillTests
 		Assert.False(Scoll.isGameTouchClosed);
 		Assert.Empty(Engine.exceptions);
 	}
+
+	// Nature's help, the third hero's second skill, may start while another skill runs.
+	[Fact]
+	public void NaturesHelpDuringTheSnowBallEndsTheBallAndGivesTheHeroBack()
+	{
+		RunWith(2, UISkillType.Specific_1, UISkillType.Specific_2);
+		Player.self.OnHurt(100);
+		FillMp();
+		Host.Type("onClickItemTool1");
+		FillMp();
+		Host.Type("onClickItemTool2");
+		Assert.Equal(Player.self.attribute.MaxHp, Player.self.attribute.CurHp);
+		Assert.False(Player.self.modelControl.characterSkill[0].model.activeSelf);
+		Assert.True(Player.self.modelControl.ani.gameObject.activeSelf);
+		Assert.False(Scoll.isGameTouchClosed);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void ASkillWithAModelAndAnEffectHidesBothWhenItEnds()
+	{
+		RunWith(2);
+		SkillInfo skill = Player.self.modelControl.characterSkill[0];
+		skill.effect = new GameObject("trail");
+		skill.effect.SetActive(false);
+		Host.Type("Alpha1");
+		Assert.True(skill.model.activeSelf && skill.effect.activeSelf);
+		Host.Run(6f);
+		Assert.False(Player.self.skillManager.playSkill);
+		Assert.False(skill.model.activeSelf);
+		Assert.False(skill.effect.activeSelf);
+		Assert.Empty(Engine.exceptions);
+	}
 }
