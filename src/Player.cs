@@ -1137,7 +1137,9 @@ public class Player : MonoBehaviour
                         isPlayAttack1 = !isPlayAttack1;
                     }
 
-                    attackTotalTime = modelControl.ani[isPlayAttack1 ? modelControl.attack1Name : modelControl.attack2Name].length;
+                    attackTotalTime = modelControl.ani[isEnemyRoadTouchMode && modelControl.quickAttack1Name != null && !modelControl.quickAttack1Name.Equals(string.Empty) && quickAttack
+                        ? (isPlayAttack1 ? modelControl.quickAttack1Name : modelControl.quickAttack2Name)
+                        : (isPlayAttack1 ? modelControl.attack1Name : modelControl.attack2Name)].length;
                     modelControl.StopPlay();
                     GameObject prefab = isPlayAttack1 ? modelControl.GetParticleManager().leftAttack : modelControl.GetParticleManager().rightAttack;
                     modelControl.PlayParticles(prefab, false);

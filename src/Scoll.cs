@@ -190,7 +190,7 @@ public class Scoll : MonoBehaviour
 		{
 			mouse = Input.mousePosition;
 			}
-		    // Release clears the drag state. On every other frame, button held or not, the slide
+		    // Release clears the drag state. On every other frame with the button held, the slide
 		    // logic gets the cursor position.
 		    if(Input.GetMouseButtonUp(0))
 			{
@@ -199,7 +199,7 @@ public class Scoll : MonoBehaviour
 				isFlyEnemyPressed = false;
 				isFingerExit = true;
 			}
-				else
+				else if(Input.GetMouseButton(0))
 				{
 					FingerSlideLogic(Input.mousePosition);
 			}

@@ -50,10 +50,11 @@ public class ScreenShake : MonoBehaviour {
 			}
 			else if(curUpTime < upTime){
 				curUpTime += Time.deltaTime;
-				per = downTime*offset - curUpTime*offset;
+				per = downTime*offset*(1 - curUpTime/upTime);
 			} else {
 				// Runs once both phases finish, restoring the original rect.
 				Reset();
+				return;
 			}
 			
 			cam.rect = new Rect(0,shakeDelta*per,1,1);

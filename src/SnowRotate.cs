@@ -26,9 +26,9 @@ public class SnowRotate : MonoBehaviour
     {
         //根据矩阵的x轴的圆周来计算rotateSpeed
         float r = this.GetComponent<Collider>().bounds.extents.x;
-        // Uses the collider's x extent at Awake. Example: moveSpeed 100 and r 1 give about 2865.
+        // Uses the collider's x extent at Awake. Example: moveSpeed 100 and r 1 give about 5730.
         // An r of 0 gives an infinite speed.
-        rotateSpeed = moveSpeed * 180 / (Mathf.Pow(r, 2) * Mathf.PI) / 2;
+        rotateSpeed = moveSpeed * 180 / (r * Mathf.PI);
 
         trans = transform;
         // Needs at least one child. Only the child rolls, so the root's travel direction never

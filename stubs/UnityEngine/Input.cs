@@ -16,6 +16,7 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return keysHeld.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 
+		public static bool GetMouseButton(int button) { return button >= 0 && button < 3 && mouseHeld[button]; }
 		public static bool GetMouseButtonDown(int button) { return button >= 0 && button < 3 && mouseDown[button]; }
 		public static bool GetMouseButtonUp(int button) { return button >= 0 && button < 3 && mouseUp[button]; }
 
