@@ -7,6 +7,7 @@ public class ChooseRoadTrigger : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter(){
 		autoChoose = true;
+		curSpline = null;
 		Player.self.SetChooseRoad(ChooseRoad.none);
 	}
 	

@@ -238,7 +238,7 @@ public class RoadManager : MonoBehaviour {
 				// randomRoad1 covers the first half plus one, randomRoad2 the rest, so each half
 				// gets one scroll section that is not the -1 slot.
 				int[] randomRoad1 = GameConfig.GetRandomArray(levelRoad3.Length / 2 + 1);
-				int[] randomRoad2 = GameConfig.GetRandomArray(levelRoad3.Length / 2);
+				int[] randomRoad2 = GameConfig.GetRandomArray(levelRoad3.Length - randomRoad1.Length);
 				for (int i = 0; i < randomRoad1.Length; i++) {
 					if (levelRoad3[randomRoad1[i]] != -1) {
 						scrollLevel[0] = randomRoad1[i];

@@ -85,6 +85,41 @@ public class RunTests
 		Assert.Empty(Engine.exceptions);
 	}
 
+	// A palace stage whose own roads are an odd number lays them all, each half with its scroll section.
+	[Fact]
+	public void APalaceStageOfSevenRoadsIsLaid()
+	{
+		Scene.ToRun();
+		RoadManager.self.first3 = new string[7];
+		for (int i = 0; i < 7; i++) RoadManager.self.first3[i] = "scene7_norma2";
+		RoadManager.self.roadConfig[1].roadType = RoadConfig.RoadType.Type_Road_Palace;    // the stage after the tutorial
+		Scene.RunUntil(() => RoadManager.self.m_curLevel == 3, 60f);
+		Host.Run(2f);
+		Assert.Equal(3, RoadManager.self.m_curLevel);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	// A fork: the turn pressed there takes its road on every pass, the same one as on the pass before too.
+	[Fact]
+	public void AtAForkTheTurnPressedTakesItsRoadOnEachPass()
+	{
+		Scene.ToRun();
+		GameObject fork = new GameObject("fork");
+		ChooseRoadTrigger choose = fork.AddComponent<ChooseRoadTrigger>();
+		choose.leftSpline = fork.AddComponent<SplineController>();
+		choose.rightSpline = fork.AddComponent<SplineController>();
+		for (int pass = 0; pass < 2; pass++)
+		{
+			fork.SendMessage("OnTriggerEnter", Player.self.collider);
+			Player.self.SetChooseRoad(ChooseRoad.right);
+			fork.SendMessage("OnTriggerStay", Player.self.collider);
+			Player.self.roadIndex = 0;    // the left lane, which left alone takes the left road
+			fork.SendMessage("OnTriggerExit", Player.self.collider);
+			Assert.Equal(choose.shift, smoothfollow.self.targetShift);
+		}
+		Assert.Empty(Engine.exceptions);
+	}
+
 	static GameObject Active(Transform parent, string name)
 	{
 		foreach (Transform t in parent)
