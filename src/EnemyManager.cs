@@ -406,7 +406,10 @@ public class EnemyManager : MonoBehaviour
             }
         }
 
-        enemy.deadEffect.SetActive(false);
+        if (enemy.deadEffect != null)
+        {
+            enemy.deadEffect.SetActive(false);
+        }
         if (enemy.jumpAttack != null && enemy.jumpAttack.activeSelf)
         {
             enemy.jumpAttack.SetActive(false);
@@ -423,16 +426,16 @@ public class EnemyManager : MonoBehaviour
 
         // The three dead-effect children are hidden so a pooled enemy never shows an earlier
         // death.
-        EnemyDeadMode mode1 = enemy.deadEffect.GetComponent<EnemyDeadMode>();
-        if (mode1.groundAniDead != null && mode1.groundAniDead.activeSelf)
+        EnemyDeadMode mode1 = enemy.deadEffect != null ? enemy.deadEffect.GetComponent<EnemyDeadMode>() : null;
+        if (mode1 != null && mode1.groundAniDead != null && mode1.groundAniDead.activeSelf)
         {
             mode1.groundAniDead.SetActive(false);
         }
-        if (mode1.groundDead != null && mode1.groundDead.activeSelf)
+        if (mode1 != null && mode1.groundDead != null && mode1.groundDead.activeSelf)
         {
             mode1.groundDead.SetActive(false);
         }
-        if (mode1.jumpDead != null && mode1.jumpDead.activeSelf)
+        if (mode1 != null && mode1.jumpDead != null && mode1.jumpDead.activeSelf)
         {
             mode1.jumpDead.SetActive(false);
         }
@@ -500,7 +503,7 @@ public class EnemyManager : MonoBehaviour
             Player.self.attribute.FlyEnemyCount = Player.self.attribute.FlyEnemyCount + 1;
         }
 
-        return isFlyHurt;
+        return this.isFlyHurt;
     }
     public void OnFlyHurt()
     {

@@ -62,6 +62,20 @@ public class FightTests
 		Assert.Empty(Engine.exceptions);
 	}
 
+	// An enemy made without a dead effect comes out on the road all the same and falls to a slash.
+	[Fact]
+	public void AnEnemyWithoutADeadEffectComesOutAndFalls()
+	{
+		Scene.ToRun();
+		foreach (Enemy pooled in ObjectPool.self.GetComponentsInChildren<Enemy>(true)) pooled.deadEffect = null;
+		EnemyManager enemy = Scene.RunUntil(() => LiveEnemy() != null && LiveEnemy().enemy.deadEffect == null ? LiveEnemy() : null, 40f);
+		Assert.Empty(Engine.exceptions);
+		Slash(Hit(enemy));
+		Assert.True(enemy.CheckDead());
+		Host.Run(1f);
+		Assert.Empty(Engine.exceptions);
+	}
+
 	[Fact]
 	public void KillsInQuickSuccessionRaiseTheComboAndAKillByContactGivesNoMp()
 	{
