@@ -43,7 +43,7 @@ public class StoryTrigger : MonoBehaviour
             }
             // The first start waits 5 s; later ones use the road's start delay, then cut it to 0.1
             // s.
-            if (storyInfo.progress == 1)
+            if (storyInfo.progress == 0)
             {
                 Player.self.taskManager.OnStart(min, max, 5f, true);
             }

@@ -177,6 +177,21 @@ public class EndOfRunTests
 		Assert.Empty(Engine.exceptions);
 	}
 
+	// The forest's first story (id 6, on scene7_norma0) opens its task five seconds after the hero passes it.
+	[Fact]
+	public void TheForestsFirstStoryOpensItsTaskFiveSecondsOn()
+	{
+		Scene.ToRun();
+		StoryInfo story = Player.self.storyManager.storyInfo[6];
+		Scene.RunUntil(() => story.progress == 1, 60f);
+		int tasks = UIReadData.gameMissionsList.Count;
+		Host.Run(4f);
+		Assert.Equal(tasks, UIReadData.gameMissionsList.Count);
+		Host.Run(1.5f);
+		Assert.Equal(tasks + 1, UIReadData.gameMissionsList.Count);
+		Assert.Empty(Engine.exceptions);
+	}
+
 	[Fact]
 	public void AFailedTaskPaysNothingForTheScrollPickedUpAfter()
 	{
