@@ -57,7 +57,7 @@ public class TeamTrigger : MonoBehaviour
             curTime += Time.deltaTime;
             // Distance under constant acceleration: v*t + a*t^2/2, e.g. v=10, a=2, t=3 gives 39.
             float offset = startSpeed * curTime + accelerate * Mathf.Pow(curTime, 2) / 2;
-            for (int i = 0; i < heroTeam.Length; i++)
+            for (int i = 0; i < heroTeam.Length && heroTeam[i] != null; i++)
             {
                 heroTeam[i].transform.position = heroPoint[i].position + heroTeam[i].transform.forward * offset;
             }
@@ -81,12 +81,12 @@ public class TeamTrigger : MonoBehaviour
 
     void RecyleHeroTeam()
     {
-        // Restores only when both parents were saved, so calling this twice is harmless.
-        if (heroParent[0] != null && heroParent[1] != null)
+        // Restores only when a parent was saved, so calling this twice is harmless.
+        if (heroParent[0] != null)
         {
             for (int i = 0; i < heroTeam.Length; i++)
             {
-                if (heroTeam[i].transform.parent == null)
+                if (heroTeam[i] != null && heroTeam[i].transform.parent == null)
                 {
                     heroTeam[i].transform.parent = heroParent[i];
                     heroTeam[i].transform.localPosition = Vector3.zero;

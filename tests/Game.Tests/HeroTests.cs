@@ -168,6 +168,26 @@ public class HeroTests
 		Assert.Empty(Engine.exceptions);
 	}
 
+	// With two heroes only, the other one runs along alone.
+	[Fact]
+	public void WithTwoHeroesTheOtherOneRunsAlongAlone()
+	{
+		Scene.ToRun();
+		Assert.Equal(0, Player.self.CharacterIndex);
+		System.Array.Resize(ref Player.self.rolesTrans, 2);
+		Transform other = Player.self.rolesTrans[1];
+		GameObject road = ObjectPool.self.getObject("scene_to4");
+		road.transform.position = Player.self.transform.position;
+		road.SetActive(true);
+		RoadManager.self.ShowTeamTutorial = true;
+		road.transform.FindChild("team").SendMessage("OnTriggerEnter", Player.self.collider);
+		Engine.Frame();
+		float z = other.position.z;
+		Engine.Run(1f);
+		Assert.True(other.position.z > z + 5f);
+		Assert.Empty(Engine.exceptions);
+	}
+
 	[Fact]
 	public void ARivalHeroTauntsFromARoadPieceThenRunsOff()
 	{
