@@ -179,14 +179,14 @@ public class SmallEnemy : MonoBehaviour {
 			// Along the player's running axis, the target sits 40 units past the far edge of the
 			// bounds in the running direction. Across it, the position is random within the
 			// bounds.
-			x = bounds.center.x + bounds.extents.x + 40 * number;
+			x = bounds.center.x + (bounds.extents.x + 40) * number;
 		} else {
 			x = Random.Range(bounds.center.x - bounds.extents.x, bounds.center.x + bounds.extents.x);
 		}
 		bool isZ = CheckSameDirection(Vector3.forward);
 		if (isZ) {
 			int number = Player.self.transform.forward == Vector3.forward ? 1 : -1;
-			z = bounds.center.z + bounds.extents.z + 40 * number;
+			z = bounds.center.z + (bounds.extents.z + 40) * number;
 		} else {
 			z = Random.Range(bounds.center.z - bounds.extents.z, bounds.center.z + bounds.extents.z);
 		}

@@ -90,6 +90,7 @@ public class SmallPlane : MonoBehaviour {
 		curTotalTime = isSlowly ? totalTime * 2.0f : totalTime;
 		ani.gameObject.SetActive( true );
 		deadEffect.SetActive( false );
+		collider.SetActive( false );
 		curTime = 0.0f;
 		moveToPlayer = true;
 		isDead = false;

@@ -110,9 +110,45 @@ public class BossTests
 		Assert.Empty(Engine.exceptions);
 	}
 
+	// A plane the pool hands out again, after one that flew off unseen, is launched unarmed, as the first one was.
+	[Fact]
+	public void APlaneLaunchedAgainFromThePoolIsArmedOnlyAfterItsAttackTime()
+	{
+		Scene.ToRun();
+		StoneBoss boss = ObjectPool.self.getObject("scene7_boss0").transform.FindChild("boss/StoneBoss").GetComponent<StoneBoss>();
+		for (int flight = 0; flight < 2; flight++)
+		{
+			GameObject go = ObjectPool.self.getObject("SmallPlane");
+			go.SetActive(true);
+			SmallPlane plane = go.GetComponent<SmallPlane>();
+			plane.stoneBoss = boss;
+			plane.SetStartPosition(go.transform.position, false);
+			Assert.False(plane.collider.activeSelf);
+			Assert.True(Scene.RunUntil(() => plane.IsGameObjectFree(), 10f));    // flown off unseen
+		}
+		Assert.Empty(Engine.exceptions);
+	}
+
 	static SmallEnemy Ghost()
 	{
 		return Scene.RunUntil(() => (SmallEnemy)UnityEngine.Object.FindObjectOfType(typeof(SmallEnemy)), 10f);
+	}
+
+	// A ghost sent while the hero faces back (-z) runs to 40 beyond the near edge of his target that way.
+	[Fact]
+	public void AGhostSentWhileTheHeroFacesBackStandsFortyBeyondHisTarget()
+	{
+		Scene.ToRun();
+		Player.self.transform.forward = -Vector3.forward;
+		Bounds target = Player.self.bossTarget.collider.bounds;
+		SmallEnemy ghost = ObjectPool.self.getObject("smallshigui").GetComponent<SmallEnemy>();
+		ghost.transform.position = target.center + -Vector3.forward * 50f;
+		ghost.gameObject.SetActive(true);
+		ghost.OnStart(false);
+		float z = target.min.z - 40f;
+		Scene.RunUntil(() => Mathf.Abs(ghost.transform.position.z - z) < 0.01f, 10f);
+		Assert.Equal(z, ghost.transform.position.z, 2);
+		Assert.Empty(Engine.exceptions);
 	}
 
 	[Fact]
