@@ -79,6 +79,8 @@ public class EnemyFlyNormal
 		{
 			this.manager.PlayAnimation(this.manager.enemy.fallName);
 			this.totalFallTime = this.manager.GetAnimationTime(this.manager.enemy.fallName) / this.manager.enemy.animation[this.manager.enemy.fallName].speed;
+			// Falls from the height reached, below flyHeight if hurt before the climb ended.
+			this.fallHeight = Vector3.Dot(this.manager.enemy.transform.localPosition - this.initPosition, this.manager.enemy.transform.up);
 		}
 		else if (this.curState == 5)
 		{
@@ -200,17 +202,17 @@ public class EnemyFlyNormal
 			float d;
 			if (this.fallTime < this.totalFallTime)
 			{
-				// Falls from rest with gravity sized to drop flyHeight in totalFallTime; example:
+				// Falls from rest with gravity sized to drop fallHeight in totalFallTime; example:
 				// height 4, time 1 gives d(0.5) = -1, so the height is 3.
-				d = this.GetGravity(this.manager.enemy.flyHeight, this.totalFallTime) * Mathf.Pow(this.fallTime, 2f) / 2f;
+				d = this.GetGravity(this.fallHeight, this.totalFallTime) * Mathf.Pow(this.fallTime, 2f) / 2f;
 			}
 			else
 			{
-				// The final frame is clamped to -flyHeight so the enemy lands exactly at the base
+				// The final frame is clamped to -fallHeight so the enemy lands exactly at the base
 				// height.
-				d = -this.manager.enemy.flyHeight;
+				d = -this.fallHeight;
 			}
-			this.manager.enemy.transform.localPosition = this.initPosition + this.manager.enemy.transform.up * (this.manager.enemy.flyHeight + d);
+			this.manager.enemy.transform.localPosition = this.initPosition + this.manager.enemy.transform.up * (this.fallHeight + d);
 			if (Player.self.curSpeed > 0f)
 			{
 				this.manager.enemy.transform.localPosition += -this.manager.enemy.transform.forward * (Time.deltaTime * this.manager.enemy.backSpeed + Player.self.curSpeed);
@@ -255,6 +257,8 @@ public class EnemyFlyNormal
 	private float fallTime;
 
 	private float totalFallTime;
+
+	private float fallHeight;
 
 	private bool canAttack;
 
