@@ -68,15 +68,17 @@ public class MapManager : MonoBehaviour {
 	
 	IEnumerator createRoad(Vector3 _loc, Quaternion _rot) 
 	{
-		// Recycles the oldest segment first, so no more than two are ever live after the add.
+		// Recycles the oldest segment first, so no more than two are ever live after the add. It is
+		// taken off the list before the wait and held in a local, so a call overlapping this one
+		// neither recycles it again nor pools another segment in its place.
 		if (curRoads.Count >= 2)
 		{
-			_roadObj = curRoads[0];
-			_roadSu = _roadObj.GetComponent<StreetUtil>();
-			yield return StartCoroutine(_roadSu.recycleRoads());
-			RecycleEnemys(_roadObj);
-			ObjectPool.self.addObject(_roadObj);
+			GameObject oldRoad = curRoads[0];
 			curRoads.RemoveAt(0);
+			_roadSu = oldRoad.GetComponent<StreetUtil>();
+			yield return StartCoroutine(_roadSu.recycleRoads());
+			RecycleEnemys(oldRoad);
+			ObjectPool.self.addObject(oldRoad);
 		}
 		RoadManager.self.generateNextRoad(roadInfos);
 		
