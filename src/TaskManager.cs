@@ -157,12 +157,12 @@ public class TaskManager
 	}
 	
 	private void RefreshTaskId(int min, int max){
-		// Each loop pass overwrites taskId, so the result is the last element of the random array
-		// plus min.
+		// Takes the first element of the random array, plus min, that differs from the last task.
 		int[] array = GameConfig.GetRandomArray(max - min + 1);
 		for(int i=0; i<array.Length; i++){
 			if(taskId != array[i]+min){
 				taskId = array[i]+min;
+				break;
 			}
 		}
 	}
