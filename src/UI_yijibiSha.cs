@@ -63,12 +63,12 @@ public class UI_yijibiSha : MonoBehaviour {
 		GameObject Bi = YJBS_Obj.transform.FindChild("Bi").gameObject;
 		GameObject Sha = YJBS_Obj.transform.FindChild("Sha").gameObject;
 
-		// These locals hide the fields. The coroutine restores whatever positions it found when it
-		// started.
-		Vector3 Yi_p = Yi.transform.localPosition;
-		Vector3 Ji_p = Ji.transform.localPosition;
-		Vector3 Bi_p = Bi.transform.localPosition;
-		Vector3 Sha_p = Sha.transform.localPosition;
+		// These locals hide the fields and copy them: the coroutine restores the start positions
+		// recorded in Start, even when it starts while an earlier run has the characters shifted.
+		Vector3 Yi_p = this.Yi_p;
+		Vector3 Ji_p = this.Ji_p;
+		Vector3 Bi_p = this.Bi_p;
+		Vector3 Sha_p = this.Sha_p;
 
 		//缩放
 		Yi.transform.localScale = 5* Vector3.one;

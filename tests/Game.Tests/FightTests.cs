@@ -139,4 +139,22 @@ public class FightTests
 		Assert.True(Scene.Panel<UI_yijibiSha>("GameRunPanel").YiJiBiSha.transform.FindChild("Sha").gameObject.activeSelf);
 		Assert.Empty(Engine.exceptions);
 	}
+
+	// The banner's flag raised again, as SuperSkill.RotateInEnd raises it, while the first banner is still shown.
+	[Fact]
+	public void TheOneHitKillBannerRaisedAgainWhileShownEndsWhereItStarted()
+	{
+		Scene.ToRun();
+		Transform banner = Scene.Panel<UI_yijibiSha>("GameRunPanel").YiJiBiSha.transform;
+		Vector3 yi = banner.FindChild("Yi").localPosition;
+		LTUIInterface.instance.SetYiJiBiSha(true);
+		Host.Run(0.5f);
+		LTUIInterface.instance.SetYiJiBiSha(true);
+		Host.Run(1f);
+		Assert.True(banner.FindChild("Sha").gameObject.activeSelf);
+		Host.Run(2f);
+		Assert.False(banner.FindChild("Yi").gameObject.activeSelf);
+		Assert.Equal(yi, banner.FindChild("Yi").localPosition);
+		Assert.Empty(Engine.exceptions);
+	}
 }
