@@ -103,8 +103,9 @@ public class UIUpdateHero : MonoBehaviour
     {
         instance = this;
         rightchoice.gameObject.SetActive(false);
-        // This runs before gridReginalPosition is recorded below. StartCoroutine runs up to the
-        // first yield at once, so a branch that tweens the grid here would use a zero origin.
+        // gridReginalPosition is recorded first: StartCoroutine runs up to the first yield at once,
+        // so a branch that tweens the grid here already uses it as the origin.
+        gridReginalPosition = ItemGrid.transform.localPosition;
         StartCoroutine("SwitchToNextGroup", curRoleId);
 
         GameObject obj = heroHeadsbtn[curRoleId];
@@ -121,7 +122,6 @@ public class UIUpdateHero : MonoBehaviour
             }
 
         }
-        gridReginalPosition = ItemGrid.transform.localPosition;
         //======================================================================
         leftchoice.gameObject.SetActive(false);
         rightchoice.gameObject.SetActive(false);
