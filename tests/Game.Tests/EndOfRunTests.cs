@@ -126,6 +126,27 @@ public class EndOfRunTests
 		Assert.Empty(Engine.exceptions);
 	}
 
+	// Deaths before the next runs give any task: the account lists none, and both ways back to the hero screen work.
+	// (Back there the game may show a locked hero; Item0 picks the first again.)
+	[Fact]
+	public void AfterARunWithNoTaskTheAccountGoesBackToTheHeroScreen()
+	{
+		Scene.ToRunPastTutorial();
+		Scene.Die();
+		Host.Type("close back Item0 play 3");
+		Scene.Die();
+		Assert.Empty(UIReadData.gameMissionsList);
+		Host.Type("close back");
+		Assert.Equal(UIconfig.GS_GAME_UPDATE_HERO, LTUIInterface.instance.getState());
+		Host.Type("Item0 play 3");
+		Scene.Die();
+		Assert.Empty(UIReadData.gameMissionsList);
+		Host.Type("close again");
+		Assert.Equal(UIconfig.GS_GAME_UPDATE_HERO, LTUIInterface.instance.getState());
+		Assert.False(LTUIInterface.instance.getGamePauseState());
+		Assert.Empty(Engine.exceptions);
+	}
+
 	[Fact]
 	public void ATaskDoneInTheRunPaysItsRewardAndIsListedOnTheAccount()
 	{
