@@ -47,13 +47,14 @@ public class UI_yijibiSha : MonoBehaviour {
 
 	private void CheckYiJiBiSha(){
 		// This is polled every frame. The flag is cleared right away, so one raise starts exactly
-		// one run.
+		// one run; a run still showing is stopped first.
 		bool YiJiBiShaReady = LTUIInterface.instance.GetYiJiBiSha ();
 		if (YiJiBiShaReady) {
 			UIgameEffect.instance.reset();
 			LTUIInterface.instance.SetYiJiBiSha(false);
 			
-			StartCoroutine(CoroutineYiJiBiSha(YiJiBiSha));
+			StopCoroutine("CoroutineYiJiBiSha");
+			StartCoroutine("CoroutineYiJiBiSha", YiJiBiSha);
 		}
 	}
 
