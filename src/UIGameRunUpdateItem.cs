@@ -602,9 +602,12 @@ public class UIGameRunUpdateItem : MonoBehaviour
         UIUpdateHero.instance.FlushAll();
         if (quip != null)
         {
-            // Only the exclamation mark of the current ItemId is hidden; ItemId must be at least 0
-            // here.
-            quip.gantanhao[ItemId].gameObject.SetActive(false);
+            // All six pieces are granted, so every piece's exclamation mark is hidden, whatever
+            // ItemId holds.
+            for (int i = 0; i < 6; i++)
+            {
+                quip.gantanhao[i].gameObject.SetActive(false);
+            }
         }
         if (getwords.spriteName != "equipalready")
         {

@@ -516,7 +516,10 @@ public class UIItemDescription : MonoBehaviour
 		UIUpdateHero.instance.FlushAll ();
 		
 		if (updatePanel != null) {
-			updatePanel.gantanhao [ItemId].gameObject.SetActive (false);
+			// All six pieces are granted, so every piece's exclamation mark is hidden.
+			for (int i = 0; i < 6; i++) {
+				updatePanel.gantanhao [i].gameObject.SetActive (false);
+			}
 		}
 		if(getwords.spriteName!="equipalready")getwords.spriteName="equipalready";
 		FlushAll();
