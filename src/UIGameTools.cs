@@ -382,8 +382,8 @@ public class UIGameTools : MonoBehaviour
     }
 
     /// <summary>
-    /// Only index 0 to 2 are mapped. Any other index uses the Protect timer. useTime of -1 means
-    /// the item is not active.
+    /// Index 0 to 3 are mapped in the tool bar's order. Any other index uses the Protect timer.
+    /// useTime of -1 means the item is not active.
     /// </summary>
     private void updateBackFillAmount(int index)
     {
@@ -403,6 +403,11 @@ public class UIGameTools : MonoBehaviour
             case 2:
                 {
                     uci = UICurrencyType.Tools4_HpRecovery;
+                    break;
+                }
+            case 3:
+                {
+                    uci = UICurrencyType.Tools5_YijiBisha;
                     break;
                 }
         }
