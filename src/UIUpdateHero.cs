@@ -749,6 +749,12 @@ public class UIUpdateHero : MonoBehaviour
     //点击item界面
     public void onClickToItemPanel(GameObject obj)
     {
+        // Another piece clicked while the item panel shows switches it; any other open panel
+        // blocks the click, as in the other handlers.
+        if (IsAnotherPanelShow() && !(UIItemDescription.instance != null && UIItemDescription.instance.gameObject.activeSelf))
+        {
+            return;
+        }
         if (!LTUIInterface.instance.isCurHeroUnlock(curRoleId))
         {
             Debug.Log("当前主角未解锁，点击无效***");
