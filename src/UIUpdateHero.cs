@@ -103,8 +103,9 @@ public class UIUpdateHero : MonoBehaviour
     {
         instance = this;
         rightchoice.gameObject.SetActive(false);
-        // This runs before gridReginalPosition is recorded below. StartCoroutine runs up to the
-        // first yield at once, so a branch that tweens the grid here would use a zero origin.
+        // gridReginalPosition is recorded first: StartCoroutine runs up to the first yield at once,
+        // so a branch that tweens the grid here already uses it as the origin.
+        gridReginalPosition = ItemGrid.transform.localPosition;
         StartCoroutine("SwitchToNextGroup", curRoleId);
 
         GameObject obj = heroHeadsbtn[curRoleId];
@@ -121,7 +122,6 @@ public class UIUpdateHero : MonoBehaviour
             }
 
         }
-        gridReginalPosition = ItemGrid.transform.localPosition;
         //======================================================================
         leftchoice.gameObject.SetActive(false);
         rightchoice.gameObject.SetActive(false);
@@ -749,6 +749,12 @@ public class UIUpdateHero : MonoBehaviour
     //点击item界面
     public void onClickToItemPanel(GameObject obj)
     {
+        // Another piece clicked while the item panel shows switches it; any other open panel
+        // blocks the click, as in the other handlers.
+        if (IsAnotherPanelShow() && !(UIItemDescription.instance != null && UIItemDescription.instance.gameObject.activeSelf))
+        {
+            return;
+        }
         if (!LTUIInterface.instance.isCurHeroUnlock(curRoleId))
         {
             Debug.Log("当前主角未解锁，点击无效***");
