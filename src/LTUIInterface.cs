@@ -299,8 +299,8 @@ public class LTUIInterface : MonoBehaviour {
         {
             // A locked hero always yields 0. Mission types with no case in
             // getCurrentMissionTypeValue yield -1.
-            missionType MISSIONTYPE = UIMissionSystem.instance.getCurrentMissionType(desc);
-            missionValue = getCurrentMissionTypeValue(heroID, MISSIONTYPE);
+            missionType type = UIMissionSystem.instance.getCurrentMissionType(desc);
+            missionValue = getCurrentMissionTypeValue(heroID, type);
         }
         return missionValue;
 
@@ -1183,15 +1183,15 @@ public class LTUIInterface : MonoBehaviour {
         {
             AddPlayerCurrency(type, num);
         }
-        GameObject obj = LTUIManager.instance.GetPanel("GameRunToolsShopPanel");
-        if (obj != null)
+        GameObject toolsShopPanel = LTUIManager.instance.GetPanel("GameRunToolsShopPanel");
+        if (toolsShopPanel != null)
         {
             // The panel may not exist or may lack this component, so both are checked before
             // refreshing.
-            UIGameRunToolsShop RunToolsShopPanel = obj.GetComponent<UIGameRunToolsShop>() as UIGameRunToolsShop;
-            if (RunToolsShopPanel != null)
+            UIGameRunToolsShop toolsShop = toolsShopPanel.GetComponent<UIGameRunToolsShop>();
+            if (toolsShop != null)
             {
-                RunToolsShopPanel.FlushAll();
+                toolsShop.FlushAll();
             }
         }
         
@@ -1938,15 +1938,15 @@ public class LTUIInterface : MonoBehaviour {
     public void setBaoxiangNum(int addnum)
     {
         // Same floor as currencies. Example: 3 chests with addnum -5 → 0 stored.
-        int num = int.Parse(MD5Code.Decode(PlayerPrefs.GetString(MD5Code.Encode("RoleBaoxiang"), MD5Code.Encode("" + 0 + ""))));
+        int baoxiangNum = int.Parse(MD5Code.Decode(PlayerPrefs.GetString(MD5Code.Encode("RoleBaoxiang"), MD5Code.Encode("" + 0 + ""))));
         
         //-------判断小于0时的处理问题--------
-        if (num < -addnum)
+        if (baoxiangNum < -addnum)
         {
-            addnum = -num;
+            addnum = -baoxiangNum;
         }
         
-        PlayerPrefs.SetString(MD5Code.Encode("RoleBaoxiang"), MD5Code.Encode("" + (addnum + num)));
+        PlayerPrefs.SetString(MD5Code.Encode("RoleBaoxiang"), MD5Code.Encode("" + (addnum + baoxiangNum)));
     }
 
     public bool getBaoxiangTime()
@@ -2099,8 +2099,8 @@ public class LTUIInterface : MonoBehaviour {
     {
         // Accumulates onto the stored bonus and floors it at 0. Example: 30 stored, addValue -50 →
         // 0. roleID must be 0–3, the size of EquipOnAddroleHp.
-        int tempvalue = int.Parse(MD5Code.Decode(PlayerPrefs.GetString(MD5Code.Encode("EquipOnMaxHp_" + roleID), MD5Code.Encode("" + 0 + ""))));
-        EquipOnAddroleHp[roleID] = tempvalue+addValue;
+        int storedHp = int.Parse(MD5Code.Decode(PlayerPrefs.GetString(MD5Code.Encode("EquipOnMaxHp_" + roleID), MD5Code.Encode("" + 0 + ""))));
+        EquipOnAddroleHp[roleID] = storedHp+addValue;
 
         if (EquipOnAddroleHp[roleID] < 0)
         {
@@ -2144,12 +2144,12 @@ public class LTUIInterface : MonoBehaviour {
             // Bonus lookup uses the enum's numeric value minus 1 as the skill column of
             // skillupdateAttack, so the enum order must match that table's layout.
             UISkillType skilltype = instance.getHeroSkillType(roleID, skillIndex);
-            int charactertype = (int)skilltype - 1;
+            int skillColumn = (int)skilltype - 1;
             if (skilltype.Equals(UISkillType.Specific_1) || skilltype.Equals(UISkillType.Specific_2))
             {
                 skillLevel = getHeroSkillLevel(roleID, skillIndex);
             }
-            skillAttack = getRoleAttack(roleID, roleLevel) + UIconfig.skillupdateAttack[roleID, charactertype, skillLevel];
+            skillAttack = getRoleAttack(roleID, roleLevel) + UIconfig.skillupdateAttack[roleID, skillColumn, skillLevel];
         }
             return skillAttack ;
     }
@@ -2209,8 +2209,8 @@ public class LTUIInterface : MonoBehaviour {
         if (reverseBoss != null)
         {
             // Assumes the object named ReverseBoss carries a ReverseEnemy component.
-            ReverseEnemy ReverseEnemyPlayAgain = reverseBoss.GetComponent<ReverseEnemy>() as ReverseEnemy;
-            ReverseEnemyPlayAgain.SetPlayAgain();
+            ReverseEnemy reverseEnemy = reverseBoss.GetComponent<ReverseEnemy>();
+            reverseEnemy.SetPlayAgain();
         }
     }
     public void RunClickLeft_protect()
@@ -2399,7 +2399,7 @@ public class LTUIInterface : MonoBehaviour {
     //-----------会被调用
     public int getRoleSkillCost(int roleID, int level)
     {
-        int num = 0;
+        int cost = 0;
         for (int i = 0; i < UIconfig.RoleMax; i++)
         {
             if (i == roleID)
@@ -2410,14 +2410,14 @@ public class LTUIInterface : MonoBehaviour {
                 {
                     if (j == level)
                     {
-                        num = int.Parse(MD5Code.Decode(PlayerPrefs.GetString(MD5Code.Encode("heroSkillCost_" + i + "_" + j), MD5Code.Encode("" + 0 + ""))));
-                        UIconfig.SkillCost[i, j] = num;
+                        cost = int.Parse(MD5Code.Decode(PlayerPrefs.GetString(MD5Code.Encode("heroSkillCost_" + i + "_" + j), MD5Code.Encode("" + 0 + ""))));
+                        UIconfig.SkillCost[i, j] = cost;
                         break;
                     }
                 }
             }
         }
-        return num;
+        return cost;
     }
 
 
@@ -2462,7 +2462,7 @@ public class LTUIInterface : MonoBehaviour {
     //-----------会被调用
     public int getRoleToolsTime(int roleID, int level)
     {
-        int num = 0;
+        int toolsTime = 0;
         for (int i = 0; i < UIconfig.RoleMax; i++)
         {
             if (i == roleID)
@@ -2472,14 +2472,14 @@ public class LTUIInterface : MonoBehaviour {
                 {
                     if (j == level)
                     {
-                        num = int.Parse(MD5Code.Decode(PlayerPrefs.GetString(MD5Code.Encode("heroToolsTime_" + i + "_" + j), MD5Code.Encode("" + 0 + ""))));
-                        UIconfig.ToolsTime[i, j] = num;
+                        toolsTime = int.Parse(MD5Code.Decode(PlayerPrefs.GetString(MD5Code.Encode("heroToolsTime_" + i + "_" + j), MD5Code.Encode("" + 0 + ""))));
+                        UIconfig.ToolsTime[i, j] = toolsTime;
                         break;
                     }
                 }
             }
         }
-        return num;
+        return toolsTime;
     }
 
 
@@ -2499,8 +2499,8 @@ public class LTUIInterface : MonoBehaviour {
     {
         // The slot is the enum's numeric value minus 4, so the five tool types must sit at the
         // values that map into toolsIndex[0..4]. Any other type throws IndexOutOfRangeException.
-        int roleIndex = (int)type-4;
-        toolsIndex[roleIndex] = index;
+        int slot = (int)type-4;
+        toolsIndex[slot] = index;
     }
     public int getToolsIndex(int ToolsIndex)
     {
