@@ -903,12 +903,12 @@ public class LTUIInterface : MonoBehaviour {
         needDriftWords = true;
         // Which screens refresh depends on the current getState value. Any state not listed here
         // refreshes nothing, though the completion is still saved.
-        if (instance.getState() == 8)
+        if (instance.getState() == UIconfig.GS_GAME_UPDATE_HERO_ITEM)
         {
             UIItemDescription.instance.TimeToGetAllReward();
             UIItemDescription.instance.FlushAll();
         }
-        else if (instance.getState() == 2 || instance.getState() == 17)
+        else if (instance.getState() == UIconfig.GS_GAME_OVER_ACCOUNT || instance.getState() == UIconfig.GS_GAME_DIEOVER)
         {
             UIUpdateHero.instance.FlushAll();
             UIGameRun.instance.FlushAll();
@@ -1117,12 +1117,12 @@ public class LTUIInterface : MonoBehaviour {
 
 
 
-        if (instance.getState() == 11)
+        if (instance.getState() == UIconfig.GS_GAME_UPDATE_HERO_ROLE)
         {
             UIUpdateRoleProperty.instance.FlushAll();
             UIUpdateHero.instance.FlushAll();
         }
-        else if (instance.getState() == 17 || instance.getState() == 2 || instance.getState() == 1)
+        else if (instance.getState() == UIconfig.GS_GAME_DIEOVER || instance.getState() == UIconfig.GS_GAME_OVER_ACCOUNT || instance.getState() == UIconfig.GS_GAME_PAUSE)
         {
             UIUpdateHero.instance.FlushAll();
             UIGameRun.instance.FlushAll();
@@ -1143,12 +1143,12 @@ public class LTUIInterface : MonoBehaviour {
 
         needDriftWords = true;
 
-        if (instance.getState() == 10)
+        if (instance.getState() == UIconfig.GS_GAME_UPDATE_HERO_SKILL_UPDATE)
         {
             UISkillUpdateProperty.instance.FlushAll();
             UIUpdateHero.instance.FlushAll();
         }
-        else if (instance.getState() == 14)
+        else if (instance.getState() == UIconfig.GS_GAME_RUN_SKILL_UPDATE)
         {
             UISkillUpdateProperty.instance.FlushAll();
         }
@@ -1159,11 +1159,11 @@ public class LTUIInterface : MonoBehaviour {
     // ----------------------------------技能的改变--------------------------
     public void PlayerRefreshSkill()
     {
-        if (instance.getState() == 9)
+        if (instance.getState() == UIconfig.GS_GAME_UPDATE_HERO_SKILL)
         {
             LTUIManager.instance.GetPanel("SkillClickToPanel").SendMessage("PaymentFlush");
         }
-        else if (instance.getState() == 13)
+        else if (instance.getState() == UIconfig.GS_GAME_RUN_SKILL)
         {
             LTUIManager.instance.GetPanel("GameRunUpdateSkillPanel").SendMessage("PaymentFlush");
         }

@@ -13,7 +13,7 @@ public class UIDataConstruct : MonoBehaviour {
 	void Start () {
 
         // 如果不是训练状态显示
-        if (LTUIInterface.instance.getState() != 3) {
+        if (LTUIInterface.instance.getState() != UIconfig.GS_GAME_RUN) {
             coins.text = getPlayerCoins().ToString();
             // The diamond label is optional on this object.
             if (diamond != null)
