@@ -93,9 +93,9 @@ public class AldeniaSDK : MonoBehaviour {
             Debug.Log("onGotPackageListData:" + data);
             JsonData listData = JsonMapper.ToObject(data);
             if ((listData["status"] + string.Empty) == "0") return;
-            if ((listData)["probability"].IsArray)
+            if (listData["probability"].IsArray)
             {
-                JsonData plData = (listData)["probability"];
+                JsonData plData = listData["probability"];
                 ItemDropMgr.instance.InitLottryProbebility(plData);
             }
             if ((listData["paymentConfirm"] + string.Empty) == "0") {
@@ -105,9 +105,9 @@ public class AldeniaSDK : MonoBehaviour {
             {
                 needPaymentConfirm = true;
             }
-            if ((listData)["charge"].IsArray)
+            if (listData["charge"].IsArray)
             {
-                JsonData plData = (listData)["charge"];
+                JsonData plData = listData["charge"];
                 chargeType = int.Parse(plData[0].ToString());  //充值方式： 1-3个按钮 2-浮动面板
                 chargePercent = int.Parse(plData[1].ToString());//充值百分比 200-充值金额*2 
                 Debug.Log("chargeType:" + chargeType + "  chargePercent:"+ chargePercent);
@@ -164,7 +164,7 @@ public class AldeniaSDK : MonoBehaviour {
         if (!IsHaveInternet)
         {
             LTUIManager.instance.ShowPanel("TipsShowPanel", 0);
-            UITipShow tip = LTUIManager.instance.GetPanel("TipsShowPanel").GetComponent<UITipShow>() as UITipShow;
+            UITipShow tip = LTUIManager.instance.GetPanel("TipsShowPanel").GetComponent<UITipShow>();
             tip.showIndex = 4;
             tip.FlushAll(tip.showIndex);
 
@@ -216,7 +216,7 @@ public class AldeniaSDK : MonoBehaviour {
         if (!IsHaveInternet)
         {
             LTUIManager.instance.ShowPanel("TipsShowPanel", 1250);
-            UITipShow tip = LTUIManager.instance.GetPanel("TipsShowPanel").GetComponent<UITipShow>() as UITipShow;
+            UITipShow tip = LTUIManager.instance.GetPanel("TipsShowPanel").GetComponent<UITipShow>();
             tip.showIndex = 4;
             tip.FlushAll(tip.showIndex);
             Debug.Log("Network Disconnect");
@@ -344,7 +344,6 @@ public class AldeniaSDK : MonoBehaviour {
     //获取活动
     public void getActivity()
     {
-        string jsonString = string.Empty;
         if (Application.platform != RuntimePlatform.Android)
         {
             onGotActivityData(activityStr_editor);
@@ -360,9 +359,8 @@ public class AldeniaSDK : MonoBehaviour {
         if (data.Length == 0) return;
 
         if (!LTUIManager.instance.isShowActivityPanel()) return;
-        string loadpath = data;
 
-        JsonData jd = JsonMapper.ToObject(loadpath);
+        JsonData jd = JsonMapper.ToObject(data);
         if (jd["status"].ToString() != "1") return;
         if (jd != null && jd.IsObject)
         {
@@ -410,7 +408,7 @@ public class AldeniaSDK : MonoBehaviour {
         {
             LTUIManager.instance.ShowPanel("GameRunShopPanel", 1000);
 
-            UIGameRunShop gRunShop = LTUIManager.instance.GetPanel("GameRunShopPanel").GetComponent<UIGameRunShop>() as UIGameRunShop;
+            UIGameRunShop gRunShop = LTUIManager.instance.GetPanel("GameRunShopPanel").GetComponent<UIGameRunShop>();
             if (gRunShop != null)
             {
                 gRunShop.comefromWhere = "AdsPanel";
@@ -534,7 +532,7 @@ public class AldeniaSDK : MonoBehaviour {
         }
         if (jd["data"].IsArray)
         {
-            string ss = string.Empty;
+            string rewardText = string.Empty;
             for (int i = 0; i < jd["data"].Count; i++)
             {               
                 string str = jd["data"][i] + string.Empty;
@@ -545,10 +543,10 @@ public class AldeniaSDK : MonoBehaviour {
 
                 if (int.Parse(rewardList[1]) > 0)
                 {
-                    ss += "恭喜你获得" + item.itemName + "x" + rewardList[1] + "\n";
+                    rewardText += "恭喜你获得" + item.itemName + "x" + rewardList[1] + "\n";
                 }
             }
-            LTUIManager.instance.showAlertTip(ss);
+            LTUIManager.instance.showAlertTip(rewardText);
         }
     }
     //礼包码配置
@@ -589,7 +587,7 @@ public class AldeniaSDK : MonoBehaviour {
         if (!IsHaveInternet)
         {
             LTUIManager.instance.ShowPanel("TipsShowPanel", 1010);
-            UITipShow tip = LTUIManager.instance.GetPanel("TipsShowPanel").GetComponent<UITipShow>() as UITipShow;
+            UITipShow tip = LTUIManager.instance.GetPanel("TipsShowPanel").GetComponent<UITipShow>();
             tip.showIndex = 4;
             tip.FlushAll(tip.showIndex);
             return;
@@ -656,7 +654,7 @@ public class AldeniaSDK : MonoBehaviour {
     /// </summary>
     private bool IsRoleItem(string itemId)
     {
-        if (int.Parse(itemId) >= int.Parse("51") && int.Parse(itemId) <= int.Parse("52") && int.Parse(itemId) <= int.Parse("53"))
+        if (int.Parse(itemId) >= 51 && int.Parse(itemId) <= 52 && int.Parse(itemId) <= 53)
         {
             return true;
         }
