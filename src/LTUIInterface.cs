@@ -2293,17 +2293,17 @@ public class LTUIInterface : MonoBehaviour {
 
 
     //-------------------等级新增提示-------------------
-    public void setWarningTimeNow(bool readytime)
+    public void setWarningTimeNow(bool warning)
     {
-        LevelUpWarning = readytime;
+        LevelUpWarning = warning;
     }
     public bool getWarningTimeNow()
     {
         return LevelUpWarning;
     }
-    public void setWarningTime(float readytime)
+    public void setWarningTime(float seconds)
     {
-        LevelUpWarningTime = readytime;
+        LevelUpWarningTime = seconds;
     }
     public float getWarningTime()
     {
