@@ -348,13 +348,13 @@ public class LTUIInterface : MonoBehaviour {
     }
 
     //-------------记录分数的变动----
-    public void addScore(float scorevalue)
+    public void setScore(float scorevalue)
     {
         score = scorevalue;
     }
 
     // 记录杀敌数------被PlayerAttribute调用
-    public void addKillNumber(int killvalue)
+    public void setKillNumber(int killvalue)
     {
         EnemykillValue = killvalue;
     }
