@@ -292,14 +292,14 @@ public class LTUIInterface : MonoBehaviour {
     }
 
     //  -----------------Change--------获得一个任务的根本方法
-    public int getCurrentMissionNum(int heroID, int ItemId, string desc, int conditionIndex)
+    public int getCurrentMissionNum(int heroID, int ItemId, string missionTypeName, int conditionIndex)
     {
         int missionValue = 0;
         if (instance.isCurHeroUnlock(heroID))
         {
             // A locked hero always yields 0. Mission types with no case in
             // getCurrentMissionTypeValue yield -1.
-            missionType type = UIMissionSystem.instance.getCurrentMissionType(desc);
+            missionType type = UIMissionSystem.instance.getCurrentMissionType(missionTypeName);
             missionValue = getCurrentMissionTypeValue(heroID, type);
         }
         return missionValue;
@@ -307,11 +307,11 @@ public class LTUIInterface : MonoBehaviour {
     }
     //------------------------游戏界面更新相应的数据
     //------Euro :任务数据逐条添加---------
-    public void addcurMission(int heroID, int ItemId, int conditionIndex,string desc)
+    public void addcurMission(int heroID, int ItemId, int conditionIndex,string missionTypeName)
     {
         // The counter is rebuilt from the live mission source and then stored plus one. The
         // in-memory value before this call is ignored.
-        heromission[heroID, ItemId, conditionIndex] = getCurrentMissionNum(heroID, ItemId, desc, conditionIndex);
+        heromission[heroID, ItemId, conditionIndex] = getCurrentMissionNum(heroID, ItemId, missionTypeName, conditionIndex);
         setcurMission(heroID, ItemId, conditionIndex, heromission[heroID, ItemId, conditionIndex] + 1);
     }
     public void setcurMission(int heroID, int ItemId, int conditionIndex, int missionvalue)
@@ -328,11 +328,11 @@ public class LTUIInterface : MonoBehaviour {
     }
 
     //----------获得一个任务是否完成
-    public bool isMissionComplete(int heroID, int ItemId, string desc, int conditionIndex)
+    public bool isMissionComplete(int heroID, int ItemId, string missionTypeName, int conditionIndex)
     {
         // The condition index doubles as the index into mission_cons, so condition numbering must
         // match that table.
-        return getCurrentMissionNum(heroID, ItemId, desc, conditionIndex) >= getMissionTotalNum(conditionIndex);
+        return getCurrentMissionNum(heroID, ItemId, missionTypeName, conditionIndex) >= getMissionTotalNum(conditionIndex);
     }
 
     // 设置冒险者角色---------1,主角
