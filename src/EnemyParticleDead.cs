@@ -64,35 +64,33 @@ public class EnemyParticleDead : MonoBehaviour
 	private float GetMaxDuration()
 	{
 		// Assumes at least one child ParticleSystem; with none, indexing throws.
-		float num = this.particles[0].duration;
+		float maxDuration = this.particles[0].duration;
 		for (int i = 1; i < this.particles.Length; i++)
 		{
-			num = Mathf.Max(num, this.particles[i].duration);
+			maxDuration = Mathf.Max(maxDuration, this.particles[i].duration);
 		}
-		return num;
+		return maxDuration;
 	}
 
 	private void PlayParticle()
 	{
-		ParticleSystem[] array = this.particles;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < this.particles.Length; i++)
 		{
-			if (array[i] != null)
+			if (this.particles[i] != null)
 			{
-				array[i].Play();
+				this.particles[i].Play();
 			}
 		}
 	}
 
 	private void StopParticle()
 	{
-		ParticleSystem[] array = this.particles;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < this.particles.Length; i++)
 		{
-			if (array[i] != null && array[i].isPlaying)
+			if (this.particles[i] != null && this.particles[i].isPlaying)
 			{
-				array[i].Stop();
-				array[i].Clear();
+				this.particles[i].Stop();
+				this.particles[i].Clear();
 			}
 		}
 	}
