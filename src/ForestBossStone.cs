@@ -34,42 +34,42 @@ public class ForestBossStone : MonoBehaviour
 
 	public Vector3 GetMoveOffset(float time)
 	{
-		float d;
+		float x;
 		// Along the player's run axis there is no random acceleration, so the stone matches the
 		// distance computed in RandomPosition.
 		if (this.CheckSameDirection(Vector3.right))
 		{
-			d = this.startSpeed.x * time;
+			x = this.startSpeed.x * time;
 		}
 		else
 		{
-			d = this.startSpeed.x * time + this._accelerate * Mathf.Pow(time, 2f) / 2f;
+			x = this.startSpeed.x * time + this._accelerate * Mathf.Pow(time, 2f) / 2f;
 		}
-		float d2 = this.startSpeed.y * time + this.curStoneLevel.gravity * Mathf.Pow(time, 2f) / 2f;
-		float d3;
+		float y = this.startSpeed.y * time + this.curStoneLevel.gravity * Mathf.Pow(time, 2f) / 2f;
+		float z;
 		if (this.CheckSameDirection(Vector3.forward))
 		{
-			d3 = this.startSpeed.z * time;
+			z = this.startSpeed.z * time;
 		}
 		else
 		{
-			d3 = this.startSpeed.z * time + this._accelerate * Mathf.Pow(time, 2f) / 2f;
+			z = this.startSpeed.z * time + this._accelerate * Mathf.Pow(time, 2f) / 2f;
 		}
-		return Vector3.right * d + Vector3.up * d2 + Vector3.forward * d3;
+		return Vector3.right * x + Vector3.up * y + Vector3.forward * z;
 	}
 
 	private Vector3 RandomPosition()
 	{
 		// Lead distance along the run axis when the boss moves; curSpeed is divided by deltaTime
 		// because curSpeed is a per-frame distance elsewhere.
-		float d = (!this.stoneBoss.isMove) ? 0f : (this.curStoneLevel.totalTime * Player.self.curSpeed / Time.deltaTime);
+		float distance = this.stoneBoss.isMove ? (this.curStoneLevel.totalTime * Player.self.curSpeed / Time.deltaTime) : 0f;
 		Bounds bounds = Player.self.bossTarget.collider.bounds;
 		float y = UnityEngine.Random.Range(bounds.center.y - bounds.extents.y, bounds.center.y + bounds.extents.y);
 		float x;
 		if (this.CheckSameDirection(Vector3.right))
 		{
-			int num = (!(Player.self.transform.forward == Vector3.right)) ? -1 : 1;
-			x = bounds.center.x + d * (float)num;
+			int sign = (Player.self.transform.forward == Vector3.right) ? 1 : -1;
+			x = bounds.center.x + distance * sign;
 		}
 		else
 		{
@@ -78,8 +78,8 @@ public class ForestBossStone : MonoBehaviour
 		float z;
 		if (this.CheckSameDirection(Vector3.forward))
 		{
-			int num2 = (!(Player.self.transform.forward == Vector3.forward)) ? -1 : 1;
-			z = bounds.center.z + d * (float)num2;
+			int sign = (Player.self.transform.forward == Vector3.forward) ? 1 : -1;
+			z = bounds.center.z + distance * sign;
 		}
 		else
 		{
@@ -95,10 +95,9 @@ public class ForestBossStone : MonoBehaviour
 
 	private bool CheckRenderersVisible()
 	{
-		Renderer[] array = this.renderers;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < this.renderers.Length; i++)
 		{
-			if (array[i] != null && array[i].isVisible)
+			if (this.renderers[i] != null && this.renderers[i].isVisible)
 			{
 				return true;
 			}
@@ -125,8 +124,8 @@ public class ForestBossStone : MonoBehaviour
 		this.curStoneLevel = this.stoneLevelAttribute[level];
 		// Up to 50 tries to land at least 20 units from the other stones' attack-time points;
 		// after the last try the final point is accepted anyway.
-		int num = 50;
-		for (int i = 0; i < num; i++)
+		int maxTries = 50;
+		for (int i = 0; i < maxTries; i++)
 		{
 			this.endPosition = this.RandomPosition();
 			this.SetStartSpeed(startPosition, this.endPosition);
@@ -136,7 +135,7 @@ public class ForestBossStone : MonoBehaviour
 				list.Add(moveOffset);
 				return;
 			}
-			if (i == num - 1)
+			if (i == maxTries - 1)
 			{
 				list.Add(moveOffset);
 			}
