@@ -7,8 +7,8 @@ public class JumpAttackTrigger : MonoBehaviour
 		// Attacks and skill hits are ignored, so only other bodies arm the jump attack.
 		if (Player.self.isEnemyRoadTouchMode && collider.tag != "Attack" && collider.tag != "Skill")
 		{
-			EnemyManager component = base.transform.parent.parent.GetComponent<Enemy>().manager;
-			component.isCanJumpAttack = true;
+			EnemyManager manager = base.transform.parent.parent.GetComponent<Enemy>().manager;
+			manager.isCanJumpAttack = true;
 		}
 	}
 }

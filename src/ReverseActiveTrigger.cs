@@ -8,12 +8,12 @@ public class ReverseActiveTrigger : MonoBehaviour
 	/// </summary>
 	private void OnTriggerEnter()
 	{
-		ReverseEnemy component = BossManager.self.reverseBoss.GetComponent<ReverseEnemy>();
-		if (!component.CheckDead())
+		ReverseEnemy reverseEnemy = BossManager.self.reverseBoss.GetComponent<ReverseEnemy>();
+		if (!reverseEnemy.CheckDead())
 		{
-			component.normalAttack.SetActive(true);
-			component.PlayRound();
-			component.SetEnemyActive();
+			reverseEnemy.normalAttack.SetActive(true);
+			reverseEnemy.PlayRound();
+			reverseEnemy.SetEnemyActive();
 			// The tutorial and tip box show only while the boss is alive.
 			Player.self.tutorialManager.EnterTutoral(Tutorial.TutorialType.TYPE_ENEMY_REVERSE);
 			Player.self.tutorialManager.ShowAttackTipBox();

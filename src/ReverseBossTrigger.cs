@@ -7,8 +7,8 @@ public class ReverseBossTrigger : MonoBehaviour
 		// Reacts only to super-skill colliders; the ReverseEnemy must sit on the direct parent.
 		if (collider.CompareTag("SuperSkill"))
 		{
-			ReverseEnemy component = base.transform.parent.GetComponent<ReverseEnemy>();
-			component.PlayDeadAsSuperSkill();
+			ReverseEnemy reverseEnemy = base.transform.parent.GetComponent<ReverseEnemy>();
+			reverseEnemy.PlayDeadAsSuperSkill();
 		}
 	}
 }

@@ -4,8 +4,8 @@ public class SmallEnemyTrigger : MonoBehaviour {
 	private void OnTriggerEnter(Collider collider) {
 		if (collider.CompareTag("SuperSkill")) {
 			// Forwards a super-skill hit to the parent SmallEnemy.
-			SmallEnemy plane = transform.parent.GetComponent<SmallEnemy>();
-			plane.PlayDeadAsSuperSkill();
+			SmallEnemy smallEnemy = transform.parent.GetComponent<SmallEnemy>();
+			smallEnemy.PlayDeadAsSuperSkill();
 		}
 	}
 }

@@ -4,8 +4,8 @@ public class SmallStoneTrigger : MonoBehaviour {
 	private void OnTriggerEnter(Collider collider) {
 		// Forwards a super-skill hit to the parent ForestBossStone.
 		if (collider.CompareTag("SuperSkill")) {
-			ForestBossStone plane = transform.parent.GetComponent<ForestBossStone>();
-			plane.PlayDeadAsSuperSkill();
+			ForestBossStone stone = transform.parent.GetComponent<ForestBossStone>();
+			stone.PlayDeadAsSuperSkill();
 		}
 	}
 }
