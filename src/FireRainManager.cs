@@ -52,9 +52,9 @@ public class FireRainManager : MonoBehaviour
 		gameObject.SetActive (false);
 	}
 
-	void PlayParticle (GameObject thunder)
+	void PlayParticle (GameObject fireRain)
 	{
-		ParticleSystem[] particles = thunder.GetComponentsInChildren<ParticleSystem> ();
+		ParticleSystem[] particles = fireRain.GetComponentsInChildren<ParticleSystem> ();
 		for (int i = 0; i < particles.Length; i++) {
 			if (particles [i] != null) {
 				if (particles [i].isPlaying) {

@@ -51,9 +51,9 @@ public class ForzenManager : MonoBehaviour
 		}
 	}
 
-	void PlayParticle (GameObject thunder)
+	void PlayParticle (GameObject effect)
 	{
-		ParticleSystem[] particles = thunder.GetComponentsInChildren<ParticleSystem> ();
+		ParticleSystem[] particles = effect.GetComponentsInChildren<ParticleSystem> ();
 		for (int i = 0; i < particles.Length; i++) {
 			if (particles [i] != null) {
 				if (particles [i].isPlaying) {
