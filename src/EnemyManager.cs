@@ -426,18 +426,18 @@ public class EnemyManager : MonoBehaviour
 
         // The three dead-effect children are hidden so a pooled enemy never shows an earlier
         // death.
-        EnemyDeadMode mode1 = enemy.deadEffect != null ? enemy.deadEffect.GetComponent<EnemyDeadMode>() : null;
-        if (mode1 != null && mode1.groundAniDead != null && mode1.groundAniDead.activeSelf)
+        EnemyDeadMode deadMode = enemy.deadEffect != null ? enemy.deadEffect.GetComponent<EnemyDeadMode>() : null;
+        if (deadMode != null && deadMode.groundAniDead != null && deadMode.groundAniDead.activeSelf)
         {
-            mode1.groundAniDead.SetActive(false);
+            deadMode.groundAniDead.SetActive(false);
         }
-        if (mode1 != null && mode1.groundDead != null && mode1.groundDead.activeSelf)
+        if (deadMode != null && deadMode.groundDead != null && deadMode.groundDead.activeSelf)
         {
-            mode1.groundDead.SetActive(false);
+            deadMode.groundDead.SetActive(false);
         }
-        if (mode1 != null && mode1.jumpDead != null && mode1.jumpDead.activeSelf)
+        if (deadMode != null && deadMode.jumpDead != null && deadMode.jumpDead.activeSelf)
         {
-            mode1.jumpDead.SetActive(false);
+            deadMode.jumpDead.SetActive(false);
         }
         if (enemy.enemyAppear != null)
         {
@@ -556,7 +556,6 @@ public class EnemyManager : MonoBehaviour
 
     public bool OnHurt(bool isLeft, float x, float y, Vector3 hitPoint)
     {
-        bool flag = true;
         if (enemy.blood.curValue > 0)
         {
             if (Player.self.tutorialManager.IsTutorial(Tutorial.TutorialType.TYPE_PLAYER_ATTACK))
@@ -610,7 +609,7 @@ public class EnemyManager : MonoBehaviour
 
             GameConfig.CreateBloodEffect(hitPoint);
         }
-        return flag;
+        return true;
     }
 
     public void OnFlyHurtNormal( Vector3 hitPoint )
@@ -637,8 +636,8 @@ public class EnemyManager : MonoBehaviour
         // Drops 1 to 3 coins (Random.Range with int arguments leaves out the upper bound) inside
         // the attack collider's bounds. Y is limited to the lower half of the bounds.
         Bounds bounds = enemy.normalAttack.transform.FindChild("collider").collider.bounds;
-        int num = Random.Range(1, 4);
-        for (int i = 0; i < num; i++)
+        int coinCount = Random.Range(1, 4);
+        for (int i = 0; i < coinCount; i++)
         {
             float randX =
                 Random.Range(bounds.center.x - bounds.extents.x,

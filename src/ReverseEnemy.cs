@@ -333,8 +333,8 @@ public class ReverseEnemy : MonoBehaviour {
 			CreateMysteryBox();
 
 			// 创建落有金币
-			int num = Random.Range(20, 30);
-			StartCoroutine("CreateReverseCoins", num);
+			int coinCount = Random.Range(20, 30);
+			StartCoroutine("CreateReverseCoins", coinCount);
             UIgameEffect.instance.ResetYiJiBisha();
 			PlayDead();
 			// 设置玩家不移动
@@ -389,18 +389,18 @@ public class ReverseEnemy : MonoBehaviour {
 	}
 
 	private void CreateMysteryBox() {
-		GameObject gameObject;
+		GameObject box;
 		int randm = Random.Range(0,100);
 		if (randm < 70) {
-			gameObject = ObjectPool.self.getObject("bluefushi");
+			box = ObjectPool.self.getObject("bluefushi");
 		} else {
-			gameObject = ObjectPool.self.getObject("yellowdfushi");
+			box = ObjectPool.self.getObject("yellowdfushi");
 		}
-		gameObject.SetActive(true);
+		box.SetActive(true);
 		// 调整箱子偏移
-		gameObject.transform.position = trans.position - trans.right * offset_x;
-		gameObject.transform.rotation = trans.rotation;
-		gameObject.transform.parent = GameControl.items.transform;
+		box.transform.position = trans.position - trans.right * offset_x;
+		box.transform.rotation = trans.rotation;
+		box.transform.parent = GameControl.items.transform;
 	}
 
 	private System.Collections.IEnumerator CreateReverseCoins(int count) {

@@ -679,8 +679,7 @@ public class StoneBoss : MonoBehaviour
     {
         GameObject smallPlane = ObjectPool.self.getObject("SmallPlane");
         smallPlane.transform.parent = GameControl.items.transform;
-        int k = planePos.childCount;
-        int[] randomId = GameConfig.GetRandomArray(k);
+        int[] randomId = GameConfig.GetRandomArray(planePos.childCount);
         // Takes the first random spawn point that differs from the last one, so two planes in a
         // row never share a point unless planePos has one child.
         for (int j = 0; j < randomId.Length; j++)

@@ -68,14 +68,14 @@ public class StoryTauntEnemy : MonoBehaviour
 	private void CreateHero()
 	{
 		int[] randomArray = GameConfig.GetRandomArray(Player.self.rolesTrans.Length);
-		int num = 0;
-		while (num < randomArray.Length)
+		int i = 0;
+		while (i < randomArray.Length)
 		{
 			// Skips the player's own character, so the rival never borrows the model the player is
 			// using.
-			if (randomArray[num] != Player.self.CharacterIndex)
+			if (randomArray[i] != Player.self.CharacterIndex)
 			{
-				this.hero = Player.self.rolesTrans[randomArray[num]].gameObject;
+				this.hero = Player.self.rolesTrans[randomArray[i]].gameObject;
 				this.heroParent = this.hero.transform.parent;
 				this.hero.transform.parent = this.trans;
 				this.hero.transform.localPosition = Vector3.zero;
@@ -85,7 +85,7 @@ public class StoryTauntEnemy : MonoBehaviour
 				this.modelControl = this.hero.GetComponent<ModelControl>();
 				break;
 			}
-			num++;
+			i++;
 		}
 	}
 
