@@ -17,7 +17,7 @@ public class EnemyFlyNormal
 	/// </summary>
 	public void Reset()
 	{
-		this.curState = 0;
+		this.curState = STATE_NONE;
 		this.canAttack = false;
 		this.curflyHurtTime = 0f;
 		this.fallTime = 0f;
@@ -29,7 +29,7 @@ public class EnemyFlyNormal
 		{
 			this.manager.enemy.model.transform.localPosition = Vector3.zero;
 		}
-		this.SetState(1);
+		this.SetState(STATE_UP);
 		// Captured after SetState(1) so the climb starts from the current local position; the
 		// backward scroll keeps moving this base point.
 		this.initPosition = this.manager.enemy.transform.localPosition;
@@ -37,7 +37,7 @@ public class EnemyFlyNormal
 
 	public void OnHurt()
 	{
-		this.SetState(3);
+		this.SetState(STATE_HURT);
 	}
 
 	public bool CheckEnemyCanAttack()
@@ -48,7 +48,7 @@ public class EnemyFlyNormal
 	private void SetState(int newState)
 	{
 		this.curState = newState;
-		if (this.curState == 1)
+		if (this.curState == STATE_UP)
 		{
 			this.manager.PlayAnimation(this.manager.enemy.flyUpName);
 			this.time = 0f;
@@ -61,28 +61,28 @@ public class EnemyFlyNormal
 				this.manager.enemy.blood.gameObject.SetActive(false);
 			}
 		}
-		else if (this.curState == 2)
+		else if (this.curState == STATE_STAY)
 		{
 			this.canAttack = true;
 			this.manager.PlayAnimation(this.manager.enemy.flyStayName);
 			this.time = 0f;
 			this.totalTime = this.manager.GetAnimationTime(this.manager.enemy.flyStayName) + this.manager.enemy.startStayTime;
 		}
-		else if (this.curState == 3)
+		else if (this.curState == STATE_HURT)
 		{
 			this.manager.StopAnimation();
 			this.manager.PlayAnimation(this.manager.enemy.flyHurtName);
 			this.time = 0f;
 			this.totalTime = this.manager.GetAnimationTime(this.manager.enemy.flyHurtName);
 		}
-		else if (this.curState == 4)
+		else if (this.curState == STATE_FALL)
 		{
 			this.manager.PlayAnimation(this.manager.enemy.fallName);
 			this.totalFallTime = this.manager.GetAnimationTime(this.manager.enemy.fallName) / this.manager.enemy.animation[this.manager.enemy.fallName].speed;
 			// Falls from the height reached, below flyHeight if hurt before the climb ended.
 			this.fallHeight = Vector3.Dot(this.manager.enemy.transform.localPosition - this.initPosition, this.manager.enemy.transform.up);
 		}
-		else if (this.curState == 5)
+		else if (this.curState == STATE_DEAD)
 		{
 			this.canAttack = false;
 			this.manager.PlayDead(false, true);
@@ -95,21 +95,21 @@ public class EnemyFlyNormal
 	/// </summary>
 	public bool Logic()
 	{
-		if (this.curState == 1)
+		if (this.curState == STATE_UP)
 		{
 			this.ApplyFlyUp();
 		}
-		else if (this.curState == 2)
+		else if (this.curState == STATE_STAY)
 		{
 			this.ApplyFlyStay();
 		}
-		else if (this.curState == 3)
+		else if (this.curState == STATE_HURT)
 		{
 			this.ApplyFlyHurt();
 		}
 		else
 		{
-			if (this.curState != 4)
+			if (this.curState != STATE_FALL)
 			{
 				return false;
 			}
@@ -148,7 +148,7 @@ public class EnemyFlyNormal
 		}
 		else
 		{
-			this.SetState(4);
+			this.SetState(STATE_FALL);
 		}
 	}
 
@@ -165,7 +165,7 @@ public class EnemyFlyNormal
 		}
 		else
 		{
-			this.SetState(4);
+			this.SetState(STATE_FALL);
 		}
 	}
 
@@ -185,12 +185,12 @@ public class EnemyFlyNormal
 			if (this.curflyHurtTime >= this.manager.enemy.flyStayTime)
 			{
 				this.canAttack = false;
-				this.SetState(4);
+				this.SetState(STATE_FALL);
 			}
 		}
 		else
 		{
-			this.SetState(4);
+			this.SetState(STATE_FALL);
 		}
 	}
 
@@ -221,7 +221,7 @@ public class EnemyFlyNormal
 		}
 		else
 		{
-			this.SetState(5);
+			this.SetState(STATE_DEAD);
 		}
 	}
 
