@@ -533,11 +533,11 @@ public class RoadManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Story roads may request extra empty sections to follow them, counted through CreateRoad.
+	/// Story roads may request extra empty sections to follow them, counted through SetCreateRoadCount.
 	/// </summary>
 	private void AddNewRoadInfo7(List<NewRoadInfo> _infos, NewRoadInfo nri){
 		_infos.Add (nri);
-		CreateRoad (nri);
+		SetCreateRoadCount (nri);
 		for (int i = 0; i < nri.CreateRoadCount; i++) {
 			_infos.Add (getEmpty7 ());
 		}
@@ -752,10 +752,10 @@ public class RoadManager : MonoBehaviour {
 		return new NewRoadInfo () {Tag = "scene7_norma0", EnemyLevel = EnemyManager.enemyLevel};
 	}
 
-	private void CreateRoad(NewRoadInfo nri){
-		GameObject obj = ObjectPool.self.getObjectRefrence (nri.Tag);
-		if (obj != null) {
-			ObjectUtil util = obj.GetComponent<ObjectUtil> ();
+	private void SetCreateRoadCount(NewRoadInfo nri){
+		GameObject pooledRoad = ObjectPool.self.getObjectRefrence (nri.Tag);
+		if (pooledRoad != null) {
+			ObjectUtil util = pooledRoad.GetComponent<ObjectUtil> ();
 			// Only pool objects carrying a story set CreateRoadCount; others keep its default.
 			if (util.story != null) {
 				nri.CreateRoadCount = StoryManager.self.GetCreateEmptyRoadCount (util.story.id);
@@ -763,7 +763,7 @@ public class RoadManager : MonoBehaviour {
 		}
 	}
 
-	public RoadConfig GetCurrentRoadConfi()
+	public RoadConfig GetCurrentRoadConfig()
 	{
 		return roadConfig[roadIndex];
 	}

@@ -182,7 +182,7 @@ public class RunTests
 	public void TutorialRunShowsItsFourTipsOnlyWhileRunningEachGoneWithItsMoveAndEndsForGood()
 	{
 		Scene.ToRun();
-		Assert.True(RoadManager.self.GetCurrentRoadConfi().IsTutorialRoad());
+		Assert.True(RoadManager.self.GetCurrentRoadConfig().IsTutorialRoad());
 		Assert.True(RoadManager.self.isPlayerProtect);
 		// The tutorial's road asks in turn for left, right, up (jump) and down (slide): tips 2, 3, 0 and 1.
 		TweenPosition[] tips = Scene.Panel<UIGameTools>("GameRunPanel").tips;
@@ -218,7 +218,7 @@ public class RunTests
 		// Back at the menu the roads are laid anew for the next run: the normal ones.
 		Scene.Press(KeyCode.Escape);
 		Host.Type("menu");
-		Assert.False(RoadManager.self.GetCurrentRoadConfi().IsTutorialRoad());
+		Assert.False(RoadManager.self.GetCurrentRoadConfig().IsTutorialRoad());
 		Assert.False(RoadManager.self.isPlayerProtect);
 		Assert.Empty(Engine.exceptions);
 	}
