@@ -566,30 +566,30 @@ public class RoadManager : MonoBehaviour {
 	}
 
 	private NewRoadInfo getSecond3(){
-		int roadIndex = second3Index;
+		int pick = second3Index;
 		// Redraws until the pick differs from the last one; a single-entry array never leaves this
 		// loop.
-		while (roadIndex == second3Index) {
-			roadIndex = UnityEngine.Random.Range (0, second3.Length);
+		while (pick == second3Index) {
+			pick = UnityEngine.Random.Range (0, second3.Length);
 		}
-		second3Index = roadIndex;
-		return new NewRoadInfo () {Tag = second3[roadIndex], EnemyLevel = EnemyManager.enemyLevel};
+		second3Index = pick;
+		return new NewRoadInfo () {Tag = second3[pick], EnemyLevel = EnemyManager.enemyLevel};
 	}
 
 	private NewRoadInfo getThird3(){
-		int roadIndex = third3Index;
-		while (roadIndex == third3Index) {
-			roadIndex = UnityEngine.Random.Range (0, third3.Length);
+		int pick = third3Index;
+		while (pick == third3Index) {
+			pick = UnityEngine.Random.Range (0, third3.Length);
 		}
-		third3Index = roadIndex;
-		return new NewRoadInfo () {Tag = third3[roadIndex], EnemyLevel = EnemyManager.enemyLevel};
+		third3Index = pick;
+		return new NewRoadInfo () {Tag = third3[pick], EnemyLevel = EnemyManager.enemyLevel};
 	}
 
 	private NewRoadInfo getRoad4(int index){
 		string[][] road4 = { first4, second4, third4 };
-		int roadIndex = UnityEngine.Random.Range (0, road4[index].Length);
+		int pick = UnityEngine.Random.Range (0, road4[index].Length);
 		NewRoadInfo info = new NewRoadInfo ();
-		info.Tag = road4[index][roadIndex];
+		info.Tag = road4[index][pick];
 		info.EnemyLevel = EnemyManager.enemyLevel;
 		showCoin = !showCoin;
 		return info;
@@ -609,27 +609,27 @@ public class RoadManager : MonoBehaviour {
 	}
 
 	private NewRoadInfo getFirst6(){
-		int roadIndex = UnityEngine.Random.Range (0, first6.Length);
+		int pick = UnityEngine.Random.Range (0, first6.Length);
 		NewRoadInfo info = new NewRoadInfo ();
-		info.Tag = first6[roadIndex];
+		info.Tag = first6[pick];
 		info.EnemyLevel = EnemyManager.enemyLevel;
 		showCoin = !showCoin;
 		return info;
 	}
 
 	private NewRoadInfo getSecond6(){
-		int roadIndex = UnityEngine.Random.Range (0, second6.Length);
+		int pick = UnityEngine.Random.Range (0, second6.Length);
 		NewRoadInfo info = new NewRoadInfo ();
-		info.Tag = second6[roadIndex];
+		info.Tag = second6[pick];
 		info.EnemyLevel = EnemyManager.enemyLevel;
 		showCoin = !showCoin;
 		return info;
 	}
 
 	private NewRoadInfo getThird6(){
-		int roadIndex = UnityEngine.Random.Range (0, third6.Length);
+		int pick = UnityEngine.Random.Range (0, third6.Length);
 		NewRoadInfo info = new NewRoadInfo ();
-		info.Tag = third6[roadIndex];
+		info.Tag = third6[pick];
 		info.EnemyLevel = EnemyManager.enemyLevel;
 		showCoin = !showCoin;
 		return info;
