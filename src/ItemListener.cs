@@ -60,12 +60,12 @@ public class ItemListener : MonoBehaviour {
 
     private void CreateItem(int pos_id, string name = null)
     {
-        Transform cur_Trasnform = transform.GetChild(pos_id);
+        Transform dropPoint = transform.GetChild(pos_id);
         curItem= ObjectPool.self.getObject(name == null ? GetItemName() : name);
 
         // Pooled objects keep their old parent and transform, so the local pose is reset under the
         // drop point.
-        curItem.transform.parent = cur_Trasnform;
+        curItem.transform.parent = dropPoint;
         curItem.transform.localPosition = Vector3.zero;
         curItem.transform.localRotation = Quaternion.identity;
         curItem.transform.localScale = Vector3.one;
@@ -80,21 +80,21 @@ public class ItemListener : MonoBehaviour {
     private string GetItemName()
     {
         int percentage = Random.Range(0, 100);
-        SkillType skill_Type = null;
+        SkillType picked = null;
 
         for (int i = 0; i < skillType.Length; i++)
         {
             if (skillType[i].percentage > percentage)
             {
-                skill_Type = skillType[i];
+                picked = skillType[i];
                 break;
             }
         }
 
-        if (skill_Type == null)
+        if (picked == null)
             return null;
 
-        switch (skill_Type.itemType)
+        switch (picked.itemType)
         {
             case SkillType.ItemsType.Type_Mysterybox:
                 {

@@ -114,8 +114,8 @@ public class MapManager : MonoBehaviour {
 	{
 		if(nri.IsScrollLevel)
 		{
-			ItemListener item = road.GetComponentInChildren<ItemListener>();
-			item.isCreateScroll = true;
+			ItemListener scrollListener = road.GetComponentInChildren<ItemListener>();
+			scrollListener.isCreateScroll = true;
 		}
 			
 		
@@ -160,11 +160,11 @@ public class MapManager : MonoBehaviour {
 		// Counts segments since the last one carrying an item listener, then starts again from
 		// zero.
 		itemCount++;
-		ItemListener item2 = road.GetComponentInChildren<ItemListener>();
+		ItemListener itemListener = road.GetComponentInChildren<ItemListener>();
 		
-		if(item2 !=null)
+		if(itemListener !=null)
 		{
-			item2.Initalization();
+			itemListener.Initalization();
 			itemCount = 0;
 		}
 		
@@ -285,8 +285,8 @@ public class MapManager : MonoBehaviour {
 		{
 			p = p.parent;
 			if (p == null) return null;
-			Object obj = p.GetComponent(type.Name);
-			if (obj != null) return obj;
+			Object component = p.GetComponent(type.Name);
+			if (component != null) return component;
 		}
 		return null;
 	}
