@@ -9,9 +9,9 @@ public class RoadTriggerUtil : MonoBehaviour {
 	void OnTriggerEnter(){
 		if (transform.CompareTag ("end")) {
 			// The end trigger sits two levels below the road root holding RoadUtil.
-			RoadUtil room = transform.parent.parent.GetComponent<RoadUtil>();
-			if(!room.isRoadUsed){
-				room.isRoadUsed = true;
+			RoadUtil road = transform.parent.parent.GetComponent<RoadUtil>();
+			if(!road.isRoadUsed){
+				road.isRoadUsed = true;
 			}
 		}
 	}

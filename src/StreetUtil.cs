@@ -28,14 +28,14 @@ public class StreetUtil : MonoBehaviour {
     {
         // Valid only after TriggerRoad with a non-empty branch; with no branch chosen or an empty
         // list this throws.
-        int curRoadsCount = curRoads.Count - 1;
-        return curRoads[curRoadsCount].GetComponent<RoadUtil>().getNextPosition();
+        int lastIndex = curRoads.Count - 1;
+        return curRoads[lastIndex].GetComponent<RoadUtil>().getNextPosition();
     }
 
     public Quaternion GetEndRotation()
     {
-        int curRoadsCount = curRoads.Count - 1;
-        return curRoads[curRoadsCount].GetComponent<RoadUtil>().getNextRotation();
+        int lastIndex = curRoads.Count - 1;
+        return curRoads[lastIndex].GetComponent<RoadUtil>().getNextRotation();
     }
 
     public IEnumerator createNextRoad(List<NewRoadInfo> _infos)
