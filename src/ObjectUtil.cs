@@ -244,10 +244,10 @@ public class ObjectUtil : MonoBehaviour
             int childCount = safe.transform.childCount;
             // Safe zones show only while the snowball skill is active or the player still has safe
             // time left; otherwise all of them are hidden.
-            bool flag = Player.self.skillManager.CheckCharacterSkill(SkillManager.CharacterSkill.CHARACTER_SKILL_SNOWBALL) || Player.self.SafeTime > 0;
+            bool showSafe = Player.self.skillManager.CheckCharacterSkill(SkillManager.CharacterSkill.CHARACTER_SKILL_SNOWBALL) || Player.self.SafeTime > 0;
             for (int i = 0; i < childCount; i++)
             {
-                safe.transform.GetChild(i).gameObject.SetActive(flag);
+                safe.transform.GetChild(i).gameObject.SetActive(showSafe);
             }
         }
     }

@@ -158,10 +158,10 @@ public class TaskManager
 	
 	private void RefreshTaskId(int min, int max){
 		// Takes the first element of the random array, plus min, that differs from the last task.
-		int[] array = GameConfig.GetRandomArray(max - min + 1);
-		for(int i=0; i<array.Length; i++){
-			if(taskId != array[i]+min){
-				taskId = array[i]+min;
+		int[] order = GameConfig.GetRandomArray(max - min + 1);
+		for(int i=0; i<order.Length; i++){
+			if(taskId != order[i]+min){
+				taskId = order[i]+min;
 				break;
 			}
 		}
