@@ -30,12 +30,12 @@ public class Tutorial
     {
         // One entry per enum name, so adding a member lengthens the array; entry i holds the
         // member with underlying value i, which assumes the values stay contiguous from zero.
-        int count = Enum.GetNames(typeof(TutorialType)).GetLength(0);
+        int count = Enum.GetNames(typeof(TutorialType)).Length;
         Tutorial[] tutorials = new Tutorial[count];
         for (int i = 0; i < tutorials.Length; i++)
         {
             tutorials[i] = new Tutorial();
-            tutorials[i].tutorialType = (TutorialType)Enum.ToObject(typeof(TutorialType), i);
+            tutorials[i].tutorialType = (TutorialType)i;
         }
         return tutorials;
     }
