@@ -12,7 +12,7 @@ public class ItemsFactory : MonoBehaviour
 
 	#region Instance Field
     public static ItemsFactory factory;
-    public GameObject[] models = new GameObject[5];
+    public GameObject[] models = new GameObject[ITEM_COUNT];
 
     private float[] itemLastTime = new float[ITEM_COUNT];
     #endregion
