@@ -267,49 +267,49 @@ public class ObjectUtil : MonoBehaviour
             switch (trapID)
             {
                 case 1:
-                    trap01.Init(trapTag, GameControl.items.transform.transform);
+                    trap01.Init(trapTag, GameControl.items.transform);
                     break;
                 case 2:
-                    trap02.Init(trapTag, GameControl.items.transform.transform);
+                    trap02.Init(trapTag, GameControl.items.transform);
                     break;
                 case 3:
-                    trap03.Init(trapTag, GameControl.items.transform.transform);
+                    trap03.Init(trapTag, GameControl.items.transform);
                     break;
                 case 4:
-                    trap04.Init(trapTag, GameControl.items.transform.transform);
+                    trap04.Init(trapTag, GameControl.items.transform);
                     break;
                 case 5:
-                    trap05.Init(trapTag, GameControl.items.transform.transform);
+                    trap05.Init(trapTag, GameControl.items.transform);
                     break;
                 case 6:
-                    trap06.Init(trapTag, GameControl.items.transform.transform);
+                    trap06.Init(trapTag, GameControl.items.transform);
                     break;
                 case 7:
-                    trap07.Init(trapTag, GameControl.items.transform.transform);
+                    trap07.Init(trapTag, GameControl.items.transform);
                     break;
                 case 8:
-                    trap08.Init(trapTag, GameControl.items.transform.transform);
+                    trap08.Init(trapTag, GameControl.items.transform);
                     break;
                 case 9:
-                    trap09.Init(trapTag, GameControl.items.transform.transform);
+                    trap09.Init(trapTag, GameControl.items.transform);
                     break;
                 case 10:
-                    trap10.Init(trapTag, GameControl.items.transform.transform);
+                    trap10.Init(trapTag, GameControl.items.transform);
                     break;
                 case 11:
-                    trap11.Init(trapTag, GameControl.items.transform.transform);
+                    trap11.Init(trapTag, GameControl.items.transform);
                     break;
                 case 12:
-                    trap12.Init(trapTag, GameControl.items.transform.transform);
+                    trap12.Init(trapTag, GameControl.items.transform);
                     break;
                 case 13:
-                    trap13.Init(trapTag, GameControl.items.transform.transform);
+                    trap13.Init(trapTag, GameControl.items.transform);
                     break;
                 case 14:
-                    trap14.Init(trapTag, GameControl.items.transform.transform);
+                    trap14.Init(trapTag, GameControl.items.transform);
                     break;
                 case 15:
-                    trap15.Init(trapTag, GameControl.items.transform.transform);
+                    trap15.Init(trapTag, GameControl.items.transform);
                     break;
                 default:
                     break;
