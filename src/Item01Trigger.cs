@@ -29,7 +29,7 @@ public class Item01Trigger : MonoBehaviour
 
     public int amount = 1;// 金币数
 
-    private float startTime = 0f;
+    private float homingTime = 0f;
 
     void Awake()
     {
@@ -70,10 +70,10 @@ public class Item01Trigger : MonoBehaviour
             }
             else
             {
-                startTime += Time.deltaTime;
+                homingTime += Time.deltaTime;
                 // The lerp factor grows with elapsed seconds, so the coin reaches the player about
                 // one second after the arc ends.
-                transform.position = Vector3.Lerp(transform.position, Player.self.transform.position, startTime);
+                transform.position = Vector3.Lerp(transform.position, Player.self.transform.position, homingTime);
             }
         }
     }
@@ -129,11 +129,11 @@ public class Item01Trigger : MonoBehaviour
         showEffect = true;
 
         curTime = 0;
-        startTime = 0;
+        homingTime = 0;
         startPosition = transform.position;
 
         shift = Random.Range(-shiftOffset, shiftOffset);
-        GetHeightValue();
+        SetHeightArc();
 
         if (show == true)
         {
@@ -144,7 +144,7 @@ public class Item01Trigger : MonoBehaviour
         }
     }
 
-    private void GetHeightValue()
+    private void SetHeightArc()
     {
         // With h = heightOffset and T = time, the height climbs to h at T/2 and falls back to 0 at
         // T. Example: h 10 and T 0.5 give startSpeed 80 and gravity -320.
