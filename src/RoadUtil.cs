@@ -34,13 +34,13 @@ public class RoadUtil : MonoBehaviour {
 	}
 
 	// 刷新金币显示
-	public void ShowCoin(bool flag) {
-		objUtil.ShowCoins (flag);
+	public void ShowCoin(bool show) {
+		objUtil.ShowCoins (show);
 	}
 
 	// 刷新技能显示
-	public void ShowSkill(bool flag) {
-		objUtil.ShowSkill (flag);
+	public void ShowSkill(bool show) {
+		objUtil.ShowSkill (show);
 	}
 
 	public void ShowBoss(int id){
@@ -51,8 +51,8 @@ public class RoadUtil : MonoBehaviour {
 		objUtil.ShowSnowBall ();
 	}
 
-	public void ShowTreasure(bool flag) {
-		objUtil.ShowTreasure (flag);
+	public void ShowTreasure(bool show) {
+		objUtil.ShowTreasure (show);
 	}
 
 	public void ShowSafe(){
