@@ -131,8 +131,8 @@ public class StartManager : MonoBehaviour {
 		startCamera.gameObject.SetActive(false);
 		startAnimation = false;
         
-		((Component)smoothfollow.self.startCamera).camera.depth = 0.1f;
-		((Component)smoothfollow.self).gameObject.SetActive(true);
+		smoothfollow.self.startCamera.camera.depth = 0.1f;
+		smoothfollow.self.gameObject.SetActive(true);
 		
 		if(LTUIManager.instance != null ){
 			LTUIManager.instance.ShowPanel("GameRunPanel",300);

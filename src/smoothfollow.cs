@@ -97,8 +97,8 @@ public class smoothfollow : MonoBehaviour {
 			RenderSettings.fogStartDistance =  curFogStart;
 			RenderSettings.fogEndDistance =  curFogEnd;
 			RenderSettings.fogColor =  curFogColor;
-			((Component)startCamera).camera.backgroundColor = curBackgroundColor;
-            ((Component)startCamera).camera.farClipPlane = curCameraFar;
+			startCamera.camera.backgroundColor = curBackgroundColor;
+            startCamera.camera.farClipPlane = curCameraFar;
 		} else if(RenderSettings.fog) {
 			RenderSettings.fog = false;
 		}
@@ -237,7 +237,7 @@ public class smoothfollow : MonoBehaviour {
 		ClearTarget();
 		
 		MapManager.self.StartInitRoads();
-		((Component)startCamera).camera.clearFlags = CameraClearFlags.Skybox;
+		startCamera.camera.clearFlags = CameraClearFlags.Skybox;
 	}
 	
 	public void StartRun(){
@@ -258,17 +258,17 @@ public class smoothfollow : MonoBehaviour {
 		transform.position = target.position;
         
 		// The follow object deactivates itself here; StartManager.StartGame reactivates it.
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
         
-		((Component)startCamera).animation.Stop();
+		startCamera.animation.Stop();
 		isBossAttack = false;
 		isCameraFreeMove = false;
 
 		isForestBoss = false;
 		isPauseCamera = false;
 		
-		((Component)startCamera).transform.localPosition = Vector3.zero;
-		((Component)startCamera).transform.localRotation = Quaternion.Euler(Vector3.zero);
+		startCamera.transform.localPosition = Vector3.zero;
+		startCamera.transform.localRotation = Quaternion.Euler(Vector3.zero);
 	}
 	
 }
