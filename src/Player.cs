@@ -273,17 +273,17 @@ public class Player : MonoBehaviour
         // task complete
         if (pickEffect.activeSelf)
         {
-            bool isEnd = false;
-            // isEnd turns true while any particle still plays, so the effect is hidden only once
+            bool isPlaying = false;
+            // isPlaying turns true while any particle still plays, so the effect is hidden only once
             // all have stopped. pickParticles is filled by StartStarEffect.
             for (int i = 0; i < pickParticles.Length; i++)
             {
                 if (pickParticles[i] != null && pickParticles[i].isPlaying)
                 {
-                    isEnd = true;
+                    isPlaying = true;
                 }
             }
-            if (!isEnd)
+            if (!isPlaying)
             {
                 pickEffect.SetActive(false);
             }
@@ -580,7 +580,7 @@ public class Player : MonoBehaviour
         {
             // The second argument is true only when the player is not jumping, attacking, sliding
             // or in a skill that locks the animation.
-            float time = modelControl.PlayShift(isLeft, !CheckShiftFinished());
+            float time = modelControl.PlayShift(isLeft, !CheckDoingAction());
             if (CharacterIndex == 2)
             {
                 // Character 2 finishes its shift 1.8 times faster than its animation.
@@ -636,13 +636,12 @@ public class Player : MonoBehaviour
     }
 
     /// <summary>
-    /// shift to the destination
+    /// is the player doing an action
     /// </summary>
     /// <returns></returns>
-    public bool CheckShiftFinished()
+    public bool CheckDoingAction()
     {
-        // Returns true while the player is busy with a jump, attack, locking skill or slide, not
-        // when a shift has finished.
+        // Returns true while the player is busy with a jump, attack, locking skill or slide.
         return doingJump || doingAttack || skillManager.CheckSkillNotChangeAnimation() || downLastTime > 0;
     }
 
@@ -1404,7 +1403,7 @@ public class Player : MonoBehaviour
             return;
         }
         // Float division so the ratio is not truncated to 0 by integer division.
-        float oldSomeBodyTime = (float)attribute.CurHp / (float)attribute.MaxHp;
+        float oldHpRatio = (float)attribute.CurHp / (float)attribute.MaxHp;
         attribute.CurHp -= lostBlood;
         GameConfig.ShowRedScreenUI();
         if (attribute.CurHp <= 0)
@@ -1417,10 +1416,10 @@ public class Player : MonoBehaviour
             modelControl.SetPlayerHurt();
 
             // add task item someBody
-            float newSomeBodyTime = (float)attribute.CurHp / (float)attribute.MaxHp;
+            float newHpRatio = (float)attribute.CurHp / (float)attribute.MaxHp;
             // Fires only on the hit that crosses 1/3 HP. With MaxHp 100, going from 40 to 30
             // triggers it, while 30 to 20 does not.
-            if (oldSomeBodyTime > 0.33 && newSomeBodyTime <= 0.33)
+            if (oldHpRatio > 0.33 && newHpRatio <= 0.33)
             {
                 UICurrencyType ct = UnityEngine.Random.Range(0, 2) == 0 ? UICurrencyType.SOMEBODIES_COUNT : UICurrencyType.SOMEONECRY_COUNT;
                 LTUIInterface.instance.setToolsIndex(ct, 0);

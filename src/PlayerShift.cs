@@ -121,9 +121,9 @@ public class PlayerShift {
     }
     private void RandomAnimationLogic() {
         if (showRandomAction) {
-            // A lane shift in progress or finished cancels the random action without cross-fading
-            // back to the run clip.
-            if (Player.self.CheckShiftFinished() || showAnimation) {
+            // A jump, attack, locking skill or slide, or a lane shift in progress, cancels the random
+            // action without cross-fading back to the run clip.
+            if (Player.self.CheckDoingAction() || showAnimation) {
                 showRandomAction = false;
                 return;
             }
