@@ -49,17 +49,17 @@ public class PlayerShift {
 
         // Uniform deceleration to zero speed: with distance 2 over 0.5 s, start speed is 8,
         // deceleration 16, giving 8·0.5 − 16·0.25/2 = 2.
-        float curDistance = GetInitSpeed() * curAnimationTime + GetAccelerate() * Mathf.Pow(curAnimationTime, 2) / 2;
+        float distance = GetInitSpeed() * curAnimationTime + GetAccelerate() * Mathf.Pow(curAnimationTime, 2) / 2;
         // After the animation ends, the position snaps to the full distance so any overshoot from
         // the last frame step is corrected.
         if (!showAnimation) {
-            curDistance = totalDistance;
+            distance = totalDistance;
         }
 
         // Per-frame movement; the sum of these deltas over a shift equals totalDistance.
-        deltaDistance = curDistance - preDistance;
+        deltaDistance = distance - preDistance;
 
-        preDistance = curDistance;
+        preDistance = distance;
     }
 
     private void AnimationLogic() {
