@@ -11,7 +11,7 @@ public class Scoll : MonoBehaviour
 	private Vector2 mouseUp = Vector2.up;
 	private float angleValue = 0.7f;
 	private float length = 15f;
-	private float length1 = 1f;
+	private float minSlideMove = 1f;
 	private bool openMouseEvent;
 	private bool isFirstPressed;
 	private Vector2 startPoint;
@@ -270,7 +270,7 @@ public class Scoll : MonoBehaviour
 			if (mouse != Vector2.zero)
 			{
 				// Moves of 1 pixel or less are not tested for hits.
-				if (Vector2.Distance(mouse, position) > length1)
+				if (Vector2.Distance(mouse, position) > minSlideMove)
 				{
 					GameObject jumpEnemy = GetJumpEnemy(position, out hitPoint);
 					if (jumpEnemy != null)
@@ -284,32 +284,32 @@ public class Scoll : MonoBehaviour
 							// parent, the others on the grandparent.
 							if (jumpEnemy.CompareTag("decoration"))
 							{
-								Decoration obj = jumpEnemy.transform.parent.GetComponent<Decoration>();
-								obj.SetBroke();
+								Decoration decoration = jumpEnemy.transform.parent.GetComponent<Decoration>();
+								decoration.SetBroke();
 								isFingerExit = false;
 							}
 							else if (jumpEnemy.CompareTag("SmallStone"))
 							{
-								ForestBossStone obj = jumpEnemy.transform.parent.parent.GetComponent<ForestBossStone>();
-								obj.Dead(true);
+								ForestBossStone stone = jumpEnemy.transform.parent.parent.GetComponent<ForestBossStone>();
+								stone.Dead(true);
 								isFingerExit = false;
 							}
 							else if (jumpEnemy.CompareTag("smallplane"))
 							{
-								SmallPlane obj = jumpEnemy.transform.parent.parent.GetComponent<SmallPlane>();
-								obj.Dead(true);
+								SmallPlane plane = jumpEnemy.transform.parent.parent.GetComponent<SmallPlane>();
+								plane.Dead(true);
 								isFingerExit = false;
 							}
 							else if (jumpEnemy.CompareTag("StoneBoss"))
 							{
-								StoneBoss obj = jumpEnemy.transform.parent.parent.GetComponent<StoneBoss>();
-								obj.OnHurt(hitPoint);
+								StoneBoss stoneBoss = jumpEnemy.transform.parent.parent.GetComponent<StoneBoss>();
+								stoneBoss.OnHurt(hitPoint);
 								isFingerExit = false;
 							}
 							else if (jumpEnemy.CompareTag("TreeBoss"))
 							{
-								TreeBoss obj = jumpEnemy.transform.parent.parent.GetComponent<TreeBoss>();
-								obj.OnHurt(hitPoint);
+								TreeBoss treeBoss = jumpEnemy.transform.parent.parent.GetComponent<TreeBoss>();
+								treeBoss.OnHurt(hitPoint);
 								isFingerExit = false;
 							}
 							else if (jumpEnemy.transform.parent.parent.CompareTag("smallshigui"))
@@ -317,8 +317,8 @@ public class Scoll : MonoBehaviour
 								int[] wh = LTUIInterface.instance.getResoureWH();
 								float xpo = (position.x) * wh[0] / Screen.width;
 								float ypo = (position.y) * wh[1] / Screen.height;
-								SmallEnemy obj = jumpEnemy.transform.parent.parent.GetComponent<SmallEnemy>();
-								obj.OnHurt(isLeft,xpo,ypo, hitPoint);
+								SmallEnemy smallEnemy = jumpEnemy.transform.parent.parent.GetComponent<SmallEnemy>();
+								smallEnemy.OnHurt(isLeft,xpo,ypo, hitPoint);
 								isFingerExit = false;
 							}
 							else if (jumpEnemy.transform.parent.parent.name == "ReverseBoss")
@@ -343,36 +343,36 @@ public class Scoll : MonoBehaviour
 							{
 								if (jumpEnemy.CompareTag("decoration"))
 								{
-									Decoration obj = jumpEnemy.transform.parent.GetComponent<Decoration>();
-									obj.SetBroke();
+									Decoration decoration = jumpEnemy.transform.parent.GetComponent<Decoration>();
+									decoration.SetBroke();
 								}
 								else if (jumpEnemy.CompareTag("SmallStone"))
 								{
-									ForestBossStone obj = jumpEnemy.transform.parent.parent.GetComponent<ForestBossStone>();
-									obj.Dead(true);
+									ForestBossStone stone = jumpEnemy.transform.parent.parent.GetComponent<ForestBossStone>();
+									stone.Dead(true);
 								}
 								else if (jumpEnemy.CompareTag("smallplane"))
 								{
-									SmallPlane obj = jumpEnemy.transform.parent.parent.GetComponent<SmallPlane>();
-									obj.Dead(true);
+									SmallPlane plane = jumpEnemy.transform.parent.parent.GetComponent<SmallPlane>();
+									plane.Dead(true);
 								}
 								else if (jumpEnemy.CompareTag("StoneBoss"))
 								{
-									StoneBoss obj = jumpEnemy.transform.parent.parent.GetComponent<StoneBoss>();
-									obj.OnHurt(hitPoint);
+									StoneBoss stoneBoss = jumpEnemy.transform.parent.parent.GetComponent<StoneBoss>();
+									stoneBoss.OnHurt(hitPoint);
 								}
 								else if (jumpEnemy.CompareTag("TreeBoss"))
 								{
-									TreeBoss obj = jumpEnemy.transform.parent.parent.GetComponent<TreeBoss>();
-									obj.OnHurt(hitPoint);
+									TreeBoss treeBoss = jumpEnemy.transform.parent.parent.GetComponent<TreeBoss>();
+									treeBoss.OnHurt(hitPoint);
 								}
 								else if (jumpEnemy.transform.parent.parent.CompareTag("smallshigui"))
 								{
 									int[] wh = LTUIInterface.instance.getResoureWH();
 									float xpo = (position.x) * wh[0] / Screen.width;
 									float ypo = (position.y) * wh[1] / Screen.height;
-									SmallEnemy obj = jumpEnemy.transform.parent.parent.GetComponent<SmallEnemy>();
-									obj.OnHurt(isLeft, xpo, ypo, hitPoint);
+									SmallEnemy smallEnemy = jumpEnemy.transform.parent.parent.GetComponent<SmallEnemy>();
+									smallEnemy.OnHurt(isLeft, xpo, ypo, hitPoint);
 								}
 								else if (jumpEnemy.transform.parent.parent.name == "ReverseBoss")
 								{
@@ -396,9 +396,9 @@ public class Scoll : MonoBehaviour
 				// Re-test under the new position. Hitting nothing, or a different object than the
 				// last one struck, counts as the finger leaving, so the next contact is a fresh
 				// hit.
-				GameObject temp = GetJumpEnemy(mouse, out hitPoint);
-				isFlyEnemyPressed = temp != null;
-				if (!isFlyEnemyPressed || temp != preJumpEnemy)
+				GameObject touched = GetJumpEnemy(mouse, out hitPoint);
+				isFlyEnemyPressed = touched != null;
+				if (!isFlyEnemyPressed || touched != preJumpEnemy)
 				{
 					isFingerExit = true;
 				}
@@ -418,8 +418,8 @@ public class Scoll : MonoBehaviour
 	{
 			Player.self.modelControl.HitSound();
 			isFingerExit = false;
-		ReverseEnemy obj = jumpEnemy.transform.parent.parent.GetComponent<ReverseEnemy>();
-		obj.OnHurt(hitPoint, isLeft);
+		ReverseEnemy reverseEnemy = jumpEnemy.transform.parent.parent.GetComponent<ReverseEnemy>();
+		reverseEnemy.OnHurt(hitPoint, isLeft);
 	}
 	/// <summary>
 	/// Dead or touch-immune targets are skipped and leave isFingerExit unchanged. Colliders under a
