@@ -824,7 +824,7 @@ public class Player : MonoBehaviour
     		// Measured before Move, so calcMotion sees the displacement made during the previous
     		// step.
     		calcMotion();
-            CollisionFlags collsionFlag = controller.Move(motion);      // use CharacterController.Move to move the player
+            controller.Move(motion);      // use CharacterController.Move to move the player
 
             // Cleared right after the move. applyShift in the next step only sees a lean set
             // between this line and then.
