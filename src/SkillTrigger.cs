@@ -27,8 +27,8 @@ public class SkillTrigger : MonoBehaviour {
 		int[] wh = LTUIInterface.instance.getResoureWH();
 		// Converts screen pixels to the UI's reference resolution. For example x=540 on a
 		// 1080-wide screen with a 720-wide UI gives 360.
-		float xx = npcscreenpos.x*wh[0]/Screen.width;
-		float yy = npcscreenpos.y*wh[1]/Screen.height;
-		manager.OnSkillHurt(lostBlood,xx, yy);
+		float x = npcscreenpos.x*wh[0]/Screen.width;
+		float y = npcscreenpos.y*wh[1]/Screen.height;
+		manager.OnSkillHurt(lostBlood,x, y);
 	}
 }
