@@ -227,13 +227,13 @@ public class ModelControl : MonoBehaviour
         return particleManager;
     }
 
-    public void PlayParticles(GameObject gameObject, bool loop)
+    public void PlayParticles(GameObject effect, bool loop)
     {
         // Only one particle set is tracked at a time, so the previous set is stopped before the
         // new one replaces it.
         StopParticles();
 
-        particles = particleManager.GetParticleSystems(gameObject);
+        particles = particleManager.GetParticleSystems(effect);
 
         if (particles != null)
         {

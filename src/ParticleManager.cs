@@ -17,11 +17,11 @@ public class ParticleManager : MonoBehaviour
     /// <summary>
     /// Returns null for a missing object, which Play and Stop do not check.
     /// </summary>
-    public ParticleSystem[] GetParticleSystems (GameObject gameObject)
+    public ParticleSystem[] GetParticleSystems (GameObject effect)
     {
-        if (gameObject == null)
+        if (effect == null)
             return null;
-        return gameObject.GetComponentsInChildren<ParticleSystem> (true);
+        return effect.GetComponentsInChildren<ParticleSystem> (true);
     }
 
     public void Play (ParticleSystem[] particles, bool loop = false)
