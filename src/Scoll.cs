@@ -525,14 +525,14 @@ public class Scoll : MonoBehaviour
 		}
 		if (mouse != Vector2.zero)
 		{
-			Vector2 p2 = touch.position;
+			Vector2 position = touch.position;
 			// This is the cosine between the move and up. For example, 20 px up with 5 px sideways
 			// gives about 0.97, which is an up swipe. A zero move normalises to zero, giving 0,
 			// and then no axis reaches 15.
-			float angle = Vector2.Dot(mouseUp, (p2 - mouse).normalized);
+			float angle = Vector2.Dot(mouseUp, (position - mouse).normalized);
 		    if(angle >= angleValue)
 			{
-					if (p2.y - mouse.y >= length)
+					if (position.y - mouse.y >= length)
 				{
 					isFirstPressed = false;
 						if(Player.self.isEnemyRoadTouchMode) {}
@@ -549,7 +549,7 @@ public class Scoll : MonoBehaviour
 			}
 		    else if(angle <= -angleValue)
 			{
-					if (mouse.y - p2.y >= length)
+					if (mouse.y - position.y >= length)
 				{
 					isFirstPressed = false;
 						if (!Player.self.isEnemyRoadTouchMode)
@@ -565,7 +565,7 @@ public class Scoll : MonoBehaviour
 			}
 				else if (angle > -angleValue && angle < angleValue)
 			{
-				if (mouse.x - p2.x >= length)
+				if (mouse.x - position.x >= length)
 				{
 					isFirstPressed = false;
 						if(Player.self.isEnemyRoadTouchMode) {}
@@ -580,7 +580,7 @@ public class Scoll : MonoBehaviour
 							Player.self.skillManager.BreakSkillChangeAnimation();
 					}
 				}
-				else if (p2.x - mouse.x >= length)
+				else if (position.x - mouse.x >= length)
 				{
 					isFirstPressed = false;
 						if (Player.self.isEnemyRoadTouchMode) { }
