@@ -105,14 +105,14 @@ public class UIGameDieOver : MonoBehaviour {
 			// Remaining amount is the condition's target minus the hero's current progress on it.
 			int mission1_value = LTUIInterface.instance.getMissionTotalNum(equipData.Conditions[0] - 1) - 
 				LTUIInterface.instance.getCurrentMissionNum(roleId, ItemId, mission1_Type, 0);
-			string text1 = "";//还需砍杀多少个
-			string text2 = "";//个怪物
+			string textBeforeValue = "";//还需砍杀多少个
+			string textAfterValue = "";//个怪物
 			// The slot is complete but its reward is unclaimed, so only the encouragement line is
 			// shown, moved up to y = 30.
 			if(LTUIInterface.instance.getMissionState(roleId, ItemId) == UIStateSet.Complete)//已完成任务
 			{
 				interpolation.text = "";
-				interpolationDesc.text = text1;
+				interpolationDesc.text = textBeforeValue;
 				interpolationDesc1.text = "继续游戏可提高符石获取率";
 				if(interpolationDesc1.transform.localPosition.y != 30.0f)
 				{
@@ -131,7 +131,7 @@ public class UIGameDieOver : MonoBehaviour {
 				if(mission1_value <= 0 || LTUIInterface.instance.getMissionConditionComplete(roleId, ItemId, 1))
 				{
 					interpolation.text = "";
-					interpolationDesc.text = text1;
+					interpolationDesc.text = textBeforeValue;
 					interpolationDesc1.text = "继续游戏可提高符石获取率";
 					if(interpolationDesc1.transform.localPosition.y != 30.0f)
 					{
@@ -148,72 +148,72 @@ public class UIGameDieOver : MonoBehaviour {
 					mission1_Type = UIReadData.instance.mission_cons[equipData.Conditions[1] - 1].mission_Type;
 				}
 			}
-			// The label shows the remaining amount as a number; text1 and text2 wrap around it,
-			// and the second line moves down to y = -17.
+			// The label shows the remaining amount as a number; textBeforeValue and textAfterValue
+			// wrap around it, and the second line moves down to y = -17.
 			interpolation.text = mission1_value + "";
 			
 			missionType missiontype = UIMissionSystem.instance.getCurrentMissionType(mission1_Type);
 			switch(missiontype)
 			{
 				case missionType.Mission_RunDistance://距离任务
-					text1 = "距离专属装备，仅需";
-					text2 = "米";
+					textBeforeValue = "距离专属装备，仅需";
+					textAfterValue = "米";
 					break;
 				case missionType.Mission_MaxKillEnemy:
-					text1 = "距离专属装备，仅需砍杀";
-					text2 = "个敌人";
+					textBeforeValue = "距离专属装备，仅需砍杀";
+					textAfterValue = "个敌人";
 					break;
 				case missionType.Mission_MaxKillEnemy_Wolf:
-					text1 = "距离专属装备，仅需砍杀";
-					text2 = "个野狼";
+					textBeforeValue = "距离专属装备，仅需砍杀";
+					textAfterValue = "个野狼";
 					break;
 				case missionType.Mission_MaxKillEnemy_Tree:
-					text1 = "距离专属装备，仅需砍杀";
-					text2 = "个树人";
+					textBeforeValue = "距离专属装备，仅需砍杀";
+					textAfterValue = "个树人";
 					break;
 				case missionType.Mission_MaxKillEnemy_Ghoul:
-					text1 = "距离专属装备，仅需砍杀";
-					text2 = "个食尸鬼";
+					textBeforeValue = "距离专属装备，仅需砍杀";
+					textAfterValue = "个食尸鬼";
 					break;
 				case missionType.Mission_Rune_Red:
-					text1 = "距离专属装备，仅需收集";
-					text2 = "个红色符石";
+					textBeforeValue = "距离专属装备，仅需收集";
+					textAfterValue = "个红色符石";
 					break;
 				case missionType.Mission_Rune_Yellow:
-					text1 = "距离专属装备，仅需收集";
-					text2 = "个黄色符石";
+					textBeforeValue = "距离专属装备，仅需收集";
+					textAfterValue = "个黄色符石";
 					break;
 				case missionType.Mission_Rune_Blue:
-					text1 = "距离专属装备，仅需收集";
-					text2 = "个蓝色符石";
+					textBeforeValue = "距离专属装备，仅需收集";
+					textAfterValue = "个蓝色符石";
 					break;
 				case missionType.Mission_Rune_Green:
-					text1 = "距离专属装备，仅需收集";
-					text2 = "个绿色符石";
+					textBeforeValue = "距离专属装备，仅需收集";
+					textAfterValue = "个绿色符石";
 					break;
 				case missionType.Mission_Rune_Cyan_blue:
-					text1 = "距离专属装备，仅需收集";
-					text2 = "个青色符石";
+					textBeforeValue = "距离专属装备，仅需收集";
+					textAfterValue = "个青色符石";
 					break;
 				case missionType.Mission_RoleLevel:
-					text1 = "获得专属装备只需升级人物";
-					text2 = "次";
+					textBeforeValue = "获得专属装备只需升级人物";
+					textAfterValue = "次";
 					break;
 				case missionType.Mission_GetOwnSkillNum:
-					text1 = "拥有专属技能";
-					text2 = "个，即可获得专属装备";
+					textBeforeValue = "拥有专属技能";
+					textAfterValue = "个，即可获得专属装备";
 					break;
 				case missionType.Mission_MaxScore:
-					text1 = "距离专属装备，仅需积分";
-					text2 = "分，即可免费获得";
+					textBeforeValue = "距离专属装备，仅需积分";
+					textAfterValue = "分，即可免费获得";
 					break;
 				case missionType.Mission_MaxCombo:
-					text1 = "距离专属装备，仅需连击";
-					text2 = "次连击，即可免费获得";
+					textBeforeValue = "距离专属装备，仅需连击";
+					textAfterValue = "次连击，即可免费获得";
 					break;
 			}
-			interpolationDesc.text = text1;
-			interpolationDesc1.text = text2;
+			interpolationDesc.text = textBeforeValue;
+			interpolationDesc1.text = textAfterValue;
 			if(interpolationDesc1.transform.localPosition.y != -17.0f)
 			{
 				Vector3 temp = interpolationDesc1.transform.localPosition;
