@@ -545,11 +545,11 @@ public class UIGameRun : MonoBehaviour
     {
         // Shrinks the sprite to width 0 over 0.3 s, then empties the slider and restores the width
         // for next time.
-        int tmlen = obj.width;
+        int width = obj.width;
         TweenWidth.Begin(obj, 0.3f, 0);
         yield return new WaitForSeconds(0.3f);
         slide.value = 0;
-        obj.width = tmlen;
+        obj.width = width;
     }
     public void onClickItemTool1()
     {
@@ -616,21 +616,21 @@ public class UIGameRun : MonoBehaviour
         }
 
 
-        UISkillDataConstruct dd = UIReadData.instance.getCurSkillData(indexrole, indexdata, levelCanUse + 1);
-        int temp_num = 0;
+        UISkillDataConstruct skillData = UIReadData.instance.getCurSkillData(indexrole, indexdata, levelCanUse + 1);
+        int skillValue = 0;
         if (type == UISkillType.Specific_1 || type == UISkillType.Specific_2)
         {
-            temp_num = dd.property_value_exclusive;
+            skillValue = skillData.property_value_exclusive;
         }
         else
         {
-            temp_num = dd.property_value_Unexclusive;
+            skillValue = skillData.property_value_Unexclusive;
         }
         // MP is only spent and the refresh timer only started when SetSkillValue accepts the
         // skill.
-        if (LTUIInterface.instance.SetSkillValue(type, temp_num))
+        if (LTUIInterface.instance.SetSkillValue(type, skillValue))
         {
-            LTUIInterface.instance.setEnemyDiedAddValue(-dd.SkillCost);
+            LTUIInterface.instance.setEnemyDiedAddValue(-skillData.SkillCost);
             LTUIInterface.instance.SetSkillAddTime(true);
         }
     }
@@ -693,20 +693,20 @@ public class UIGameRun : MonoBehaviour
                 levelCanUse = 0;
                 break;
         }
-        UISkillDataConstruct dd = UIReadData.instance.getCurSkillData(indexrole, indexdata, levelCanUse + 1);
-        int temp_num = 0;
+        UISkillDataConstruct skillData = UIReadData.instance.getCurSkillData(indexrole, indexdata, levelCanUse + 1);
+        int skillValue = 0;
         if (type == UISkillType.Specific_1 || type == UISkillType.Specific_2)
         {
-            temp_num = dd.property_value_exclusive;
+            skillValue = skillData.property_value_exclusive;
         }
         else
         {
-            temp_num = dd.property_value_Unexclusive;
+            skillValue = skillData.property_value_Unexclusive;
         }
        
-        if (LTUIInterface.instance.SetSkillValue(type, temp_num))
+        if (LTUIInterface.instance.SetSkillValue(type, skillValue))
         {
-            LTUIInterface.instance.setEnemyDiedAddValue( -dd.SkillCost);
+            LTUIInterface.instance.setEnemyDiedAddValue( -skillData.SkillCost);
             LTUIInterface.instance.SetSkillAddTime(true);
         }
     }
