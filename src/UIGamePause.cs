@@ -165,20 +165,20 @@ public class UIGamePause : MonoBehaviour
             LTUIManager.instance.ShowPanel("UpdatePropertyPanel", 0);
 
             // About half the time the first locked hero from id 1 up is preselected on the upgrade
-            // screen; num stays 0 when all are unlocked.
+            // screen; lockedHeroId stays 0 when all are unlocked.
             if (UnityEngine.Random.Range(0, 100) > 50)
             {
-                int num = 0;
+                int lockedHeroId = 0;
                 for (int i = 1; i < UIconfig.RoleMax; i++)
                 {
                     if(!LTUIInterface.instance.isCurHeroUnlock(i)){
-                        num = i;
+                        lockedHeroId = i;
                         break;
                     }
                 }
-                if(num > 0){
-                    LTUIInterface.instance.setHeroId(num);
-                    UIUpdateHero.instance.curRoleId = num;
+                if(lockedHeroId > 0){
+                    LTUIInterface.instance.setHeroId(lockedHeroId);
+                    UIUpdateHero.instance.curRoleId = lockedHeroId;
                     UIUpdateHero.instance.ConditionToGantanhao();
                     UIUpdateHero.instance.FlushAll();
                 }
