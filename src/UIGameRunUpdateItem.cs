@@ -39,16 +39,16 @@ public class UIGameRunUpdateItem : MonoBehaviour
         UISprite[] spr = EquipsAllSystem.transform.FindChild("items").GetComponentsInChildren<UISprite>(true);
         int heroid = LTUIInterface.instance.getHeroId();
 
-        bool flag = true;
+        bool allComplete = true;
         for (int i = 0; i < spr.Length; i++)
         {
             spr[i].spriteName = UIconfig.gameAwardIcon1_name[heroid, i];
             if (LTUIInterface.instance.getMissionState(heroid, i) != UIStateSet.Complete)
             {
-                flag = false;
+                allComplete = false;
             }
         }
-        if (!flag)
+        if (!allComplete)
         {
             EquipsAllSystem.SetActive(true);
             EquipsAllSystem.transform.FindChild("labels/buy").GetComponent<UIButton>().isEnabled = true;
@@ -102,8 +102,8 @@ public class UIGameRunUpdateItem : MonoBehaviour
     {
         int heroId = LTUIInterface.instance.getHeroId();
         // ItemId -1 means no piece is selected, and everything is shown as already taken.
-        bool flag = ItemId > -1;
-        if (flag)
+        bool hasItem = ItemId > -1;
+        if (hasItem)
         {
             UIEquipConstruct quipmission = UIReadData.instance.getCurrentEquipData(heroId, ItemId);
             int[,] awards = quipmission.Rewards;
@@ -185,8 +185,8 @@ public class UIGameRunUpdateItem : MonoBehaviour
             }
             else
             {
-                bool flag1 = UIReadData.instance.mission_cons[quipmission.Conditions[0] - 1].mission_expendable;
-                bool flag2 = UIReadData.instance.mission_cons[quipmission.Conditions[1] - 1].mission_expendable;
+                bool expendable1 = UIReadData.instance.mission_cons[quipmission.Conditions[0] - 1].mission_expendable;
+                bool expendable2 = UIReadData.instance.mission_cons[quipmission.Conditions[1] - 1].mission_expendable;
                 string type1 = UIReadData.instance.mission_cons[quipmission.Conditions[0] - 1].mission_Type;
                 float MissionNum1 = LTUIInterface.instance.getCurrentMissionNum(heroId, ItemId, type1, 0);
                 string type2 = UIReadData.instance.mission_cons[quipmission.Conditions[1] - 1].mission_Type;
@@ -208,7 +208,7 @@ public class UIGameRunUpdateItem : MonoBehaviour
                         isNum1OverLimit = true;
                         // Spendable rune missions deduct the required amount when the condition is
                         // first met.
-                        GetRewardsCost(type1, flag1, (int)MissionNum1Total);
+                        GetRewardsCost(type1, expendable1, (int)MissionNum1Total);
                         LTUIInterface.instance.SetMissionConditionComplete(heroId, ItemId, 0, true);
                     }
 
@@ -224,7 +224,7 @@ public class UIGameRunUpdateItem : MonoBehaviour
                     if (MissionNum2 >= MissionNum2Total)
                     {
                         isNum2OverLimit = true;
-                        GetRewardsCost(type2, flag2, (int)MissionNum2Total);
+                        GetRewardsCost(type2, expendable2, (int)MissionNum2Total);
                         LTUIInterface.instance.SetMissionConditionComplete(heroId, ItemId, 1, true);
                     }
 
