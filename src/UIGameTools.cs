@@ -50,14 +50,14 @@ public class UIGameTools : MonoBehaviour
     }
 	
 	/// <summary>
-	/// Turns off every trail effect and hands the current hero's object to the interface. heroidd
+	/// Turns off every trail effect and hands the current hero's object to the interface. heroId
 	/// must be a valid index into effection.
 	/// </summary>
-	public void resetPlayerTuowei(int heroidd){
+	public void resetPlayerTuowei(int heroId){
 		for (int i = 0; i < effection.Length;i++) {
 			effection[i].SetActive(false);
 		}
-		LTUIInterface.instance.setoperateEffectionObj(effection[heroidd]);
+		LTUIInterface.instance.setoperateEffectionObj(effection[heroId]);
 	}
 	
 	// Update is called once per frame

@@ -644,8 +644,8 @@ public class UIUpdateHero : MonoBehaviour
 
         UIGameDieOver.DieContinueTime = 0;
         LTUIManager.instance.ShowPanel("GameRunPanel", 0);
-        GameObject obj2 = LTUIManager.instance.GetPanel("GameRunPanel");
-        UIGameRun gamerun = obj2.GetComponent<UIGameRun>();
+        GameObject gameRunPanel = LTUIManager.instance.GetPanel("GameRunPanel");
+        UIGameRun gamerun = gameRunPanel.GetComponent<UIGameRun>();
         //设置士兵id
         LTUIInterface.instance.setHeroId(curRoleId);
         gamerun.heroId = LTUIInterface.instance.getHeroId();
@@ -663,12 +663,12 @@ public class UIUpdateHero : MonoBehaviour
         {
             UIGameRun.instance.MP.value = 0.0f;
         }
-        obj2.GetComponent<UIGameRun>().SendMessage("FlushAll");
+        gameRunPanel.GetComponent<UIGameRun>().SendMessage("FlushAll");
         //清除宝箱信息
         LTUIInterface.instance.setBaoxiangNum(-100);
-        obj2.GetComponent<UIgameEffect>().SendMessage("_FlushAll");
+        gameRunPanel.GetComponent<UIgameEffect>().SendMessage("_FlushAll");
 
-        obj2.GetComponent<UIGameTools>().resetPlayerTuowei(gamerun.heroId);
+        gameRunPanel.GetComponent<UIGameTools>().resetPlayerTuowei(gamerun.heroId);
         if (UIGameTools.self != null)
         {
             UIGameTools.self.setSkillRefreshTime(true);
