@@ -23,7 +23,7 @@ public class UIGameRunShop : MonoBehaviour
 	void Update () {
 	    // Escape only closes when the UI state is 16 and the slide-in has finished, so a press
 	    // during the tween cannot start a second close.
-	    if (Input.GetKeyDown(KeyCode.Escape) && LTUIInterface.instance.getState() == 16 && positionOver) {
+	    if (Input.GetKeyDown(KeyCode.Escape) && LTUIInterface.instance.getState() == UIconfig.GS_GAME_SHOP && positionOver) {
              onClose();
              return;   
         }

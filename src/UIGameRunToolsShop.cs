@@ -57,7 +57,7 @@ public class UIGameRunToolsShop : MonoBehaviour {
     // Update is called once per frame
     void Update() {
         // Escape only acts in UI state 18 and after the tween has settled.
-        if (Input.GetKeyDown(KeyCode.Escape) && LTUIInterface.instance.getState() == 18 && positionOver) {
+        if (Input.GetKeyDown(KeyCode.Escape) && LTUIInterface.instance.getState() == UIconfig.GS_GAME_TOOLS_SHOP && positionOver) {
             onClose();
 
             MusicManager.self.PlayDialogOut_In();

@@ -88,7 +88,7 @@ public class UIGameRunUpdateItem : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Input.GetKeyDown(KeyCode.Escape) && LTUIInterface.instance.getState() == 12 && TweenPositionOver)
+        if (Input.GetKeyDown(KeyCode.Escape) && LTUIInterface.instance.getState() == UIconfig.GS_GAME_RUN_ITEM && TweenPositionOver)
         {
             onClose(null);
             MusicManager.self.PlayDialogOut_In();
@@ -308,21 +308,21 @@ public class UIGameRunUpdateItem : MonoBehaviour
             LTUIManager.instance.HidePanel("GameRunUpdateItemPanel", false);
             // Returns to the panel matching the game state: 1 pause, 2 account, 17 death screen.
             // Any other state shows nothing.
-            if (LTUIInterface.instance.getState() == 1)
+            if (LTUIInterface.instance.getState() == UIconfig.GS_GAME_PAUSE)
             {
                 LTUIManager.instance.ShowPanel("GamePausePanel", 1000);
 
                 UIGamePause pauseui = LTUIManager.instance.GetPanel("GamePausePanel").GetComponent<UIGamePause>();
                 TweenPosition.Begin(pauseui.tp.gameObject, 0.3f, new Vector3(0, 0, 0));
             }
-            else if (LTUIInterface.instance.getState() == 2)
+            else if (LTUIInterface.instance.getState() == UIconfig.GS_GAME_OVER_ACCOUNT)
             {
                 LTUIManager.instance.ShowPanel("GameAccountPanel", 1000);
 
                 UIGameAccount accountui = LTUIManager.instance.GetPanel("GameAccountPanel").GetComponent<UIGameAccount>();
                 TweenPosition.Begin(accountui.tp.gameObject, 0.3f, new Vector3(0, 0, 0));
             }
-            else if (LTUIInterface.instance.getState() == 17)
+            else if (LTUIInterface.instance.getState() == UIconfig.GS_GAME_DIEOVER)
             {
 
                 LTUIManager.instance.ShowPanel("GameDieOverPanel", 1000);
@@ -490,7 +490,7 @@ public class UIGameRunUpdateItem : MonoBehaviour
             case missionType.Mission_Rune_Green:
             case missionType.Mission_Rune_Cyan_blue:
                 if (isexpanable)
-                    LTUIInterface.instance.AddPlayerCurrency((UICurrencyType)(12 + ((int)curType - 7)), -costValue);
+                    LTUIInterface.instance.AddPlayerCurrency((UICurrencyType)((int)UICurrencyType.Red_Rune + ((int)curType - (int)missionType.Mission_Rune_Red)), -costValue);
                 break;
             default:
                 break;

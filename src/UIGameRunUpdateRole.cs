@@ -39,7 +39,7 @@ public class UIGameRunUpdateRole : MonoBehaviour {
 	void Update(){
 		if(Input.GetKeyDown( KeyCode.Escape)){
 			// Escape closes the panel only in state 11 and only after the open tween has finished.
-			if(LTUIInterface.instance.getState() == 11 &&
+			if(LTUIInterface.instance.getState() == UIconfig.GS_GAME_UPDATE_HERO_ROLE &&
 				TweenPositionOver){
 				onClose(null);
 
@@ -114,14 +114,14 @@ public class UIGameRunUpdateRole : MonoBehaviour {
 			
 			// The panel that was open before is chosen by game state: 1 shows pause, 2 shows the
 			// account panel, 17 shows the die-over panel. Any other state leaves no panel shown.
-			if(LTUIInterface.instance.getState() == 1){//GS_GAME_RUN
+			if(LTUIInterface.instance.getState() == UIconfig.GS_GAME_PAUSE){
 				LTUIManager.instance.ShowPanel ("GamePausePanel", 1000);
 				UIGamePause comp = LTUIManager.instance.GetPanel ("GamePausePanel").GetComponent<UIGamePause> ();
 				TweenPosition.Begin (comp.tp.gameObject, 0.3f, new Vector3 (0, 0, 0));
 
                 Debug.Log("onGS_GAME_PAUSE");
 			}
-			else if(LTUIInterface.instance.getState() == 2){//boss flush
+			else if(LTUIInterface.instance.getState() == UIconfig.GS_GAME_OVER_ACCOUNT){//boss flush
 				LTUIManager.instance.ShowPanel ("GameAccountPanel", 1000);
 				UIGameAccount comp = LTUIManager.instance.GetPanel ("GameAccountPanel").GetComponent<UIGameAccount> ();
 				TweenScale ts = LTUIManager.instance.GetPanel ("GameAccountPanel").transform.FindChild("all/btn/update").
@@ -133,7 +133,7 @@ public class UIGameRunUpdateRole : MonoBehaviour {
 				TweenPosition.Begin (comp.tp.gameObject, 0.3f, new Vector3 (0, 0, 0));
                 Debug.Log("onGS_GAME_OVER_ACCOUNT");
 			}
-            else if (LTUIInterface.instance.getState() == 17)
+            else if (LTUIInterface.instance.getState() == UIconfig.GS_GAME_DIEOVER)
             {
                 LTUIManager.instance.ShowPanel("GameDieOverPanel", 1000);
                 UIGameDieOver comp = LTUIManager.instance.GetPanel("GameDieOverPanel").GetComponent<UIGameDieOver>();

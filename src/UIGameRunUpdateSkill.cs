@@ -91,12 +91,12 @@ public class UIGameRunUpdateSkill : MonoBehaviour {
 			
 			LTUIManager.instance.HidePanel("GameRunUpdateSkillPanel");
 			
-			if(LTUIInterface.instance.getState() == 1){//GS_GAME_RUN
+			if(LTUIInterface.instance.getState() == UIconfig.GS_GAME_PAUSE){
 				LTUIManager.instance.ShowPanel ("GamePausePanel", 1000);
 				UIGamePause comp = LTUIManager.instance.GetPanel ("GamePausePanel").GetComponent<UIGamePause> ();
 				TweenPosition.Begin (comp.tp.gameObject, 0.3f, new Vector3 (0, 0, 0));
 			}
-			else if(LTUIInterface.instance.getState() == 2){//boss flush,
+			else if(LTUIInterface.instance.getState() == UIconfig.GS_GAME_OVER_ACCOUNT){//boss flush,
 				LTUIManager.instance.ShowPanel ("GameAccountPanel", 1000);
 				
 				TweenScale ts = LTUIManager.instance.GetPanel ("GameAccountPanel").transform.FindChild("all/btn/update").

@@ -65,7 +65,7 @@ public class UIGameTools : MonoBehaviour
 	{
 		int state = LTUIInterface.instance.getState();
 		int heroid = LTUIInterface.instance.getHeroId();
-        if (state == 3)
+        if (state == UIconfig.GS_GAME_RUN)
         {
             updateBackFillAmount(0);
             updateBackFillAmount(1);
@@ -103,7 +103,7 @@ public class UIGameTools : MonoBehaviour
             hurtRedShineCheck();
             updateBombWenziCheck();
         }
-        else if (state == 1){//GS_GAME_RUN
+        else if (state == UIconfig.GS_GAME_PAUSE){
 			TutorialsCheck(-1,-1);
         }
 

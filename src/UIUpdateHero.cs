@@ -142,7 +142,7 @@ public class UIUpdateHero : MonoBehaviour
         {
             // State 7 is the value the rest of this class treats as this screen being active. The
             // hero animation only runs in that state, and Escape only works there.
-            if ((int)LTUIInterface.instance.getState() != 7)
+            if (LTUIInterface.instance.getState() != UIconfig.GS_GAME_UPDATE_HERO)
             {
                 animation.enabled = false;
             }
@@ -155,7 +155,7 @@ public class UIUpdateHero : MonoBehaviour
 
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            if ((int)LTUIInterface.instance.getState() == 7)
+            if (LTUIInterface.instance.getState() == UIconfig.GS_GAME_UPDATE_HERO)
             {
                 onBackToMenu();
             }
@@ -824,7 +824,7 @@ public class UIUpdateHero : MonoBehaviour
     void onClickPlayLeft()
     {
         MusicManager.self.playButtonClick();
-        if ((int)LTUIInterface.instance.getState() != 7)
+        if (LTUIInterface.instance.getState() != UIconfig.GS_GAME_UPDATE_HERO)
         {
             return;
         }
@@ -855,7 +855,7 @@ public class UIUpdateHero : MonoBehaviour
     void onClickPlayRight()
     {
         MusicManager.self.playButtonClick();
-        if ((int)LTUIInterface.instance.getState() != 7)
+        if (LTUIInterface.instance.getState() != UIconfig.GS_GAME_UPDATE_HERO)
         {
             return;
         }
