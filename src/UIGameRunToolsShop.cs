@@ -186,9 +186,8 @@ public class UIGameRunToolsShop : MonoBehaviour {
         }
         else
         {
-            // Maps price type 1 to currency 0 (coins) and any other value to 1 (gems); the cast
-            // depends on UICurrencyType's numeric order.
-            UICurrencyType costType = (UICurrencyType)(foundgo.toolsPriceType == 1 ? 0 : 1);
+            // Maps price type 1 to coins and any other value to gems.
+            UICurrencyType costType = foundgo.toolsPriceType == 1 ? UICurrencyType.Coin : UICurrencyType.Diamond;
             if (LTUIInterface.instance.CostCurrency(costType, foundgo.toolsPrice))
             {
                 AldeniaManager.instance.channelSDK.sendCoinCostLog(logId);
@@ -197,7 +196,7 @@ public class UIGameRunToolsShop : MonoBehaviour {
                 // sent to a coin or gem purchase instead.
                 FlushAll();
             }
-            else if ((int)costType == 0)
+            else if (costType == UICurrencyType.Coin)
             {
                 PaymentManager.instance.StartPayment(ChargeID.AddCoin6000);
             }
