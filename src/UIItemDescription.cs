@@ -207,7 +207,7 @@ public class UIItemDescription : MonoBehaviour
 				}
 
 				// Progress is capped at the total, e.g. 12 of 10 shows "10/10".
-				MissionJoin1.text = (curMissionNum1 > TotalNum1 ? (float)TotalNum1 : curMissionNum1) + "/" + TotalNum1;
+				MissionJoin1.text = (curMissionNum1 > TotalNum1 ? TotalNum1 : curMissionNum1) + "/" + TotalNum1;
 			} 
 
 			if (missionCondition2) {
@@ -218,7 +218,7 @@ public class UIItemDescription : MonoBehaviour
 					GetRewardsCost (curMissionTypeCompare2, isExpanable2, (int)TotalNum2);
 					LTUIInterface.instance.SetMissionConditionComplete (currHeroId, ItemId, 1, true);
 				}
-				MissionJoin2.text = (curMissionNum2 > TotalNum2 ? (float)TotalNum2 : curMissionNum2) + "/" + TotalNum2;
+				MissionJoin2.text = (curMissionNum2 > TotalNum2 ? TotalNum2 : curMissionNum2) + "/" + TotalNum2;
 			}
 			
 		

@@ -393,7 +393,7 @@ public class UIUpdateHero : MonoBehaviour
             role_MaxHp[0].text = "" + temp_roleDC.RoleMaxHp;
             role_MaxHp[1].text = "";
             Vector3 v = role_hp[0].transform.localScale;
-            v.x = (float)1;
+            v.x = 1;
             role_hp[0].transform.localScale = v;
         }
         else
