@@ -57,7 +57,7 @@ public class UIGameRunToolsShop : MonoBehaviour {
     // Update is called once per frame
     void Update() {
         // Escape only acts in UI state 18 and after the tween has settled.
-        if (Input.GetKeyDown(KeyCode.Escape) && LTUIInterface.instance.getState() == 18 && positionOver) {
+        if (Input.GetKeyDown(KeyCode.Escape) && LTUIInterface.instance.getState() == UIconfig.GS_GAME_TOOLS_SHOP && positionOver) {
             onClose();
 
             MusicManager.self.PlayDialogOut_In();
@@ -186,9 +186,8 @@ public class UIGameRunToolsShop : MonoBehaviour {
         }
         else
         {
-            // Maps price type 1 to currency 0 (coins) and any other value to 1 (gems); the cast
-            // depends on UICurrencyType's numeric order.
-            UICurrencyType costType = (UICurrencyType)(foundgo.toolsPriceType == 1 ? 0 : 1);
+            // Maps price type 1 to coins and any other value to gems.
+            UICurrencyType costType = foundgo.toolsPriceType == 1 ? UICurrencyType.Coin : UICurrencyType.Diamond;
             if (LTUIInterface.instance.CostCurrency(costType, foundgo.toolsPrice))
             {
                 AldeniaManager.instance.channelSDK.sendCoinCostLog(logId);
@@ -197,7 +196,7 @@ public class UIGameRunToolsShop : MonoBehaviour {
                 // sent to a coin or gem purchase instead.
                 FlushAll();
             }
-            else if ((int)costType == 0)
+            else if (costType == UICurrencyType.Coin)
             {
                 PaymentManager.instance.StartPayment(ChargeID.AddCoin6000);
             }

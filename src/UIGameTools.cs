@@ -50,14 +50,14 @@ public class UIGameTools : MonoBehaviour
     }
 	
 	/// <summary>
-	/// Turns off every trail effect and hands the current hero's object to the interface. heroidd
+	/// Turns off every trail effect and hands the current hero's object to the interface. heroId
 	/// must be a valid index into effection.
 	/// </summary>
-	public void resetPlayerTuowei(int heroidd){
+	public void resetPlayerTuowei(int heroId){
 		for (int i = 0; i < effection.Length;i++) {
 			effection[i].SetActive(false);
 		}
-		LTUIInterface.instance.setoperateEffectionObj(effection[heroidd]);
+		LTUIInterface.instance.setoperateEffectionObj(effection[heroId]);
 	}
 	
 	// Update is called once per frame
@@ -65,7 +65,7 @@ public class UIGameTools : MonoBehaviour
 	{
 		int state = LTUIInterface.instance.getState();
 		int heroid = LTUIInterface.instance.getHeroId();
-        if (state == 3)
+        if (state == UIconfig.GS_GAME_RUN)
         {
             updateBackFillAmount(0);
             updateBackFillAmount(1);
@@ -103,7 +103,7 @@ public class UIGameTools : MonoBehaviour
             hurtRedShineCheck();
             updateBombWenziCheck();
         }
-        else if (state == 1){//GS_GAME_RUN
+        else if (state == UIconfig.GS_GAME_PAUSE){
 			TutorialsCheck(-1,-1);
         }
 

@@ -142,7 +142,7 @@ public class UIUpdateHero : MonoBehaviour
         {
             // State 7 is the value the rest of this class treats as this screen being active. The
             // hero animation only runs in that state, and Escape only works there.
-            if ((int)LTUIInterface.instance.getState() != 7)
+            if (LTUIInterface.instance.getState() != UIconfig.GS_GAME_UPDATE_HERO)
             {
                 animation.enabled = false;
             }
@@ -155,7 +155,7 @@ public class UIUpdateHero : MonoBehaviour
 
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            if ((int)LTUIInterface.instance.getState() == 7)
+            if (LTUIInterface.instance.getState() == UIconfig.GS_GAME_UPDATE_HERO)
             {
                 onBackToMenu();
             }
@@ -393,7 +393,7 @@ public class UIUpdateHero : MonoBehaviour
             role_MaxHp[0].text = "" + temp_roleDC.RoleMaxHp;
             role_MaxHp[1].text = "";
             Vector3 v = role_hp[0].transform.localScale;
-            v.x = (float)1;
+            v.x = 1;
             role_hp[0].transform.localScale = v;
         }
         else
@@ -644,8 +644,8 @@ public class UIUpdateHero : MonoBehaviour
 
         UIGameDieOver.DieContinueTime = 0;
         LTUIManager.instance.ShowPanel("GameRunPanel", 0);
-        GameObject obj2 = LTUIManager.instance.GetPanel("GameRunPanel");
-        UIGameRun gamerun = obj2.GetComponent<UIGameRun>();
+        GameObject gameRunPanel = LTUIManager.instance.GetPanel("GameRunPanel");
+        UIGameRun gamerun = gameRunPanel.GetComponent<UIGameRun>();
         //设置士兵id
         LTUIInterface.instance.setHeroId(curRoleId);
         gamerun.heroId = LTUIInterface.instance.getHeroId();
@@ -663,12 +663,12 @@ public class UIUpdateHero : MonoBehaviour
         {
             UIGameRun.instance.MP.value = 0.0f;
         }
-        obj2.GetComponent<UIGameRun>().SendMessage("FlushAll");
+        gameRunPanel.GetComponent<UIGameRun>().SendMessage("FlushAll");
         //清除宝箱信息
         LTUIInterface.instance.setBaoxiangNum(-100);
-        obj2.GetComponent<UIgameEffect>().SendMessage("_FlushAll");
+        gameRunPanel.GetComponent<UIgameEffect>().SendMessage("_FlushAll");
 
-        obj2.GetComponent<UIGameTools>().resetPlayerTuowei(gamerun.heroId);
+        gameRunPanel.GetComponent<UIGameTools>().resetPlayerTuowei(gamerun.heroId);
         if (UIGameTools.self != null)
         {
             UIGameTools.self.setSkillRefreshTime(true);
@@ -824,7 +824,7 @@ public class UIUpdateHero : MonoBehaviour
     void onClickPlayLeft()
     {
         MusicManager.self.playButtonClick();
-        if ((int)LTUIInterface.instance.getState() != 7)
+        if (LTUIInterface.instance.getState() != UIconfig.GS_GAME_UPDATE_HERO)
         {
             return;
         }
@@ -855,7 +855,7 @@ public class UIUpdateHero : MonoBehaviour
     void onClickPlayRight()
     {
         MusicManager.self.playButtonClick();
-        if ((int)LTUIInterface.instance.getState() != 7)
+        if (LTUIInterface.instance.getState() != UIconfig.GS_GAME_UPDATE_HERO)
         {
             return;
         }
