@@ -30,7 +30,7 @@ public class EnemyFlyNormal
 			this.manager.enemy.model.transform.localPosition = Vector3.zero;
 		}
 		this.SetState(STATE_UP);
-		// Captured after SetState(1) so the climb starts from the current local position; the
+		// Captured after SetState(STATE_UP) so the climb starts from the current local position; the
 		// backward scroll keeps moving this base point.
 		this.initPosition = this.manager.enemy.transform.localPosition;
 	}

@@ -1,9 +1,9 @@
 /// <summary>
 /// Currencies and stock counts kept in PlayerPrefs under "Currency" + the member name.
-/// Coin and Diamond are 0 and 1 (UIGameRunToolsShop casts 0/1). setToolsIndex uses (int)type - 4
+/// Coin and Diamond are 0 and 1. setToolsIndex uses (int)type - 4
 /// as the slot, so every type passed to it sits in 4..8; UIGameRun slots 0..3 are 4..7 in the
 /// UIGameTools order protect, double attack, HP recovery, one-hit kill. The runes start at 12 in
-/// missionType's rune order (UIGameRunUpdateItem maps 12 + (mission - 7)).
+/// missionType's rune order (UIGameRunUpdateItem maps Red_Rune + (mission - Mission_Rune_Red)).
 /// </summary>
 public enum UICurrencyType
 {
