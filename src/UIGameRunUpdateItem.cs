@@ -553,16 +553,16 @@ public class UIGameRunUpdateItem : MonoBehaviour
             }
             // Each floating text is a copy of driftWords, so several can show at once; rows are
             // keyed by index.
-            UtilsDfriftingWord.self.pushLabel(i + string.Empty, InitLiaze(driftWords));
+            UtilsDfriftingWord.self.pushLabel(i + string.Empty, CloneLabel(driftWords));
         }
     }
-    private UILabel InitLiaze(UILabel reGinalobj)
+    private UILabel CloneLabel(UILabel template)
     {
-        UILabel tempObj = Instantiate(reGinalobj) as UILabel;
-        tempObj.transform.parent = reGinalobj.transform.parent;
-        tempObj.transform.localScale = reGinalobj.transform.localScale;
-        tempObj.transform.localPosition = reGinalobj.transform.localPosition;
-        tempObj.transform.localRotation = reGinalobj.transform.localRotation;
+        UILabel tempObj = Instantiate(template) as UILabel;
+        tempObj.transform.parent = template.transform.parent;
+        tempObj.transform.localScale = template.transform.localScale;
+        tempObj.transform.localPosition = template.transform.localPosition;
+        tempObj.transform.localRotation = template.transform.localRotation;
         return tempObj;
      }
     #endregion

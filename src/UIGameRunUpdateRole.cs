@@ -220,7 +220,7 @@ public class UIGameRunUpdateRole : MonoBehaviour {
 			// The drift words are cleared once before the first label, then the next four labels
 			// are pushed with keys "1" to "4" after it.
 			UtilsDfriftingWord.self.ReMoveAll ();
-			UtilsDfriftingWord.self.pushLabel (0 + "", InitLiaze (driftWords));
+			UtilsDfriftingWord.self.pushLabel (0 + "", CloneLabel (driftWords));
 		}
 
 		//role hp
@@ -237,7 +237,7 @@ public class UIGameRunUpdateRole : MonoBehaviour {
 
 		if (LTUIInterface.instance.CheckNeedDriftWords ()) {
 			driftWords.text = "最大血值:" + hpc;	
-			UtilsDfriftingWord.self.pushLabel (1 + "", InitLiaze (driftWords));
+			UtilsDfriftingWord.self.pushLabel (1 + "", CloneLabel (driftWords));
 		}
 		
 		//role attack
@@ -252,7 +252,7 @@ public class UIGameRunUpdateRole : MonoBehaviour {
 
 		if (LTUIInterface.instance.CheckNeedDriftWords ()) {
 			driftWords.text = "攻击:" + ac;	
-			UtilsDfriftingWord.self.pushLabel (2 + "", InitLiaze (driftWords));
+			UtilsDfriftingWord.self.pushLabel (2 + "", CloneLabel (driftWords));
 		}
 		
 		//role lucky
@@ -267,7 +267,7 @@ public class UIGameRunUpdateRole : MonoBehaviour {
 
 		if (LTUIInterface.instance.CheckNeedDriftWords ()) {
 			driftWords.text = "幸运值:" + lc;	
-			UtilsDfriftingWord.self.pushLabel (3 + "", InitLiaze (driftWords));
+			UtilsDfriftingWord.self.pushLabel (3 + "", CloneLabel (driftWords));
 		}
 		
 		//role Open skill
@@ -291,7 +291,7 @@ public class UIGameRunUpdateRole : MonoBehaviour {
 
 		if (LTUIInterface.instance.CheckNeedDriftWords ()) {
 			driftWords.text = "技能:" + skillC [0] + skillC [1];		
-			UtilsDfriftingWord.self.pushLabel (4 + "", InitLiaze (driftWords));
+			UtilsDfriftingWord.self.pushLabel (4 + "", CloneLabel (driftWords));
 		}
 	}
 	
@@ -303,13 +303,13 @@ public class UIGameRunUpdateRole : MonoBehaviour {
 	/// Clones the template label under the same parent with its local transform, so each floating
 	/// text gets its own copy that UtilsDfriftingWord can animate.
 	/// </summary>
-	private UILabel InitLiaze(UILabel reGinalobj)
+	private UILabel CloneLabel(UILabel template)
 	{
-		UILabel ui = Instantiate (reGinalobj) as UILabel;
-		ui.transform.parent = reGinalobj.transform.parent;
-		ui.transform.localScale = reGinalobj.transform.localScale;
-		ui.transform.localPosition = reGinalobj.transform.localPosition;
-		ui.transform.localRotation = reGinalobj.transform.localRotation;
+		UILabel ui = Instantiate (template) as UILabel;
+		ui.transform.parent = template.transform.parent;
+		ui.transform.localScale = template.transform.localScale;
+		ui.transform.localPosition = template.transform.localPosition;
+		ui.transform.localRotation = template.transform.localRotation;
 		return ui;
 	}
 }

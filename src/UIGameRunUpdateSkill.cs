@@ -182,7 +182,7 @@ public class UIGameRunUpdateSkill : MonoBehaviour {
 		if (LTUIInterface.instance.CheckNeedDriftWords ()) {
 			driftWords.text = "等级+1";	
 			UtilsDfriftingWord.self.ReMoveAll ();
-			UtilsDfriftingWord.self.pushLabel (0 + "", InitLiaze (driftWords));
+			UtilsDfriftingWord.self.pushLabel (0 + "", CloneLabel (driftWords));
 		}
 		// The skill row id is (hero+1)*2 + skillId. For example, hero 0 with skillId 1 gives 3,
 		// matching the 2*(role+1) scheme in UIGameTools.
@@ -215,7 +215,7 @@ public class UIGameRunUpdateSkill : MonoBehaviour {
 
 		if (LTUIInterface.instance.CheckNeedDriftWords ()) {
 			driftWords.text = color_split[0] +"" +  skillCurValue ;	
-			UtilsDfriftingWord.self.pushLabel (1 + "", InitLiaze (driftWords));
+			UtilsDfriftingWord.self.pushLabel (1 + "", CloneLabel (driftWords));
 		}
 		
 		int nsCost = curLevelSkillData.SkillCost;
@@ -229,7 +229,7 @@ public class UIGameRunUpdateSkill : MonoBehaviour {
 
 		if (LTUIInterface.instance.CheckNeedDriftWords ()) {
 			driftWords.text = "技能消耗：" + nsCost + "%";	
-			UtilsDfriftingWord.self.pushLabel (2 + "", InitLiaze (driftWords));
+			UtilsDfriftingWord.self.pushLabel (2 + "", CloneLabel (driftWords));
 		}
 
 		//cost
@@ -241,13 +241,13 @@ public class UIGameRunUpdateSkill : MonoBehaviour {
 		topcostDiamond.text = "" + topcost;
 	}
 
-    private UILabel InitLiaze(UILabel reGinalobj)
+    private UILabel CloneLabel(UILabel template)
     {
-        UILabel ui = Instantiate(reGinalobj) as UILabel;
-        ui.transform.parent = reGinalobj.transform.parent;
-        ui.transform.localScale = reGinalobj.transform.localScale;
-        ui.transform.localPosition = reGinalobj.transform.localPosition;
-        ui.transform.localRotation = reGinalobj.transform.localRotation;
+        UILabel ui = Instantiate(template) as UILabel;
+        ui.transform.parent = template.transform.parent;
+        ui.transform.localScale = template.transform.localScale;
+        ui.transform.localPosition = template.transform.localPosition;
+        ui.transform.localRotation = template.transform.localRotation;
         return ui;
     }
 }

@@ -474,17 +474,17 @@ public class UIItemDescription : MonoBehaviour
 			}
 			// driftWords is a template; each reward gets a copy, so the template text is
 			// overwritten every pass.
-			UtilsDfriftingWord.self.pushLabel (i + "", InitLiaze (driftWords));
+			UtilsDfriftingWord.self.pushLabel (i + "", CloneLabel (driftWords));
 		}
 	}
 
-	private UILabel InitLiaze (UILabel reGinalobj)
+	private UILabel CloneLabel (UILabel template)
 	{
-		UILabel obj = Instantiate (reGinalobj) as UILabel;
-		obj.transform.parent = reGinalobj.transform.parent;
-		obj.transform.localScale = reGinalobj.transform.localScale;
-		obj.transform.localPosition = reGinalobj.transform.localPosition;
-		obj.transform.localRotation = reGinalobj.transform.localRotation;
+		UILabel obj = Instantiate (template) as UILabel;
+		obj.transform.parent = template.transform.parent;
+		obj.transform.localScale = template.transform.localScale;
+		obj.transform.localPosition = template.transform.localPosition;
+		obj.transform.localRotation = template.transform.localRotation;
 		return obj;
 	}
 

@@ -175,7 +175,7 @@ public class UISkillUpdateProperty : MonoBehaviour
         {
             this.driftWords.text = "等级+1";
             UtilsDfriftingWord.self.ReMoveAll();
-            UtilsDfriftingWord.self.pushLabel(0 + string.Empty, InitLiaze(driftWords));
+            UtilsDfriftingWord.self.pushLabel(0 + string.Empty, CloneLabel(driftWords));
         }
 
         //角色技能当前等级与下一等级的数据
@@ -208,7 +208,7 @@ public class UISkillUpdateProperty : MonoBehaviour
         if (LTUIInterface.instance.CheckNeedDriftWords())
         {
             this.driftWords.text = currentPropertySkillText[0] + currentLevelValue;
-            UtilsDfriftingWord.self.pushLabel(1 + string.Empty, InitLiaze(driftWords));
+            UtilsDfriftingWord.self.pushLabel(1 + string.Empty, CloneLabel(driftWords));
         }
 
         //技能消耗
@@ -228,7 +228,7 @@ public class UISkillUpdateProperty : MonoBehaviour
         if (LTUIInterface.instance.CheckNeedDriftWords())
         {
             this.driftWords.text = "技能消耗：" + currentSkillCost + "%";
-            UtilsDfriftingWord.self.pushLabel(2 + string.Empty, InitLiaze(driftWords));
+            UtilsDfriftingWord.self.pushLabel(2 + string.Empty, CloneLabel(driftWords));
         }
 
         //角色升级消耗钻石数量
@@ -237,15 +237,15 @@ public class UISkillUpdateProperty : MonoBehaviour
         updatecostDiamond.text = "" + currentHeroValue;
         topcostDiamond.text = "" + nextHeroValue;
     }
-    private UILabel InitLiaze(UILabel reGinalobj)
+    private UILabel CloneLabel(UILabel template)
     {
         // Each floating label is a clone placed under the same parent with the same transform,
         // leaving the template label free for reuse.
-        UILabel tempobj = Instantiate(reGinalobj) as UILabel;
-        tempobj.transform.parent = reGinalobj.transform.parent;
-        tempobj.transform.localScale = reGinalobj.transform.localScale;
-        tempobj.transform.localPosition = reGinalobj.transform.localPosition;
-        tempobj.transform.localRotation = reGinalobj.transform.localRotation;
+        UILabel tempobj = Instantiate(template) as UILabel;
+        tempobj.transform.parent = template.transform.parent;
+        tempobj.transform.localScale = template.transform.localScale;
+        tempobj.transform.localPosition = template.transform.localPosition;
+        tempobj.transform.localRotation = template.transform.localRotation;
         return tempobj;
     }
 }

@@ -199,7 +199,7 @@ public class UIUpdateRoleProperty : MonoBehaviour
 			// Clears old floating text before pushing the new set. The keys "0" to "4" stay
 			// distinct within one refresh.
 			UtilsDfriftingWord.self.ReMoveAll ();
-			UtilsDfriftingWord.self.pushLabel ((0) + string.Empty, InitLiaze (driftWords));
+			UtilsDfriftingWord.self.pushLabel ((0) + string.Empty, CloneLabel (driftWords));
 		}
 		
 		int tempHPC = dataConstruct.RoleMaxHp;
@@ -215,7 +215,7 @@ public class UIUpdateRoleProperty : MonoBehaviour
 		
 		if (LTUIInterface.instance.CheckNeedDriftWords ()) {
 			driftWords.text = "最大生命:" + tempHPC;
-			UtilsDfriftingWord.self.pushLabel ((1) + string.Empty, InitLiaze (driftWords));
+			UtilsDfriftingWord.self.pushLabel ((1) + string.Empty, CloneLabel (driftWords));
 		}
 		
 		int tempACurrent = dataConstruct.RoleAttack;
@@ -230,7 +230,7 @@ public class UIUpdateRoleProperty : MonoBehaviour
 		
 		if (LTUIInterface.instance.CheckNeedDriftWords ()) {
 			driftWords.text = "攻击:" + tempACurrent;
-			UtilsDfriftingWord.self.pushLabel ((2) + string.Empty, InitLiaze (driftWords));
+			UtilsDfriftingWord.self.pushLabel ((2) + string.Empty, CloneLabel (driftWords));
 		}
 		
 		int tempLucCurrent = dataConstruct.RoleLucky;
@@ -245,7 +245,7 @@ public class UIUpdateRoleProperty : MonoBehaviour
 		
 		if (LTUIInterface.instance.CheckNeedDriftWords ()) {
 			driftWords.text = "幸运值:" + tempLucCurrent;
-			UtilsDfriftingWord.self.pushLabel ((3) + string.Empty, InitLiaze (driftWords));
+			UtilsDfriftingWord.self.pushLabel ((3) + string.Empty, CloneLabel (driftWords));
 		}
 		
 		// Open_Skill needs at least one comma. With none, Split gives a single element and reading
@@ -275,7 +275,7 @@ public class UIUpdateRoleProperty : MonoBehaviour
 				LTUIManager.instance.showAlertTip ("恭喜你，开启新技能!");
 			}
 			driftWords.text = "技能:" + tempSkillC [0] + tempSkillC [1];
-			UtilsDfriftingWord.self.pushLabel ((4) + string.Empty, InitLiaze (driftWords));
+			UtilsDfriftingWord.self.pushLabel ((4) + string.Empty, CloneLabel (driftWords));
 		}
 	}
 
@@ -289,13 +289,13 @@ public class UIUpdateRoleProperty : MonoBehaviour
 	/// Makes a copy of the template label under the same parent with the same local transform, so
 	/// each floating line starts where the template sits. The template itself is never pushed.
 	/// </summary>
-	UILabel InitLiaze (UILabel reGinalobj)
+	UILabel CloneLabel (UILabel template)
 	{
-		UILabel realobj = (UILabel)GameObject.Instantiate (reGinalobj);
-		realobj.transform.parent = reGinalobj.transform.parent;
-		realobj.transform.localScale = reGinalobj.transform.localScale;
-		realobj.transform.localPosition = reGinalobj.transform.localPosition;
-		realobj.transform.localRotation = reGinalobj.transform.localRotation;
+		UILabel realobj = (UILabel)GameObject.Instantiate (template);
+		realobj.transform.parent = template.transform.parent;
+		realobj.transform.localScale = template.transform.localScale;
+		realobj.transform.localPosition = template.transform.localPosition;
+		realobj.transform.localRotation = template.transform.localRotation;
 		return realobj;
 	}
 	
