@@ -74,8 +74,7 @@ public class UIGameRunShop : MonoBehaviour
     //20符石
     public void buyStone20()
     {
-        MusicManager m = MusicManager.self;
-        m.playButtonClick();
+        MusicManager.self.playButtonClick();
         LTUIInterface.instance.PayBuyDiamond(1);
 
         Debug.Log("buyStone20");
@@ -83,8 +82,7 @@ public class UIGameRunShop : MonoBehaviour
     //80符石
     public void buyStone80()
     {
-        MusicManager m = MusicManager.self;
-        m.playButtonClick();
+        MusicManager.self.playButtonClick();
         LTUIInterface.instance.PayBuyDiamond(2);
 
         Debug.Log("buyStone80");
@@ -92,8 +90,7 @@ public class UIGameRunShop : MonoBehaviour
     //120符石
     public void buyStone120()
     {
-        MusicManager m = MusicManager.self;
-        m.playButtonClick();
+        MusicManager.self.playButtonClick();
         LTUIInterface.instance.PayBuyDiamond(3);
 
         Debug.Log("buyStone120");
@@ -101,8 +98,7 @@ public class UIGameRunShop : MonoBehaviour
     //240符石
     public void buyStone240()
     {
-        MusicManager m = MusicManager.self;
-        m.playButtonClick();
+        MusicManager.self.playButtonClick();
         LTUIInterface.instance.PayBuyDiamond(4);
 
         Debug.Log("buyStone240");
@@ -110,8 +106,7 @@ public class UIGameRunShop : MonoBehaviour
     //2000金币
     public void buyCoins2000()
     {
-        MusicManager m = MusicManager.self;
-        m.playButtonClick();
+        MusicManager.self.playButtonClick();
         // Coin packs are paid for with gems; the second argument picks the pack, 1 for the first
         // and 2 for the second.
         LTUIInterface.instance.PayBuyCoins(UICurrencyType.Diamond, 1);
@@ -121,8 +116,7 @@ public class UIGameRunShop : MonoBehaviour
     //6000金币
     public void buyCoins6000()
     {
-        MusicManager m = MusicManager.self;
-        m.playButtonClick();
+        MusicManager.self.playButtonClick();
         LTUIInterface.instance.PayBuyCoins(UICurrencyType.Diamond, 2);
 
         Debug.Log("buyCoins6000");

@@ -123,8 +123,7 @@ public class UIGameRunToolsShop : MonoBehaviour {
     //遍历，得到购买 toolsbtn按钮，传入当前点击gameobject对象去搜索toolsBtn数组，获取值进行相应数量商品购买
     public void OnClickTOBuyTools(GameObject obj)
     {
-        MusicManager m = MusicManager.self;
-        m.playButtonClick();
+        MusicManager.self.playButtonClick();
         // Stays -1 both when no button matches and when the matched item's name is unknown; both
         // cases return early.
         int found_btn_index = -1;

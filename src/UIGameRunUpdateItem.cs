@@ -336,8 +336,7 @@ public class UIGameRunUpdateItem : MonoBehaviour
     public void onQuickAcheive()
     {
         if (!TweenPositionOver || closeCurrentPanel) return;
-        MusicManager m = MusicManager.self;
-        m.playButtonClick();
+        MusicManager.self.playButtonClick();
         int heroId = LTUIInterface.instance.getHeroId();
         UIStateSet missionCompleteState = LTUIInterface.instance.getMissionState(heroId, ItemId);
         // The quick-complete payment is skipped when a tip is shown: hero locked, mission locked,
@@ -355,8 +354,7 @@ public class UIGameRunUpdateItem : MonoBehaviour
     public void onAchieveAwards()
     {
         if (!TweenPositionOver || closeCurrentPanel) return;
-        MusicManager m = MusicManager.self;
-        m.playButtonClick();
+        MusicManager.self.playButtonClick();
         int heroId = LTUIInterface.instance.getHeroId();
 
         UIStateSet missionCompleteState = LTUIInterface.instance.getMissionState(heroId, ItemId);
