@@ -32,7 +32,7 @@ public class EnemyParticleDead : MonoBehaviour
 				{
 					this.enemy.blood.gameObject.SetActive(false);
 				}
-				if (this.enemy.transform.CompareTag("bomb") && LTUIInterface.instance.IsMute)
+				if (this.enemy.transform.CompareTag("bomb") && LTUIInterface.instance.IsSoundOn)
 				{
 					GameObject.Find("Music/sound_bomb").GetComponent<AudioSource>().Play();
 				}

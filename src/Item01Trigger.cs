@@ -106,7 +106,7 @@ public class Item01Trigger : MonoBehaviour
     void OnTriggerEnter()
     {
         Player.self.attribute.CurCoin += amount;
-        if (LTUIInterface.instance.IsMute)
+        if (LTUIInterface.instance.IsSoundOn)
         {
             coinSound.Play();
         }

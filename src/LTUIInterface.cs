@@ -36,7 +36,7 @@ public class LTUIInterface : MonoBehaviour {
     private int EnemykillValue;
 
     // 检测静音变量
-    public bool IsMute;
+    public bool IsSoundOn;
 
     // 游戏武将变量
     public const int MaxLevel = 4;

@@ -259,7 +259,7 @@ public class ModelControl : MonoBehaviour
             ani.Play(runName[runIndex]);
         }
 		
-		if(LTUIInterface.instance.IsMute)
+		if(LTUIInterface.instance.IsSoundOn)
 		{
             if (!runSound.isPlaying)
             {
@@ -296,7 +296,7 @@ public class ModelControl : MonoBehaviour
             runSound.Stop();
         }
 
-		if(LTUIInterface.instance.IsMute)
+		if(LTUIInterface.instance.IsSoundOn)
 		{
             if (!slideSound.isPlaying)
             {
@@ -415,7 +415,7 @@ public class ModelControl : MonoBehaviour
 
 	public void HitWallSound() 
 	{
-		if(LTUIInterface.instance.IsMute)
+		if(LTUIInterface.instance.IsSoundOn)
 		{
 		    if (hitWallSound.isPlaying)
 		    {
@@ -428,7 +428,7 @@ public class ModelControl : MonoBehaviour
 
     public void JumpSound()
 	{
-		if(LTUIInterface.instance.IsMute)
+		if(LTUIInterface.instance.IsSoundOn)
 		{
 		    jumpSound.Play();
         }
@@ -436,7 +436,7 @@ public class ModelControl : MonoBehaviour
 
 	public void FallSound() 
 	{
-		if(LTUIInterface.instance.IsMute)
+		if(LTUIInterface.instance.IsSoundOn)
 		{
 		    if (fallSound.isPlaying)
 		    {
@@ -449,7 +449,7 @@ public class ModelControl : MonoBehaviour
 	
 	public void FirstBloodSound() 
 	{
-		if(LTUIInterface.instance.IsMute)
+		if(LTUIInterface.instance.IsSoundOn)
 		{
 		    firstbloodSound.Play();
         }
@@ -457,7 +457,7 @@ public class ModelControl : MonoBehaviour
 	
 	public void AttackSound() 
 	{
-		if(LTUIInterface.instance.IsMute)
+		if(LTUIInterface.instance.IsSoundOn)
 		{
 		    attackSound.Play();
         }
@@ -465,7 +465,7 @@ public class ModelControl : MonoBehaviour
 
 	public void HitSound() 
 	{
-		if(LTUIInterface.instance.IsMute)
+		if(LTUIInterface.instance.IsSoundOn)
 		{
 		    hitSound.Play();
         }
@@ -473,7 +473,7 @@ public class ModelControl : MonoBehaviour
 	
 	public void SkillSound() 
 	{
-		if(LTUIInterface.instance.IsMute)
+		if(LTUIInterface.instance.IsSoundOn)
 		{
 		    skillSound.Play();
         }

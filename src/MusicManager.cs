@@ -26,8 +26,8 @@ public class MusicManager : MonoBehaviour {
 
 	public void PlayDialogOut_In()
 	{
-		// Sounds play only when IsMute returns true.
-		if(LTUIInterface.instance.IsMute)
+		// Sounds play only when IsSoundOn is true.
+		if(LTUIInterface.instance.IsSoundOn)
 		{		
 			audio.Stop();
 			audio.clip = dialogOut_In;
@@ -37,7 +37,7 @@ public class MusicManager : MonoBehaviour {
 
 	public void playButtonClick()
 	{
-		if(LTUIInterface.instance.IsMute)
+		if(LTUIInterface.instance.IsSoundOn)
 		{			
 			audio.Stop();
 			audio.clip = buttonClick;
@@ -52,7 +52,7 @@ public class MusicManager : MonoBehaviour {
     /// <param name="heroId">Hero identifier.</param>
 
 	public void PlayPlayerChoose(int heroId){
-		if(LTUIInterface.instance.IsMute)
+		if(LTUIInterface.instance.IsSoundOn)
 		{
 			// Ids 1 to 4 map to HeroMusic[0] to [3], so four clips are needed. Any other id is
 			// logged and falls back to HeroMusic[0].
@@ -89,7 +89,7 @@ public class MusicManager : MonoBehaviour {
 
     public void PlayWelcomeToDota()
     {
-		if(LTUIInterface.instance.IsMute)
+		if(LTUIInterface.instance.IsSoundOn)
 		{
 			audio.Stop();
 			audio.clip = welcometoDOta;
@@ -99,7 +99,7 @@ public class MusicManager : MonoBehaviour {
 
     public void PlayChooseHero()
     {
-		if(LTUIInterface.instance.IsMute)
+		if(LTUIInterface.instance.IsSoundOn)
 		{
 			audio.Stop();
 			audio.clip = chooseHero;
@@ -109,7 +109,7 @@ public class MusicManager : MonoBehaviour {
 
     public void PlayGame()
     {
-		if(LTUIInterface.instance.IsMute)
+		if(LTUIInterface.instance.IsSoundOn)
 		{
 			audio.Stop();
 			audio.clip = startgame;
@@ -118,7 +118,7 @@ public class MusicManager : MonoBehaviour {
 	}
 	public void PlayGameInfoMusic(int index)
 	{
-		if(LTUIInterface.instance.IsMute)
+		if(LTUIInterface.instance.IsSoundOn)
 		{
 			// Clips are looked up by current hero id and index. A missing clip returns early
 			// without interrupting the current sound.

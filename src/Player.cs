@@ -915,7 +915,7 @@ public class Player : MonoBehaviour
             case 1:
                 // Each loop is started only if it is not already playing, so calling this every
                 // step does not restart it.
-                if (LTUIInterface.instance.IsMute && !waterSound.isPlaying)
+                if (LTUIInterface.instance.IsSoundOn && !waterSound.isPlaying)
                 {
                     waterSound.Play();
                 }
@@ -923,13 +923,13 @@ public class Player : MonoBehaviour
             case 2:
                 break;
             case 3:
-                if (LTUIInterface.instance.IsMute && !fireSound.isPlaying)
+                if (LTUIInterface.instance.IsSoundOn && !fireSound.isPlaying)
                 {
                     fireSound.Play();
                 }
                 break;
         }
-        if (LTUIInterface.instance.IsMute && !backgroundSound.isPlaying && !isRestart)
+        if (LTUIInterface.instance.IsSoundOn && !backgroundSound.isPlaying && !isRestart)
         {
             backgroundSound.Play();
         }

@@ -592,7 +592,7 @@ public class StoneBoss : MonoBehaviour
             {
                 blood.curValue = 0f;
                 PlayDead();
-                if (LTUIInterface.instance.IsMute)
+                if (LTUIInterface.instance.IsSoundOn)
                 {
                     deadSound.Play();
                 }
@@ -635,7 +635,7 @@ public class StoneBoss : MonoBehaviour
             {
                 GameConfig.ShowBossAndCreateRoad(true);
             }
-            if (LTUIInterface.instance.IsMute)
+            if (LTUIInterface.instance.IsSoundOn)
             {
                 deadSound.Play();
             }

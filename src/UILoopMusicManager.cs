@@ -12,8 +12,8 @@ public class UILoopMusicManager : MonoBehaviour {
 
 	public void PlayUIBackMusic()
 	{
-		// Music plays only when IsMute is true; PauseUIBackMusic does not check it.
-		if (LTUIInterface.instance.IsMute) {
+		// Music plays only when IsSoundOn is true; PauseUIBackMusic does not check it.
+		if (LTUIInterface.instance.IsSoundOn) {
 			audio.clip = UIback;
 			audio.loop = true;
 			audio.Play ();
@@ -27,14 +27,14 @@ public class UILoopMusicManager : MonoBehaviour {
 
 	public void ReplayUIBackMusic()
 	{
-		if (LTUIInterface.instance.IsMute) {
+		if (LTUIInterface.instance.IsSoundOn) {
 			audio.Play ();
 		}
 	}
 
 	public void StopUIBackMusic()
 	{
-		if (LTUIInterface.instance.IsMute) {
+		if (LTUIInterface.instance.IsSoundOn) {
 			audio.Stop();
 		}
 	}

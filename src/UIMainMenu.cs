@@ -26,7 +26,7 @@ public class UIMainMenu : MonoBehaviour
     {
         heroId = LTUIInterface.instance.getHeroId();
         onSelectHero(null, heroId);
-        music.spriteName = LTUIInterface.instance.IsMute ? UIconfig.menuMusic : UIconfig.menuUnMusic;
+        music.spriteName = LTUIInterface.instance.IsSoundOn ? UIconfig.menuMusic : UIconfig.menuUnMusic;
         UILoopMusicManager.self.PlayUIBackMusic();
     }
 
@@ -118,21 +118,21 @@ public class UIMainMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// IsMute is true while sound is on. The back music is stopped before turning it off, because
-    /// StopUIBackMusic only acts while IsMute is true.
+    /// The back music is stopped before turning the sound off, because StopUIBackMusic only acts
+    /// while IsSoundOn is true.
     /// </summary>
     public void onClickMusic()
     {
-        if (LTUIInterface.instance.IsMute)
+        if (LTUIInterface.instance.IsSoundOn)
         {
             UILoopMusicManager.self.StopUIBackMusic();
-            LTUIInterface.instance.IsMute = false;
+            LTUIInterface.instance.IsSoundOn = false;
         }
         else
         {
-            LTUIInterface.instance.IsMute = true;
+            LTUIInterface.instance.IsSoundOn = true;
             UILoopMusicManager.self.PlayUIBackMusic();
         }
-        music.spriteName = LTUIInterface.instance.IsMute ? UIconfig.menuMusic : UIconfig.menuUnMusic;
+        music.spriteName = LTUIInterface.instance.IsSoundOn ? UIconfig.menuMusic : UIconfig.menuUnMusic;
     }
 }

@@ -44,13 +44,13 @@ public class MenuTests
 		Scene.ToMenu();
 		AudioSource music = UILoopMusicManager.self.audio, sound = MusicManager.self.audio;
 		UIMainMenu menu = Scene.Panel<UIMainMenu>("MainMenuPanel");
-		// Sound starts off (IsMute true means on).
-		Assert.False(LTUIInterface.instance.IsMute);
+		// Sound starts off.
+		Assert.False(LTUIInterface.instance.IsSoundOn);
 		Assert.False(music.isPlaying);
 		Assert.Equal(UIconfig.menuUnMusic, menu.music.spriteName);
 
 		Host.Type("music");
-		Assert.True(LTUIInterface.instance.IsMute);
+		Assert.True(LTUIInterface.instance.IsSoundOn);
 		Assert.Equal(UIconfig.menuMusic, menu.music.spriteName);
 		Assert.True(music.isPlaying);
 		Assert.Same(UILoopMusicManager.self.UIback, music.clip);
@@ -65,7 +65,7 @@ public class MenuTests
 		// Off: the menu music stops and no sound plays any more.
 		Scene.ToMenu();
 		Host.Type("music music");
-		Assert.False(LTUIInterface.instance.IsMute);
+		Assert.False(LTUIInterface.instance.IsSoundOn);
 		Assert.False(UILoopMusicManager.self.audio.isPlaying);
 		Host.Type("start");
 		Assert.False(MusicManager.self.audio.isPlaying);
