@@ -9,7 +9,7 @@ public class Player : MonoBehaviour
 	public float m_moveSpeed = 15.0f;			
 	public float jumpSpeed = 1000.0f;
 	public float jumpAttackSpeed = 225.0f;	
-	public float playTime = 1.0f;		// the acceleration speed of player
+	public float speedFactor = 1.0f;		// the acceleration speed of player
 
 	public static Player self;
 	public PlayerState m_playerState;		
@@ -435,19 +435,19 @@ public class Player : MonoBehaviour
         if (!smoothfollow.self.isPauseCamera)
         {
             // curSpeed is the spline parameter step for this physics step, not a world distance.
-            // With a 0.02 s step, playTime 1 and naviAcceleration 0.8, naviTime advances by 0.016
+            // With a 0.02 s step, speedFactor 1 and naviAcceleration 0.8, naviTime advances by 0.016
             // per step.
-            curSpeed = Time.deltaTime * playTime * naviAcceleration;
-            // playTime grows by 0.001 per second and is clamped to [1, 1.5], so reaching full
+            curSpeed = Time.deltaTime * speedFactor * naviAcceleration;
+            // speedFactor grows by 0.001 per second and is clamped to [1, 1.5], so reaching full
             // speed takes 500 seconds of running.
-            playTime += Time.deltaTime * 0.001f;
-            if (playTime > 1.5f)
+            speedFactor += Time.deltaTime * 0.001f;
+            if (speedFactor > 1.5f)
             {
-                playTime = 1.5f;
+                speedFactor = 1.5f;
             }
-            else if (playTime < 1)
+            else if (speedFactor < 1)
             {
-                playTime = 1;
+                speedFactor = 1;
             }
         }
         else
@@ -760,21 +760,21 @@ public class Player : MonoBehaviour
         }
         else
         {
-            // Normal speed is m_moveSpeed·playTime plus the super-skill bonus. With 15 and
-            // playTime 1 that is 15 units/s, and level 3 adds a flat 20.
-            moveDirection.z = m_moveSpeed * playTime + quickSpeed;
+            // Normal speed is m_moveSpeed·speedFactor plus the super-skill bonus. With 15 and
+            // speedFactor 1 that is 15 units/s, and level 3 adds a flat 20.
+            moveDirection.z = m_moveSpeed * speedFactor + quickSpeed;
             if (curLevel == 3)
             {
                 moveDirection.z += 20;
             }
-            playTime += Time.deltaTime * 0.001f;
-            if (playTime > 1.5f)
+            speedFactor += Time.deltaTime * 0.001f;
+            if (speedFactor > 1.5f)
             {
-                playTime = 1.5f;
+                speedFactor = 1.5f;
             }
-            else if (playTime < 1)
+            else if (speedFactor < 1)
             {
-                playTime = 1;
+                speedFactor = 1;
             }
         }
 
@@ -1719,7 +1719,7 @@ public class Player : MonoBehaviour
         ChangeClothes(0);
 
         curLevel = 1;
-        playTime = 1.0f;
+        speedFactor = 1.0f;
 
         roadIndex = 1;
         enmeyLevel = 0;
