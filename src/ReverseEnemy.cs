@@ -275,21 +275,21 @@ public class ReverseEnemy : MonoBehaviour {
 	
 	public void OnHurt(Vector3 position, bool isLeft) {
 		if (hitPoint > 0) {
-			int isUse = 1;
+			int damageFactor = 1;
 			// Ratio is taken before damage so a threshold crossing can be detected below.
 			float curHpRate = ((float)hitPoint) / ((float)total_hp);
 
 			// 具有双倍伤害技能
 			if (ItemsFactory.factory.CheckAItemUsed (ItemType.ITEM_DOUBLEATTACK)) {
-				isUse = 2;
+				damageFactor = 2;
 			}
 			// 兼容再战一次有加成机制
 			if (isPlayAgain) {
-				hitPoint -= (int)(lostBlood * attackMultiple * isUse);
-				blood.curValue -= (int)(lostBlood * attackMultiple * isUse);
+				hitPoint -= (int)(lostBlood * attackMultiple * damageFactor);
+				blood.curValue -= (int)(lostBlood * attackMultiple * damageFactor);
 			} else {
-				hitPoint -= lostBlood * isUse;
-				blood.curValue -= lostBlood * isUse;
+				hitPoint -= lostBlood * damageFactor;
+				blood.curValue -= lostBlood * damageFactor;
 			}
 
 			// 判断死亡
